@@ -1,0 +1,177 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class Current_Hearts_Script : MonoBehaviour
+{
+	[NonSerialized]
+	public static bool DestroyIt;
+	[NonSerialized]
+	public static bool ChangeIt;
+	private Material Heart_Charge_mat;
+	private TextMesh Current_Hearts_Text;
+	private float heartFrame = 35f;
+	private float Curr_Lerp_ISin_Val;
+	private float Curr_Lerp_Val;
+	private float moveTime;
+	private int HeartStatus;
+	
+	public virtual void Start()
+	{
+		Current_Hearts_Script current_Hearts_Script = this;
+		var shaderMeshObject = 
+			(Renderer)transform.Find("Current_Hearts_Icon").GetComponent(typeof(Renderer));
+		Heart_Charge_mat = shaderMeshObject.material;
+		Current_Hearts_Text = 
+			(TextMesh)transform.Find("Current_Hearts").GetComponent(typeof(TextMesh));
+		Current_Hearts_Text.text = RuntimeServices.op_Addition(string.Empty, 
+			Game_Controller_Script.HeartsLeft);
+		current_Hearts_Script.SetFrameInSpriteSheet(8, 8, 35, Heart_Charge_mat);
+		transform.parent = GameObject.Find("HUD_Main_Group").transform;
+		transform.localPosition = new Vector3(-85f, 30f, -25f);
+		transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+		transform.localScale = new Vector3(3f, 3f, 1f);
+	}
+	
+	public virtual void Update()
+	{
+		Current_Hearts_Script current_Hearts_Script = this;
+		// The flags are static, so every instance shares them; clearing both stops the next script
+		// from destroying itself at once.
+		if (DestroyIt)
+		{
+			ChangeIt = false;
+			DestroyIt = false;
+			float num = 1000f;
+			// Moved off screen since Destroy takes effect only at the end of the frame.
+			Vector3 localPosition = this.transform.localPosition;
+			localPosition.y = num;
+			this.transform.localPosition = localPosition;
+			UnityEngine.Object.Destroy(this.gameObject);
+		}
+		if (ChangeIt)
+		{
+			current_Hearts_Script.updateHearts();
+		}
+	}
+	
+	/// <summary>
+	/// Frames are numbered from 1, left to right and top to bottom; the y offset is flipped because
+	/// texture v runs upward. Frame 35 on an 8x8 sheet gives column 2, row 4, offset (0.25, 0.5).
+	/// </summary>
+	private void SetFrameInSpriteSheet(int numberOfFramesX, int numberOfFramesY, 
+		int FrameNumber, Material Input_Mat)
+	{
+		float num = 1f / numberOfFramesX;
+		float num2 = 1f / numberOfFramesY;
+		float num3 = (FrameNumber - 1) % numberOfFramesX * num;
+		float x = Mathf.Floor((FrameNumber - 1) / numberOfFramesX) * num2 + num2;
+		Input_Mat.mainTextureScale = new Vector2(num, num2);
+		float x2 = num3;
+		Vector2 mainTextureOffset = Input_Mat.mainTextureOffset;
+		mainTextureOffset.x = x2;
+		Input_Mat.mainTextureOffset = mainTextureOffset;
+		float y = 1f - x;
+		Vector2 vector = Input_Mat.mainTextureOffset;
+		vector.y = y;
+		Input_Mat.mainTextureOffset = vector;
+	}
+	
+	private void updateHearts()
+	{
+		Current_Hearts_Script current_Hearts_Script = this;
+		int num = Game_Controller_Script.HeartsLeft;
+		int heartsUpdate = Game_Controller_Script.HeartsUpdate;
+		Transform transform = this.transform.Find("Current_Hearts_Icon");
+		// State machine driven by Update while ChangeIt is set: 0 starts the timer, 1 grows the
+		// icon, 2 plays the fill, 3 shrinks it, 4 waits, -1 does nothing.
+		if (HeartStatus == 0)
+		{
+			Curr_Lerp_ISin_Val = 0f;
+			moveTime = Time.time;
+			HeartStatus = 1;
+		}
+		else if (HeartStatus == 1)
+		{
+			// Sine of twice the elapsed time; the phase ends once the argument passes 1.3, about
+			// 0.65 seconds in.
+			Curr_Lerp_ISin_Val = (Time.time - moveTime) * 2f;
+			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
+			// Lerps from the current scale, so each frame eases toward 1.3 rather than running a
+			// fixed curve.
+			float num2 = Mathf.Lerp(transform.localScale.x, 1.3f, Curr_Lerp_Val);
+			Vector3 localScale = transform.localScale;
+			localScale.x = num2;
+			transform.localScale = localScale;
+			float x = transform.localScale.x;
+			Vector3 localScale2 = transform.localScale;
+			localScale2.y = x;
+			transform.localScale = localScale2;
+			if (Curr_Lerp_ISin_Val > 1.3f)
+			{
+				HeartStatus = 2;
+				Curr_Lerp_ISin_Val = 0f;
+				moveTime = Time.time;
+				heartFrame = 35f;
+			}
+		}
+		else if (HeartStatus == 2)
+		{
+			// Frame is truncated to int, so at 14 frames per second the fill steps through frames
+			// 35 to 62 in about two seconds.
+			current_Hearts_Script.SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_Charge_mat);
+			heartFrame += Time.deltaTime * 14f;
+			if (heartFrame >= 63f)
+			{
+				Current_Hearts_Text.text = RuntimeServices.op_Addition(string.Empty, heartsUpdate);
+				heartFrame = 35f;
+				current_Hearts_Script.SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_Charge_mat);
+				Curr_Lerp_ISin_Val = 0f;
+				moveTime = Time.time;
+				HeartStatus = 3;
+			}
+		}
+		else if (HeartStatus == 3)
+		{
+			Curr_Lerp_ISin_Val = (Time.time - moveTime) * 2f;
+			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
+			float num5 = Mathf.Lerp(transform.localScale.x, 1f, Curr_Lerp_Val);
+			Vector3 localScale3 = transform.localScale;
+			localScale3.x = num5;
+			transform.localScale = localScale3;
+			float x2 = transform.localScale.x;
+			Vector3 localScale4 = transform.localScale;
+			localScale4.y = x2;
+			transform.localScale = localScale4;
+			current_Hearts_Script.SetFrameInSpriteSheet(8, 8, 64, Heart_Charge_mat);
+			// 1.54 is just under pi/2, where the sine reaches 1 and the lerp lands on the target.
+			if (Curr_Lerp_ISin_Val > 1.54f)
+			{
+				transform.localScale = new Vector3(1f, 1f, 1f);
+				HeartStatus = 4;
+				Curr_Lerp_ISin_Val = 0f;
+				moveTime = Time.time;
+				// The stored count changes only after the shrink, so the old value holds during
+				// the animation.
+				Game_Controller_Script.HeartsLeft = heartsUpdate;
+			}
+		}
+		else if (HeartStatus == 4)
+		{
+			if (!(Time.time - moveTime < 2f))
+			{
+				ChangeIt = false;
+				DestroyIt = true;
+				HeartStatus = -1;
+			}
+		}
+		// Written back every frame with the value read at the start, so any change made elsewhere
+		// during this call is overwritten.
+		Game_Controller_Script.HeartsUpdate = heartsUpdate;
+	}
+	
+	public Current_Hearts_Script()
+	{
+	}
+}
