@@ -1439,7 +1439,7 @@ public class Game_Controller_Script : MonoBehaviour
 						tempData_S = Decrypt(PlayerPrefs.GetString("Achievements_S"));
 						tempData_A = Decrypt(PlayerPrefs.GetString("Achievements_A"));
 						tempData_M = Decrypt(PlayerPrefs.GetString("Achievements_M"));
-						tempData_M = Decrypt(PlayerPrefs.GetString("Achievements_M"));
+						tempData_Stats = Decrypt(PlayerPrefs.GetString("Achievements_Stats"));
 						
 						string[] splitData = new string[length];
 						
@@ -1485,6 +1485,16 @@ public class Game_Controller_Script : MonoBehaviour
 										Ach_Script.AchUnlockArray_M[i] = true;
 								else if(splitData[i]=="False")
 										Ach_Script.AchUnlockArray_M[i] = false;
+						}
+						
+						splitData = tempData_Stats.Split("|"[0]);
+						length = Ach_Script.AchElementsDestroyerTotalsArray.Length;
+						for(i=0; i<length && i<splitData.Length; i++)
+								int.TryParse(splitData[i], out Ach_Script.AchElementsDestroyerTotalsArray[i]);
+						if(splitData.Length > length + 1)
+						{
+								int.TryParse(splitData[length], out Ach_Script.TotalHeadStartsUsed);
+								int.TryParse(splitData[length + 1], out Ach_Script.BoostUsed_3);
 						}
 				}
 				else

@@ -122,7 +122,7 @@ public partial class @Menu_UI_Script : MonoBehaviour
 
         // On Amazon builds, shop tab 5 is lifted out of view. Its stored position is set as well
         // so menu transitions don't bring it back.
-        if (IAP_Script.setAndroidType == androidBuildType.AMAZON)
+        if (IAP_Script.setAndroidType == androidBuildType.Amazon)
         {
             print("Go ");
             var _vect4 = 1000;

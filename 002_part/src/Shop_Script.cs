@@ -388,7 +388,7 @@ public class Shop_Script : MonoBehaviour
         }
         // On the amazon build the in-app purchase tab button is moved far off-screen, and its
         // saved rest position is updated too, so that later resets keep it hidden.
-        if (IAP_Script.setAndroidType == androidBuildType.amazon)
+        if (IAP_Script.setAndroidType == androidBuildType.Amazon)
         {
             print("Go ");
             pos = SM_Buttons_T[13].position;
@@ -441,7 +441,7 @@ public class Shop_Script : MonoBehaviour
         SM_Desc_MRs = new MeshRenderer[SM_NumItems];
         // Prices are halved on the amazon build, with a few exceptions. Both branches must keep
         // the same array lengths, because every lookup indexes them by tab offset.
-        if (IAP_Script.setAndroidType == androidBuildType.amazon)
+        if (IAP_Script.setAndroidType == androidBuildType.Amazon)
         {
             PriceInCurrency_upgrades = new int[42];
             PriceInCurrency_upgrades = new int[42]

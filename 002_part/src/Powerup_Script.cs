@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Powerup_Script : MonoBehaviour
+{
+	public void Init()
+	{
+	}
+}
