@@ -538,6 +538,7 @@ namespace UnityEngine
 				var hit = guiRects.Where(r => r.Item2.Contains(p))
 					.OrderBy(r => (r.Item2.center - p).magnitude).FirstOrDefault();
 				if (hit != null) guiWinner = hit.Item1;
+				if (Environment.GetEnvironmentVariable("GUI_DEBUG") != null) foreach (var r in guiRects) Output("rect " + r.Item1 + " " + r.Item2.center + " " + r.Item2.width + " point " + p + (r.Item1 == guiWinner ? " WIN" : ""));
 				guiPass = 2;
 			}
 			else guiPass = 0;
