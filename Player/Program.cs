@@ -85,6 +85,11 @@ public static class Program
 			case "show":
 				Show(line.Substring(5).Trim());
 				return true;
+			case "pause":
+			case "resume":
+				PlayerLoop.ApplicationPause(a[0] == "pause");
+				Frame();
+				return true;
 			case "prefs":
 				foreach (string p in PlayerPrefs.Dump()) PlayerLoop.Output(p);
 				return true;

@@ -50,6 +50,9 @@ public void GameCenterMessgage(string message)
 
 public void GameUpdateMessage(string message ,string ituneslink)
 {
+        // The phone's own alert shows the message and the link, and answers through
+        // GameUpdateMessageCallBack on this object.
+        NativeAlert.show(message, ituneslink, gameObject.name, "GameUpdateMessageCallBack");
 	}
 
 public void VideoOver(string msg)

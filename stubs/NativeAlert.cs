@@ -1,0 +1,16 @@
+// Stands in for the phone's native alert plugin: a system message box that shows a message with a link and answers
+// the game through UnitySendMessage (a message sent by name to a named game object). Nothing is drawn: the message
+// and its link are printed, and the alert answers at once as if its button was pressed.
+using UnityEngine;
+
+public static class NativeAlert
+{
+	public static void show(string message, string link, string objectName, string callback)
+	{
+		Debug.Log("Alert: " + message);
+		Debug.Log("Alert link: " + link);
+		GameObject target = GameObject.Find(objectName);
+		if (target != null)
+			target.SendMessage(callback, "OK");
+	}
+}
