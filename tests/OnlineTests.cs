@@ -195,8 +195,8 @@ public class OnlineTests
 		{
 			game.Do("wait 5", "tap FacebookLike_Menu(Clone)/Like_Button");
 			game.Call("Facebook", "setPageLikedForTest", true);
-			game.Do("resume", "tap PaidGamePopup_Menu(Clone)/OK_Button", "resume");
-			Assert.Contains("tap: no", game.Do("tap PaidGamePopup_Menu(Clone)/OK_Button"));
+			Assert.DoesNotContain("tap: no", game.Do("resume", "tap PaidGamePopup_Menu(Clone)/OK_Button"));
+			Assert.Contains("tap: no", game.Do("resume", "tap PaidGamePopup_Menu(Clone)/OK_Button"));
 		}
 		for (int visit = 1; visit <= 8; visit++)
 			using (var game = new GameSession(prefs))
