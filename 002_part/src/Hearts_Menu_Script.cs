@@ -252,7 +252,7 @@ public class Hearts_Menu_Script : MonoBehaviour
 		// the same base.
 		int YD = DT.Year - 2013;
 		
-		return (YD * 31536000) + (DT.DayOfYear * 84600) + (DT.Hour * 3600) + (DT.Minute * 60) + (DT.Second);
+		return (YD * 31536000) + (DT.DayOfYear * 86400) + (DT.Hour * 3600) + (DT.Minute * 60) + (DT.Second);
 	}
 
 	public virtual System.DateTime ToTime(int sec)
