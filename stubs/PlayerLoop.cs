@@ -37,8 +37,10 @@ namespace UnityEngine
 		// GUI passes: 0 draw (buttons false, RepeatButton while held), 1 layout (rects recorded), 2 event (the winner).
 		private static int guiPass;
 		private static int guiIndex;
-		private static readonly List<Tuple<int, Rect>> guiRects = new List<Tuple<int, Rect>>();
+		private static readonly List<Tuple<int, Rect, bool>> guiRects = new List<Tuple<int, Rect, bool>>();
 		private static int guiWinner = -1;
+		// The control a touch began on (as Unity's hot control): a button fires on release only if it was pressed.
+		private static int guiPressed = -1;
 
 		// ---- objects ----
 
@@ -527,19 +529,21 @@ namespace UnityEngine
 
 		private static void RunGui()
 		{
-			bool release = Input.GetMouseButtonUp(0);
+			bool press = Input.GetMouseButtonDown(0), release = Input.GetMouseButtonUp(0);
 			guiRects.Clear();
 			guiWinner = -1;
-			if (release)
+			if (press || release)
 			{
 				guiPass = 1;
 				GuiPass();
 				Vector2 p = GuiPoint;
 				var hit = guiRects.Where(r => r.Item2.Contains(p))
 					.OrderBy(r => (r.Item2.center - p).magnitude).FirstOrDefault();
-				if (hit != null) guiWinner = hit.Item1;
-				if (Environment.GetEnvironmentVariable("GUI_DEBUG") != null) foreach (var r in guiRects) Output("rect " + r.Item1 + " " + r.Item2.center + " " + r.Item2.width + " point " + p + (r.Item1 == guiWinner ? " WIN" : ""));
-				guiPass = 2;
+				int at = hit == null ? -1 : hit.Item1;
+				if (press) guiPressed = at;
+				else if (hit != null && !hit.Item3 && at == guiPressed) guiWinner = at;
+				if (release && Environment.GetEnvironmentVariable("GUI_DEBUG") != null) foreach (var r in guiRects) Output("rect " + r.Item1 + " " + r.Item2.center + " " + r.Item2.width + " point " + p + (r.Item1 == guiWinner ? " WIN" : ""));
+				guiPass = release ? 2 : 0;
 			}
 			else guiPass = 0;
 			GuiPass();
@@ -557,7 +561,7 @@ namespace UnityEngine
 		internal static bool GuiButton(Rect r, bool repeat)
 		{
 			int index = guiIndex++;
-			if (guiPass == 1) { if (!repeat) guiRects.Add(Tuple.Create(index, r)); return false; }
+			if (guiPass == 1) { guiRects.Add(Tuple.Create(index, r, repeat)); return false; }
 			if (guiPass == 2) return !repeat && index == guiWinner;
 			return repeat && Input.GetMouseButton(0) && r.Contains(GuiPoint);
 		}
