@@ -98,9 +98,105 @@ public static class Scenes
 		shop.AddComponent(typeof(Shop_Script));
 	}
 
-	// Scenes 2 to 4: a world's run.
+	// Scenes 2 to 4: a world's run. The level itself (patches of ground, path points, pits, orbs and obstacles) is laid
+	// out by PatchesRandomizer and Elements_Generator_Script; the HUD is seen by an orthographic camera, 1 unit = 3.2 px.
 	private static void World(int world)
 	{
-		Root("World_" + world, 0, 0, 0);
+		Root("Patches", 0, 0, 0, typeof(PatchesRandomizer), typeof(Elements_Generator_Script));
+		GameObject ball = Root("Ball", 0, 0, 0, typeof(InGame_Script), typeof(Controller_Script), typeof(Missions_Script), typeof(CheckPoints_Main_Script),
+			typeof(Pits_Main_Script), typeof(Powerups_Main_Script), typeof(Score_and_Shaska_Displayer), typeof(Tut_Script), typeof(Energy_Main_Script));
+		InGame_Script game = ball.GetComponent<InGame_Script>();
+		game.Curr_World = world;
+		GameObject mesh = Child(Child(ball, "Ball_Rot_T", 0, 0, 0), "Ball_Mesh", 0, 0, 0);
+		foreach (string a in new[] { "Murphy_01", "armor_anim", "wings_anim" }) Child(mesh, a, 0, 0, 0, typeof(Animation));
+		// The death clip holds its last frame (Controller_Script waits for it to pass its end).
+		mesh.transform.Find("Murphy_01").GetComponent<Animation>()["death"].wrapMode = WrapMode.ClampForever;
+		Controller_Script run = ball.GetComponent<Controller_Script>();
+		run.jump_sprite_G = Child(ball, "Jump_Sprite_Group", 0, 0, 0).transform;
+		run.Fireworks_PS = Child(ball, "Fireworks", 0, 0, 0, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		run.curency_texture = new Texture2D[3];
+		run.Current_Hearts_Group = Prefab("Current_Hearts_Group", typeof(Current_Hearts_Script));
+		Score_and_Shaska_Displayer hud = ball.GetComponent<Score_and_Shaska_Displayer>();
+		hud.World1SkyTexture = new Texture2D[2];
+		hud.World3SkyTexture = new Texture2D[2];
+		hud.sky_mats = new Material[2];
+		hud.sky_tint_mats = new Material[2];
+		Tut_Script tut = ball.GetComponent<Tut_Script>();
+		tut.Disc_PF = Prefab("Disc_PF");
+		Child(tut.Disc_PF, "Disc_Center", 0, 0, 0, typeof(Disc_Script));
+		tut.Coin_PF = Prefab("Coin_PF", typeof(Powerup_Script));
+		tut.Tut_NiceWork_Group_H = Prefab("Tut_NiceWork_Group", typeof(Tut_NiceWork_Script));
+
+		GameObject camera = Root("Main Camera", -80, 40, 0, typeof(Camera), typeof(AudioListener), typeof(Camera_Follow_Script));
+		camera.tag = "MainCamera";
+		camera.GetComponent<Camera>().orthographic = true;
+
+		// The HUD: the buttons the scripts hit-test each at their own place (units of the HUD camera).
+		GameObject hudMain = Root("HUD_Main_Group", 0, 5000, 0, typeof(InGame_Localization));
+		Camera hudCam = Child(hudMain, "HUD_Camera", 0, 0, -100, typeof(Camera)).GetComponent<Camera>();
+		hudCam.orthographic = true;
+		hudCam.orthographicSize = 100;
+		GameObject hudGroup = Child(hudMain, "HUD_Group", 0, 0, 0);
+		Child(hudGroup, "HUD_Pause", -130, 85, 0);
+		Child(hudGroup, "HUD_otui_left", -130, -75, 0);
+		run.HBT = Child(Child(hudGroup, "HUD_Boost", -90, -80, 0), "HUD_Boost_Text", 0, 0, 0, typeof(TextMesh)).GetComponent<TextMesh>();
+		GameObject headStarts = Child(hudGroup, "HUD_Head_Start_Group", 0, -80, 0);
+		for (int i = 1; i <= 3; i++) Child(headStarts, "HUD_head_start_0" + i, 30 * i, 0, 0);
+		GameObject powerups = Child(hudGroup, "HUD_PU_Group", 0, 0, 0);
+		foreach (string p in new[] { "HUD_Destroyer", "HUD_Magnetism", "HUD_God" }) Child(powerups, p, 190, 0, 0);
+		GameObject pause = Child(Child(hudMain, "PauseMenu", 0, 0, 0), "PM_Elements", 0, 0, 0);
+		Child(pause, "PM_Resume", 0, 30, 0);
+		Child(pause, "PM_Newgame", -60, -40, 0);
+		Child(pause, "PM_Exit", 60, -40, 0);
+		Child(pause, "PM_GroupCenter", 0, 0, 0);
+		GameObject death = Child(hudMain, "DeathMenu", 0, 0, 0);
+		GameObject dm = Child(death, "DM_Elements", 0, 0, 0);
+		float[] at = { -40, -35, 40, -35, -40, -75, 40, -75, -110, -35, -110, -75, 110, -75, -110, 10, -85, 10, 110, 10, 85, 10, -40, -75, 40, -75 };
+		string[] dmButtons = { "DM_Newgame", "DM_Exit", "DM_Stats", "DM_Store", "DM_TW", "DM_FB", "DM_GC", "DM_Success_Hearts_Group",
+			"DM_Success_HeartsLeft", "DM_Failed_Hearts_Group", "DM_Failed_HeartsLeft", "DM_Chapters", "DM_Next" };
+		for (int i = 0; i < dmButtons.Length; i++) Child(dm, dmButtons[i], at[2 * i], at[2 * i + 1], 0);
+		Child(dm, "DM_GroupCenter", 0, 0, 0);
+		GameObject post = Child(death, "DM_Post_Group", 0, 0, 0);
+		Child(post, "DM_Post", -40, -40, 0);
+		Child(post, "DM_Post_Cancel", 40, -40, 0);
+
+		// The sound effects, in the order of Sounds_List.
+		SoundManager_Script sounds = Root("Sound_Manager", 0, 0, 0, typeof(SoundManager_Script)).GetComponent<SoundManager_Script>();
+		string[] effects = Enum.GetNames(typeof(Sounds_List));
+		sounds.Sounds_ASs = new AudioSource[effects.Length];
+		for (int i = 0; i < effects.Length; i++)
+			sounds.Sounds_ASs[i] = Child(sounds.gameObject, effects[i], 0, 0, 0, typeof(AudioSource)).GetComponent<AudioSource>();
+		Root("Obstacles_Break_Sound", 0, 0, 0, typeof(AudioSource));
+
+		Root("GameOver_Text", 0, 0, 0, typeof(GUIText));
+		Root("World_Select_Cave", 0, 0, 0);
+		Child(Root("Health_CP", 0, 0, 0), "healthcheckpoint", 0, 0, 0, typeof(Animation));
+		Root("Ball_Center", 0, 0, 0, typeof(TrailRenderer));
+		Root("Ball_Far_Collider", 0, 0, 0, typeof(BoxCollider));
+		Root("Ball_Near_Collider", 0, 0, 0, typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(10, 10, 8);
+		Root("Sky", 0, 0, 0);
+		Root("Orb_Collection_V_Main_Group", 0, 0, 0);
+		GameObject debug = Root("Debug_Info", 0, 0, 0, typeof(framespersecond), typeof(GUIText));
+		debug.GetComponent<framespersecond>().enabled = false;
+		debug.GetComponent<GUIText>().enabled = false;
+
+		// The prefabs a run instantiates.
+		game.InGame_Music_Prefab_H = Prefab("InGame_Music", typeof(AudioSource));
+		game.HUD_DreamMaker_Group_H = Prefab("HUD_DreamMaker_Group");
+		game.Stats_Menu = Prefab("Stats_Menu", typeof(Stats_Menu_Script));
+		game.ShopPromo_Menu = Prefab("ShopPromo_Menu", typeof(ShopPromo_Script));
+		game.Hearts_Menu = Prefab("Hearts_Menu", typeof(Hearts_Menu_Script));
+		game.Review_Menu = Prefab("Review_Menu", typeof(ReviewMenu_Script));
+		game.Confirmation_Menu = Prefab("Confirmation_Menu", typeof(ConfirmationMenu_Script));
+		game.Shop_Menu = Prefab("Shop_Menu");
+		MainCamera(Child(game.Shop_Menu, "Camera_Group", 0, 0, -10, typeof(InGame_Shop_Camera_Script)), "Main Camera").tag = "Untagged";
+		Child(game.Shop_Menu, "Murphy_01", -4, -2, 0, typeof(Animation));
+		Child(game.Shop_Menu, "GenericMenu", 0, 0, 0);
+		Child(game.Shop_Menu, "Line_Templet", 0, 0, 100, typeof(BoxCollider));
+		Child(game.Shop_Menu, "Text_Templet", 0, 0, 100, typeof(TextMesh));
+		Child(game.Shop_Menu, "Req_Templet", 0, 0, 100, typeof(MeshRenderer));
+		Child(game.Shop_Menu, "Req_Gold_Templet", 0, 0, 100, typeof(TextMesh), typeof(MeshRenderer));
+		Child(game.Shop_Menu, "FreeItem_Templet", 0, 0, 100);
+		game.Shop_Prefab = Prefab("ShopMenu", typeof(Shop_Script));
 	}
 }

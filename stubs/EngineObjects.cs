@@ -353,18 +353,22 @@ namespace UnityEngine
 
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class AnimationState
 	{
 		public string name;
 		public float speed = 1f;
+		// ClampForever (set on the clip in the scene): at its end the clip holds its last frame and keeps playing.
+		public WrapMode wrapMode;
 		public float length = 1f;
 		public float time;
 		internal bool playing;
 		public float normalizedTime { get { return time / length; } set { time = value * length; } }
 	}
 
-	// Keeps each clip's time and the queue; a clip lasts a second of game time at speed 1 and does not loop.
+	// Keeps each clip's time and the queue; a clip lasts a second of game time at speed 1 and does not loop (one set
+	// to ClampForever goes on playing at its end).
 	public class Animation : Behaviour
 	{
 		private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -413,7 +417,7 @@ namespace UnityEngine
 			foreach (AnimationState s in states.Values.Where(s => s.playing).ToList())
 			{
 				s.time += dt * s.speed;
-				if (s.time >= s.length || s.time < 0f)
+				if ((s.time >= s.length || s.time < 0f) && s.wrapMode != WrapMode.ClampForever)
 				{
 					s.playing = false;
 					if (queue.Count > 0)
