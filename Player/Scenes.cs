@@ -166,13 +166,13 @@ public static class Scenes
 		sounds.Sounds_ASs = new AudioSource[effects.Length];
 		for (int i = 0; i < effects.Length; i++)
 			sounds.Sounds_ASs[i] = Child(sounds.gameObject, effects[i], 0, 0, 0, typeof(AudioSource)).GetComponent<AudioSource>();
-		Root("Obstacles_Break_Sound", 0, 0, 0, typeof(AudioSource));
+		Root("Obstacles_Break_Sound", 0, 0, 0);
 
 		Root("GameOver_Text", 0, 0, 0, typeof(GUIText));
 		Root("World_Select_Cave", 0, 0, 0);
 		Child(Root("Health_CP", 0, 0, 0), "healthcheckpoint", 0, 0, 0, typeof(Animation));
-		Root("Ball_Center", 0, 0, 0, typeof(TrailRenderer));
-		Root("Ball_Far_Collider", 0, 0, 0, typeof(BoxCollider));
+		Root("Ball_Center", 0, 0, 0);
+		Root("Ball_Far_Collider", 0, 0, 0);
 		Root("Ball_Near_Collider", 0, 0, 0, typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(10, 10, 8);
 		Root("Sky", 0, 0, 0);
 		Root("Orb_Collection_V_Main_Group", 0, 0, 0);

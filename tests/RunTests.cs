@@ -147,6 +147,7 @@ public class RunTests
 			string end = string.Join("\n", game.Lines.Skip(from));
 			Assert.Contains("Sound: Death_Music", end);
 			Assert.Contains("Sound stopped: Run_Music", end);
+			Assert.Equal(0.9f, Volume(game, "Menu_Music"));
 		}
 		using (var quiet = new GameSession(NewSave()))
 		{
@@ -316,6 +317,14 @@ public class RunTests
 
 	// The tilt that steers the runner onto an object's lane.
 	private static string Tilt(object go) { return "tilt " + (-X(Pos(go), "z") / 100f).ToString(System.Globalization.CultureInfo.InvariantCulture); }
+
+	// The volume of one of the music manager's tracks.
+	private static float Volume(GameSession game, string track)
+	{
+		object go = game.Call("UnityEngine.GameObject", "Find", "MusicManager/" + track);
+		object source = go.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(go, new object[] { game.Type("UnityEngine.AudioSource") });
+		return (float)M(source, "volume");
+	}
 
 	private static object Pos(object go) { return M(M(go, "transform"), "position"); }
 
