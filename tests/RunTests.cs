@@ -61,6 +61,8 @@ public class RunTests
 			game.Do("tap 480 320", "wait 12");
 			Assert.True(BallX(game) > 3000);
 			Assert.Contains("JUMPING", game.Do("tap 800 300", "wait 2"));
+			// Boost once charged (the HUD shows level 1).
+			for (int i = 0; i < 50 && !game.Do("show HUD_Main_Group/HUD_Group/HUD_Boost").Contains("HUD_Boost_Text: 1x"); i++) game.Do("wait 0.2");
 			Assert.Contains("Sound: Boost", game.Do("hold 200 300 2", "tilt 0.1", "wait 1"));
 			RunToResult(game);
 			string shown = game.Do("show " + Result);
@@ -299,11 +301,10 @@ public class RunTests
 		using (var game = new GameSession(NewSave()))
 		{
 			StartRun(game);
-			while (F(game, "PatchesRandomizer", "PreviousTotalDistance") == 0) game.Do("wait 0.1");
-			game.Do("wait 2");
+			while (F(game, "PatchesRandomizer", "PreviousTotalDistance") == 0 || (bool)game.Get("Controller_Script", "play_coins")) game.Do("wait 0.1");
 			float x = BallX(game);
 			object obstacle = Children(game.Get("InGame_Script", "CurrentPatch"), "Obstacles").Concat(Children(game.Get("InGame_Script", "NextPatch"), "Obstacles"))
-				.Where(o => ((string)M(o, "name")).StartsWith("Obstacle_") && X(Pos(o)) > x + 150).OrderBy(o => X(Pos(o))).First();
+				.Where(o => ((string)M(o, "name")).StartsWith("Obstacle_") && X(Pos(o)) > x + 60).OrderBy(o => X(Pos(o))).First();
 			float obstacleX = X(Pos(obstacle));
 			int kind = int.Parse(((string)M(obstacle, "name")).Substring(9));
 			game.Do(Tilt(obstacle));

@@ -94,8 +94,9 @@ public class PatchesRandomizer : MonoBehaviour
 		Transform obstacles = Group(patch, "Obstacles");
 		Transform covers = Group(patch, "Pit_Covers");
 
-		// Pits: none on plain patches, then 0-1, 1-2 and 2-3 by type, each in its own stretch of the middle of the patch.
-		int pits = plain ? 0 : type - 1 + Random.Range(0, 2);
+		// Pits: none on plain patches and the first one after the start, then 0-1, 1-2 and 2-3 by type, each in its own
+		// stretch of the middle of the patch.
+		int pits = plain || n == 1 ? 0 : type - 1 + Random.Range(0, 2);
 		float from = 0;
 		float stretch = (Patch_Length - 1200) / (pits > 0 ? pits : 1);
 		for(i = 0; i < pits; i++)
