@@ -144,6 +144,9 @@ public static class Scenes
 		for (int i = 1; i <= 3; i++) Child(headStarts, "HUD_head_start_0" + i, 30 * i, 0, 0);
 		GameObject powerups = Child(hudGroup, "HUD_PU_Group", 0, 0, 0);
 		foreach (string p in new[] { "HUD_Destroyer", "HUD_Magnetism", "HUD_God" }) Child(powerups, p, 190, 0, 0);
+		GameObject secondWind = Child(Child(hudMain, "HUD_SecondWind", 0, -500, 0), "SW_GroupToDisappear", 0, 0, 0);
+		Child(secondWind, "SW_Activate", 0, 30, 0);
+		Child(secondWind, "SW_Skip", 0, -60, 0);
 		GameObject pause = Child(Child(hudMain, "PauseMenu", 0, 0, 0), "PM_Elements", 0, 0, 0);
 		Child(pause, "PM_Resume", 0, 30, 0);
 		Child(pause, "PM_Newgame", -60, -40, 0);
