@@ -31,6 +31,14 @@ public static class Scenes
 		GameObject go = Root(name, x, y, z, scripts);
 		go.transform.parent = parent.transform;
 		go.transform.localPosition = new Vector3(x, y, z);
+		go.transform.localScale = Vector3.one;
+		return go;
+	}
+
+	private static GameObject Child(GameObject parent, string name, float x, float y, float z, float sx, float sy)
+	{
+		GameObject go = Child(parent, name, x, y, z);
+		go.transform.localScale = new Vector3(sx, sy, 1);
 		return go;
 	}
 
@@ -88,7 +96,8 @@ public static class Scenes
 		Root("Air_Particles", 0, 0, 5, typeof(ParticleEmitter));
 		Root("GenericMenu", 40, 0, 0);
 		GameObject shop = Root("ShopMenu", 40, 0, 0);
-		Root("Line_Templet", 40, 0, 100, typeof(BoxCollider));
+		Shop(shop);
+		Root("Line_Templet", 40, 0, 100, typeof(BoxCollider)).transform.localScale = new Vector3(64, 13, 1);
 		Root("Text_Templet", 40, 0, 100, typeof(TextMesh));
 		Root("Req_Templet", 40, 0, 100, typeof(MeshRenderer));
 		Root("Req_Gold_Templet", 40, 0, 100, typeof(TextMesh), typeof(MeshRenderer));
@@ -96,6 +105,27 @@ public static class Scenes
 		Child(Root("ZoneSelectMenu", 80, 0, 0), "ZSM_WSS_Group", 0, 0, 0);
 		Root("ChapterSelectMenu", 120, 0, 0);
 		shop.AddComponent(typeof(Shop_Script));
+	}
+
+	// The shop's layout for the camera 10 units in front (8.66 units each side, 5.77 up and down): the tab buttons on
+	// the right (Shop_Script slides Tab_Group off to the right while a tab is open), the rows of the open tab on the
+	// left (SM_Item_Group slides off to the left on the tab list; rows 1.5 apart, Line_Templet 6.4 wide), the buttons
+	// in the right quarter where a tap does not pick a row. Scales are the buttons' sizes for their GUI rects.
+	private static void Shop(GameObject shop)
+	{
+		Child(shop, "SM_Back", 6.6f, 4.9f, 0, 0.2f, 0.1f);
+		GameObject tabs = Child(shop, "Tab_Group", 9.75f, 0, 0);
+		for (int i = 0; i < 6; i++) Child(tabs, "SM_Tab_" + (i + 1), -8.25f + 2.75f * (i % 3), i < 3 ? 1.3f : -1.3f, 0, 0.22f, 0.2f);
+		GameObject message = Child(shop, "SM_Message_Group", 10000, 2, 4);
+		Child(message, "SM_Message_Yes_Button", -3, -2.5f, 0, 0.25f, 0.15f);
+		Child(message, "SM_Message_No_Button", 0, -2.5f, 0, 0.25f, 0.15f);
+		Child(shop, "SM_Busy_Group", 1000, 1, 4);
+		GameObject main = Child(shop, "SM_Item_Main_Group", -1, 0, 0, 0.12f, 0.12f);
+		Child(main, "SM_Currency_DMG", 96, 32, 0);
+		Child(main, "SM_Resore", 120, -33, 0, 2, 0.8f);
+		GameObject selection = Child(Child(main, "SM_Item_Group", -118, 0, 0, 5f / 6f, 5f / 6f), "Selection_Group", 0, 1000, 0);
+		Child(selection, "SM_Buy", 112, -5, 0, 1.6f, 0.8f);
+		Child(selection, "SM_Maximum", 112, -5, 0, 1.6f, 0.8f);
 	}
 
 	// Scenes 2 to 4: a world's run.

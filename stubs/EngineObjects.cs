@@ -118,14 +118,20 @@ namespace UnityEngine
 		private Vector3? localEulerHint = Vector3.zero;
 		private Vector3 localScaleValue = Vector3.one;
 
+		// Like Unity's, a new parent keeps the object's world position, rotation and scale.
 		public Transform parent
 		{
 			get { return parentValue; }
 			set
 			{
-				Vector3 p = position;
+				Vector3 p = position, s = lossyScale;
+				Quaternion r = rotation, from = parentValue == null ? Quaternion.identity : parentValue.rotation;
 				SetParentKeepLocal(value);
 				position = p;
+				Quaternion to = value == null ? Quaternion.identity : value.rotation;
+				if (from.x != to.x || from.y != to.y || from.z != to.z || from.w != to.w) rotation = r;
+				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
+				localScale = new Vector3(ps.x == 0 ? s.x : s.x / ps.x, ps.y == 0 ? s.y : s.y / ps.y, ps.z == 0 ? s.z : s.z / ps.z);
 			}
 		}
 

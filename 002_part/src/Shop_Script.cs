@@ -1204,12 +1204,12 @@ public class Shop_Script : MonoBehaviour
             int costumeIndex = Curr_Item_Sel_int - tab3_start;
             if (Game_Controller_Script.costumes_buy_list[costumeIndex])
             {
-                index = Curr_Item_Sel_int - 1;
+                index = Curr_Item_Sel_int;
                 // This maps a costumes_buy_list index back to its shop row. Entries 13..15 are the
                 // full-body sets shown in the first three costume rows, so they go to row k - 13.
                 // Entries 0..12 are single pieces shown after those three rows, so they go to row
-                // k + 3. For example, with index = Curr - 1, list entry 14 lands on row 26 - 13 =
-                // 13, which is the second costume row.
+                // k + 3. For example, list entry 14 is checked with index = Curr = 26 and lands on
+                // row 26 - 13 = 13, which is the second costume row.
                 if (costumeIndex > 12)
                 {
                     (Shop_Item_T[index - 13].Find("PriceText").GetComponent("TextMesh") as TextMesh).text = string.Empty;
@@ -2031,9 +2031,9 @@ public class Shop_Script : MonoBehaviour
                 Game_Controller_Script_H.chaddi_mat.mainTexture = Game_Controller_Script_H.costumes_tex[costumeIndex];
             }
         }
-        else if (Curr_Item_Sel_int < tab5_start)
+        else if (Curr_Item_Sel_int < tab5_start + 1)
         {
-            int worldIndex = Curr_Item_Sel_int - tab4_start;
+            int worldIndex = Curr_Item_Sel_int - (tab4_start + 1);
             // An unlocked world shows the maxed background.
             if (Game_Controller_Script.worldUnlockList[worldIndex])
             {
