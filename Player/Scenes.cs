@@ -102,7 +102,11 @@ public static class Scenes
 		Root("Req_Templet", 40, 0, 100, typeof(MeshRenderer));
 		Root("Req_Gold_Templet", 40, 0, 100, typeof(TextMesh), typeof(MeshRenderer));
 		Root("FreeItem_Templet", 40, 0, 100);
-		Child(Root("ZoneSelectMenu", 80, 0, 0), "ZSM_WSS_Group", 0, 0, 0);
+		GameObject zones = Root("ZoneSelectMenu", 80, 0, 0);
+		// Zone select's arrows sit at x 17 and -11.3 (off at 24 and -18.3): scaled to the camera's view.
+		zones.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
+		Child(zones, "ZSM_WSS_Group", 0, 0, 0);
+		Child(zones, "ZSM_Back_Button", -15, 10, 0, 0.4f, 0.2f);
 		Root("ChapterSelectMenu", 120, 0, 0);
 		shop.AddComponent(typeof(Shop_Script));
 	}

@@ -1111,7 +1111,7 @@ public class Game_Controller_Script : MonoBehaviour
 									
 						for(rows = 0; rows < Shop_Script.PriceInCurrency_costume.Length; rows++)
 						{
-								if(costumes_buy_list[rows] == false)
+								if(costumes_buy_list[rows < 3 ? rows + 13 : rows - 3] == false)
 										if(Game_Controller_Script.Current_Currency >= Shop_Script.PriceInCurrency_costume[rows])			
 												Costumes_count++;
 						}
