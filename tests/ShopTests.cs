@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Xunit;
 
 // The shop in the main menu (J10 to J15): saves are made by a first start, then a second start opens the shop and
