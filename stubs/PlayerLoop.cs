@@ -358,6 +358,7 @@ namespace UnityEngine
 			{
 				foreach (Component c in t.gameObject.components.ToList())
 				{
+					if (c is MonoBehaviour && ((MonoBehaviour)c).awoken && ((MonoBehaviour)c).enabled && t.gameObject.activeInHierarchy) Call(c, "OnDisable");
 					if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) Call(c, "OnDestroy");
 					c.destroyed = true;
 					PlayerLoop.all.Remove(c);
