@@ -1100,6 +1100,8 @@ public class InGame_Script : MonoBehaviour
 					DisplayShopPromoMenu();
 				else if(Game_Controller_Script.Total_Games % 16 == 0 && Game_Controller_Script.Total_Games % 20 != 0)
 					DisplayShopPromoMenu();
+				else if(Game_Controller_Script.Total_Games % 20 == 0 && Game_Controller_Script.ReviewOpen)
+					DisplayReviewMenu();
 								
 				DeathStatus = 3;
 			}

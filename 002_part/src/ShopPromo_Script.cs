@@ -311,7 +311,7 @@ public class ShopPromo_Script : MonoBehaviour
                         if (!Game_Controller_Script.costumes_buy_list[number])
                             AddToNumbersToDisplay(number);
                     }
-                    else if (!Game_Controller_Script.costumes_buy_list[number - 13])
+                    else if (!Game_Controller_Script.costumes_buy_list[number - 16])
                         AddToNumbersToDisplay(number);
             }
             else if (number == 29)
