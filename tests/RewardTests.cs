@@ -145,4 +145,139 @@ public class RewardTests
 			Assert.True(((bool[])game.Get("Ach_Script", "AchUnlockArray_A"))[8]);
 		}
 	}
+
+	// J22: Twitter on the result screen opens the post panel with the run's message; Post, logged out, shows the login
+	// dialog and the queued message goes out once logged in; Facebook the same.
+	[Fact]
+	public void ShareQueuesThePostShowsTheLoginAndPostsOnceLoggedIn()
+	{
+		using (var game = new GameSession(MenuTests.MenuSave()))
+		{
+			StartRun(game);
+			RunToResult(game);
+			int score = Shown(game.Do("show " + Result), "DM_Score_Text");
+			string panel = game.Do("tap " + Result + "/DM_TW", "wait 2", "show " + Death + "/DM_Post_Group");
+			Assert.Contains("DM_Post_Text: I Scored " + score, panel);
+			string posted = game.Do("tap " + Death + "/DM_Post_Group/DM_Post", "wait 16");
+			Assert.Contains("Twitter login dialog: logged in", posted);
+			Assert.True(posted.IndexOf("Twitter post: I Scored " + score) > posted.IndexOf("Twitter login dialog"));
+			posted = game.Do("tap " + Result + "/DM_FB", "wait 2", "tap " + Death + "/DM_Post_Group/DM_Post", "wait 16");
+			Assert.Contains("Facebook login dialog", posted);
+			Assert.True(posted.IndexOf("Facebook post: I Scored " + score) > posted.IndexOf("Facebook login dialog"));
+		}
+	}
+
+	// The queue is sent every 15 s: a post queued soon after another waits for the next send, goes out once, and a
+	// share while logged in asks for no login.
+	[Fact]
+	public void QueuedPostsGoOutAtTheNextSendAndOnlyOnce()
+	{
+		using (var game = new GameSession(MenuTests.MenuSave()))
+		{
+			StartRun(game);
+			RunToResult(game);
+			game.Do("tap " + Result + "/DM_TW", "wait 2", "tap " + Death + "/DM_Post_Group/DM_Post", "wait 2");
+			string queued = game.Do("tap " + Result + "/DM_TW", "wait 2", "tap " + Death + "/DM_Post_Group/DM_Post", "wait 2");
+			Assert.DoesNotContain("login dialog", queued);
+			Assert.DoesNotContain("Twitter post", queued);
+			Assert.Contains("Twitter post", game.Do("wait 15"));
+			game.Do("wait 45");
+			Assert.Equal(2, game.Lines.Count(l => l.StartsWith("Twitter post: ")));
+		}
+	}
+
+	// The promo's title, in English, by the category (1 based) that also names the shop tab it opens.
+	private static readonly string[] PromoTitles = { "Have you tried\\nthe shop?", "Need a little help?", "Want to try on a\\ndifferent helmet?",
+		"Need more orbs?", "Unlock a complete\\nnew world!" };
+
+	// J23: after the third game the promo offers an item and its Shop opens that item's tab in the run's shop; on the
+	// 20th game the review prompt's Rate opens the store page, gives 500 orbs and is saved as answered.
+	[Fact]
+	public void PromoOpensItsShopTabAndReviewRateGivesOrbs()
+	{
+		using (var game = new GameSession(Save(2, 10000)))
+		{
+			StartRun(game);
+			RunToResult(game);
+			string title = Regex.Match(game.Do("show " + Promo), "SPM_MsgBody_Title: (.*)").Groups[1].Value;
+			int category = Array.IndexOf(PromoTitles, title) + 1;
+			Assert.True(category > 0, title);
+			string shop = game.Do("tap " + Promo + "/Shop", "wait 3");
+			Assert.Contains(category.ToString(), shop.Split('\n'));
+			Assert.Contains("show: no " + Promo, game.Do("show " + Promo));
+			Assert.Contains("SM_Back_Button", game.Do("show Shop_Menu(Clone)"));
+		}
+		using (var game = new GameSession(Save(19, 1000)))
+		{
+			StartRun(game);
+			RunToResult(game);
+			Assert.DoesNotContain("show: no", game.Do("show " + Review));
+			int wallet = Wallet(game);
+			Assert.Contains("OpenURL itms-apps://", game.Do("tap " + Review + "/Rate_Button", "wait 1"));
+			Assert.Equal(wallet + 500, Wallet(game));
+			Assert.Contains("show: no " + Review, game.Do("show " + Review));
+			string[] stats = MenuTests.SavedStats(game);
+			Assert.Equal(new[] { "20", (wallet + 500).ToString(), "False" }, new[] { stats[7], stats[12], stats[15] });
+		}
+	}
+
+	// The promo comes on every 16th game and Later closes it; the 80th game, a multiple of 16 and 20, has the review.
+	[Fact]
+	public void PromoOnASixteenthGameClosesOnLaterAndLeavesTheEightiethToTheReview()
+	{
+		using (var game = new GameSession(Save(15, 10000)))
+		{
+			StartRun(game);
+			RunToResult(game);
+			Assert.Contains("SPM_MsgBody_Title", game.Do("show " + Promo));
+			Assert.Contains("show: no " + Promo, game.Do("tap " + Promo + "/Later", "wait 1", "show " + Promo));
+			Assert.Contains("STM_TG_DMG/D_Text: 16", game.Do("tap " + Result + "/DM_Stats", "wait 1", "show " + Result + "/Stats_Menu(Clone)/STM_Stats_Group/STM_TG_DMG"));
+		}
+		using (var game = new GameSession(Save(79, 10000)))
+		{
+			StartRun(game);
+			RunToResult(game);
+			Assert.Contains("show: no " + Promo, game.Do("show " + Promo));
+			Assert.DoesNotContain("show: no", game.Do("show " + Review));
+		}
+	}
+
+	// The promo offers only what the wallet pays for and the user does not own: with about 10,000 orbs three costume
+	// pieces are affordable (slots 3, 7 and 8), and the owned one (slot 3, the first helmet, buy-list entry 0) is left out.
+	[Fact]
+	public void PromoOffersOnlyAffordableItemsNotOwned()
+	{
+		string prefs = Save(2, 10000, g => ((bool[])g.Get("Game_Controller_Script", "costumes_buy_list"))[0] = true);
+		using (var game = new GameSession(prefs))
+		{
+			StartRun(game);
+			string run = RunToResult(game);
+			Assert.InRange(Wallet(game), 10000, 15999);
+			Assert.Contains("tempCat : 2 : 2", run.Split('\n'));
+			Assert.Contains("tempCat : 3 : 0", run.Split('\n'));
+		}
+	}
+
+	// Later keeps the review for the next 20th game; Never stops it; neither gives orbs.
+	[Fact]
+	public void ReviewLaterAsksAgainAndNeverDoesNot()
+	{
+		string prefs = MenuTests.MenuSave();
+		string[] answers = { "Later_Button", "Never_Button", null };
+		for (int k = 0; k < answers.Length; k++)
+			using (var game = new GameSession(prefs))
+			{
+				game.Do("wait 5");
+				game.Set("Game_Controller_Script", "Total_Games", 19 + 20 * k);
+				MenuTests.SaveData(game);
+				StartRun(game);
+				RunToResult(game);
+				string shown = game.Do("show " + Review);
+				if (answers[k] == null) { Assert.Contains("show: no " + Review, shown); break; }
+				Assert.DoesNotContain("show: no", shown);
+				int wallet = Wallet(game);
+				Assert.Contains("show: no " + Review, game.Do("tap " + Review + "/" + answers[k], "wait 1", "show " + Review));
+				Assert.Equal(wallet, Wallet(game));
+			}
+	}
 }
