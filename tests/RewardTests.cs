@@ -191,7 +191,7 @@ public class RewardTests
 		"Need more orbs?", "Unlock a complete\\nnew world!" };
 
 	// J23: after the third game the promo offers an item and its Shop opens that item's tab in the run's shop; on the
-	// 20th game the review prompt's Rate opens the store page, gives 500 orbs and is saved as answered.
+	// 20th game the review prompt's Rate opens the store page and gives 500 orbs, once: it is not asked again.
 	[Fact]
 	public void PromoOpensItsShopTabAndReviewRateGivesOrbs()
 	{
@@ -207,7 +207,8 @@ public class RewardTests
 			Assert.Contains("show: no " + Promo, game.Do("show " + Promo));
 			Assert.Contains("SM_Back_Button", game.Do("show Shop_Menu(Clone)"));
 		}
-		using (var game = new GameSession(Save(19, 1000)))
+		string prefs = Save(19, 1000);
+		using (var game = new GameSession(prefs))
 		{
 			StartRun(game);
 			RunToResult(game);
@@ -216,8 +217,16 @@ public class RewardTests
 			Assert.Contains("OpenURL itms-apps://", game.Do("tap " + Review + "/Rate_Button", "wait 1"));
 			Assert.Equal(wallet + 500, Wallet(game));
 			Assert.Contains("show: no " + Review, game.Do("show " + Review));
-			string[] stats = MenuTests.SavedStats(game);
-			Assert.Equal(new[] { "20", (wallet + 500).ToString(), "False" }, new[] { stats[7], stats[12], stats[15] });
+		}
+		// Twenty games on, the answered prompt is not shown again.
+		using (var game = new GameSession(prefs))
+		{
+			game.Do("wait 5");
+			game.Set("Game_Controller_Script", "Total_Games", 39);
+			MenuTests.SaveData(game);
+			StartRun(game);
+			RunToResult(game);
+			Assert.Contains("show: no " + Review, game.Do("show " + Review));
 		}
 	}
 
