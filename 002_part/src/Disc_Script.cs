@@ -1,9 +1,44 @@
 using UnityEngine;
 
+/// <summary>
+/// A disc of the tutorial's dodge lesson, on "Disc_Center" of a Disc_PF instance that Tut_Script
+/// places on the path (its centre lanes 0 and 12 to either side). Init() arms it; the runner
+/// passing it in a physics step within Radius sideways and not jumped clear of it is a hit, once
+/// per arming: Tut_Script.CollidedWithObstacles (the lesson starts again) and the knock of
+/// Controller_Script.CollidedWithObstacle().
+/// </summary>
 [System.Serializable]
 public class Disc_Script : MonoBehaviour
 {
+	private bool Armed;
+	private float Radius = 9;
+	private float Height = 6;
+	private Transform Ball_T;
+	private Controller_Script Controller_Script_H;
+	private float Last_Ball_X;
+
 	public void Init()
 	{
+		GameObject ball = GameObject.Find("Ball");
+		Ball_T = ball.transform;
+		Controller_Script_H = ball.GetComponent(typeof(Controller_Script)) as Controller_Script;
+		Last_Ball_X = Ball_T.position.x;
+		Armed = true;
+	}
+
+	public virtual void FixedUpdate()
+	{
+		if(!Armed || InGame_Script.GamePaused)
+			return;
+		Vector3 b = Ball_T.position;
+		Vector3 p = transform.position;
+		// Crossed going forward along the path (x); a restart's jump back crosses nothing.
+		if(p.x - 2 <= b.x && p.x + 2 >= Last_Ball_X && Mathf.Abs(b.z - p.z) < Radius && b.y - p.y < Height)
+		{
+			Armed = false;
+			Tut_Script.CollidedWithObstacles = true;
+			Controller_Script_H.CollidedWithObstacle();
+		}
+		Last_Ball_X = b.x;
 	}
 }

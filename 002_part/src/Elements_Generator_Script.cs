@@ -113,7 +113,7 @@ public class Elements_Generator_Script : MonoBehaviour
 			if(g.name == "Orbs")
 			{
 				foreach(Transform orb in g)
-					if(orb.gameObject.activeSelf && SweptDistance2(orb.position, b) < Powerups_Main_Script.Orb_Magnetism_Radius)
+					if(orb.gameObject.activeSelf && SweptDistance2(orb.position, Last_Ball_Pos, b) < Powerups_Main_Script.Orb_Magnetism_Radius)
 						Collect(orb);
 			}
 			else if(g.name == "Obstacles")
@@ -171,15 +171,15 @@ public class Elements_Generator_Script : MonoBehaviour
 		s.Speed = 30;
 	}
 
-	// Squared distance from a point to the runner's way in this step.
-	private float SweptDistance2(Vector3 p, Vector3 b)
+	// Squared distance from a point to the runner's way in this step, from one place to the other (also Powerup_Script).
+	public static float SweptDistance2(Vector3 p, Vector3 from, Vector3 b)
 	{
-		Vector3 way = b - Last_Ball_Pos;
+		Vector3 way = b - from;
 		float t = 0;
 		float w2 = Vector3.Dot(way, way);
 		if(w2 > 0)
-			t = Mathf.Clamp01(Vector3.Dot(p - Last_Ball_Pos, way) / w2);
-		Vector3 d = p - (Last_Ball_Pos + way * t);
+			t = Mathf.Clamp01(Vector3.Dot(p - from, way) / w2);
+		Vector3 d = p - (from + way * t);
 		return Vector3.Dot(d, d);
 	}
 
