@@ -103,8 +103,10 @@ public static class Scenes
 	private static void World(int world)
 	{
 		Root("Patches", 0, 0, 0, typeof(PatchesRandomizer), typeof(Elements_Generator_Script));
-		GameObject ball = Root("Ball", 0, 0, 0, typeof(InGame_Script), typeof(Controller_Script), typeof(Missions_Script), typeof(CheckPoints_Main_Script),
-			typeof(Pits_Main_Script), typeof(Powerups_Main_Script), typeof(Score_and_Shaska_Displayer), typeof(Tut_Script), typeof(Energy_Main_Script));
+		// Missions_Script starts before Tut_Script (story missions turn the tutorial on), and Tut_Script reads a tap on a
+		// hint before Controller_Script would take it for a jump (Tut_Script.TutMouseDown).
+		GameObject ball = Root("Ball", 0, 0, 0, typeof(InGame_Script), typeof(Missions_Script), typeof(Tut_Script), typeof(Controller_Script), typeof(CheckPoints_Main_Script),
+			typeof(Pits_Main_Script), typeof(Powerups_Main_Script), typeof(Score_and_Shaska_Displayer), typeof(Energy_Main_Script));
 		InGame_Script game = ball.GetComponent<InGame_Script>();
 		game.Curr_World = world;
 		GameObject mesh = Child(Child(ball, "Ball_Rot_T", 0, 0, 0), "Ball_Mesh", 0, 0, 0);
@@ -159,6 +161,10 @@ public static class Scenes
 			"DM_Success_HeartsLeft", "DM_Failed_Hearts_Group", "DM_Failed_HeartsLeft", "DM_Chapters", "DM_Next" };
 		for (int i = 0; i < dmButtons.Length; i++) Child(dm, dmButtons[i], at[2 * i], at[2 * i + 1], 0);
 		Child(dm, "DM_GroupCenter", 0, 0, 0);
+		// The tutorial's skip button and the hint's tap prompt (its English text is the scene's).
+		GameObject tutHud = Child(hudMain, "Tut_Group", 0, 0, 0);
+		Child(tutHud, "Tut_Skip_Button", 130, 60, 0, typeof(Tut_Skip_Button));
+		Child(Child(tutHud, "Tut_Text_Group", 0, 0, 0), "Tut_TTC_Text", 0, -30, 0, typeof(TextMesh)).GetComponent<TextMesh>().text = "tap to continue";
 		GameObject post = Child(death, "DM_Post_Group", 0, 0, 0);
 		Child(post, "DM_Post", -40, -40, 0);
 		Child(post, "DM_Post_Cancel", 40, -40, 0);

@@ -1049,8 +1049,8 @@ public class Tut_Script : MonoBehaviour
     
     /// <summary>
     /// inputString indexes Localization.Tut_Text, and -1 hides the box. textPosition is the box's
-    /// y. TTCEnable shows the tap prompt below the text; when it is off, the prompt text is
-    /// cleared. When it is on, the prompt is only moved, so it keeps any text set elsewhere.
+    /// y. TTCEnable shows the tap prompt below the text; when it is off, the prompt is moved out
+    /// of view, keeping its text for the next hint.
     /// </summary>
     private void Tut_DisplayText(int inputString, float textPosition, bool TTCEnable)
     {
@@ -1077,7 +1077,7 @@ public class Tut_Script : MonoBehaviour
             }
             else
             {
-                Tut_TTC_Text_TM.text = string.Empty;
+                ((TextMesh) Tut_TTC_Text_TM).transform.localPosition = (((Vector3)((TextMesh) Tut_TTC_Text_TM).transform.localPosition)).WithY(1000);
             }
         }
     }
