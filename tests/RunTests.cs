@@ -21,7 +21,7 @@ public class RunTests
 	}
 
 	// From the main menu to a running world 1: zone select, the loading screen, its tap.
-	private static string StartRun(GameSession game)
+	internal static string StartRun(GameSession game)
 	{
 		return game.Do("wait 5", "tap MainMenu/MM_Endless", "wait 3", "tap ZoneSelectMenu/ZSM_SelectLevel_Button", "wait 5", "tap 480 320", "wait 1");
 	}
@@ -46,7 +46,7 @@ public class RunTests
 	private static int Shown(string output, string label) { return int.Parse(Regex.Match(output, label + ": (-?\\d+)").Groups[1].Value); }
 
 	// The ball's place along x (the path runs along x).
-	private static float BallX(GameSession game) { return X(M(M(game.Call("UnityEngine.GameObject", "Find", "Ball"), "transform"), "position")); }
+	internal static float BallX(GameSession game) { return X(M(M(game.Call("UnityEngine.GameObject", "Find", "Ball"), "transform"), "position")); }
 
 	// J16: the run from the menu ends in the result screen with the numbers the run made, and the totals are saved.
 	[Fact]
