@@ -47,7 +47,7 @@ public class TutorialTests
 			else if (lesson.StartsWith("Tilt to dodge")) game.Do(x < 1400 ? "tilt -0.14" : "tilt 0.14", "wait 0.2");
 			else if (lesson.StartsWith("When the boost meter")) game.Do("tilt 0", "hold 200 300 1.5");
 			// Between two rows of orbs, in reach of both, boosting all along.
-			else if (lesson.StartsWith("Collect orbs")) game.Do("tilt -0.06", "hold 200 300 3", "tilt 0");
+			else if (lesson.StartsWith("Collect orbs")) game.Do("tilt -0.06", "hold 200 300 4.5", "tilt 0");
 			else game.Do("tilt 0", "wait 0.5");
 		}
 		return seen;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A disc of the tutorial's dodge lesson, on "Disc_Center" of a Disc_PF instance that Tut_Script
-/// places on the path (its centre lanes 0 and 12 to either side). Init() arms it; the runner
+/// places on the path (in its middle or 12 to a side). Init() arms it; the runner
 /// passing it in a physics step within Radius sideways and not jumped clear of it is a hit, once
 /// per arming: Tut_Script.CollidedWithObstacles (the lesson starts again) and the knock of
 /// Controller_Script.CollidedWithObstacle().
