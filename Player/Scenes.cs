@@ -94,7 +94,16 @@ public static class Scenes
 		Root("Req_Gold_Templet", 40, 0, 100, typeof(TextMesh), typeof(MeshRenderer));
 		Root("FreeItem_Templet", 40, 0, 100);
 		Child(Root("ZoneSelectMenu", 80, 0, 0), "ZSM_WSS_Group", 0, 0, 0);
-		Root("ChapterSelectMenu", 120, 0, 0);
+		// The chapter rows are clones of the template, 12 units apart in a group scaled to the screen; a row is picked by a
+		// raycast on its own collider (Menu_UI_Script matches the hit collider's y with the row's).
+		GameObject chapterSelect = Root("ChapterSelectMenu", 120, 0, 0);
+		Child(chapterSelect, "CS_Back", -7, 4.6f, 0).transform.localScale = new Vector3(0.15f, 0.15f, 1);
+		GameObject rows = Child(chapterSelect, "CS_Chapters_Main_Group", -3, -1.3f, 0);
+		rows.transform.localScale = new Vector3(0.12f, 0.12f, 1);
+		GameObject chapters = Child(rows, "CS_Chapters_Group", 0, 0, 0);
+		Child(chapters, "-item_details_templet", 0, 0, 0, typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(60, 10, 1);
+		// The chosen row's panel (out of view until a row is chosen) with Play in the space the row opens below itself.
+		Child(Child(chapters, "item_Selection", 0, 1000, 0), "CS_OK", 20, -9, 0);
 		shop.AddComponent(typeof(Shop_Script));
 	}
 

@@ -117,7 +117,7 @@ public class MenuTests
 		{
 			game.Do("wait 5", "tap MainMenu/MM_Options", "wait 1", "tap MainMenu/MM_Options_Menu/MM_OPM_Credits_Button", "wait 2");
 			Assert.DoesNotContain("(off screen)", Line(game.Do("show " + titles), titles));
-			DragOn(game, "MainMenu/MM_Credits_Menu/MM_CR_Scroller", 300);
+			DragOn(game, "MainMenu/MM_Credits_Menu/MM_CR_Scroller", 400);
 			Assert.EndsWith("(off screen)", Line(game.Do("wait 4", "show " + titles), titles));
 			game.Do("tap MainMenu/MM_Credits_Menu/MM_CR_Back_Button", "wait 1", "tap MainMenu/MM_Options_Menu/MM_OPM_Credits_Button", "wait 5");
 			Assert.DoesNotContain("(off screen)", Line(game.Do("show " + titles), titles));

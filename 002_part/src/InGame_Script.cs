@@ -1148,8 +1148,6 @@ public class InGame_Script : MonoBehaviour
 				{
 					Curr_Lerp_ISin_Val = (Time.time - moveTime) * 3 / MenuSpeedFactor;
 					Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-					if(LoadedFromMenu == true)
-						GameObject.Find("Controller").SendMessage("showInterstitial");
 					if(Curr_Lerp_ISin_Val > 1.5f)
 					{
 						HeartMinusStatus = 2;  
