@@ -50,7 +50,7 @@ public class Missions_Script : MonoBehaviour
 	};
 	private float Units_Per_Metre = 12;	// Controller_Script: mileage = distance / 12
 	private float Follow_Speed = 23;
-	private float Crystals_Per_Patch = 3;
+	private int Crystals_Per_Patch = 3;
 
 	private int Mission;
 	private int Kind;

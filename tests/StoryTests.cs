@@ -1,0 +1,150 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+// J24, the story missions, through the player, and the rules they rest on. The level is random (seeded): the drives
+// below look at it as a player would (the next crystal or obstacle, the pits ahead) and do not count on where it is.
+public class StoryTests
+{
+	private const string Rows = "ChapterSelectMenu/CS_Chapters_Main_Group/CS_Chapters_Group/";
+	private const string Result = "HUD_Main_Group/DeathMenu/DM_Elements";
+
+	// A save that has won the chapters before this many unlocked, with this many hearts (a player who got this far).
+	private static string StorySave(int unlocked, int hearts)
+	{
+		string prefs = MenuTests.MenuSave();
+		using (var game = new GameSession(prefs))
+		{
+			game.Do("wait 5");
+			game.Set("Game_Controller_Script", "MissionsUnlocked", unlocked);
+			game.Set("Game_Controller_Script", "HeartsLeft", hearts);
+			game.Set("Game_Controller_Script", "HeartsUpdate", hearts);
+			MenuTests.SaveData(game);
+		}
+		return prefs;
+	}
+
+	// From the main menu: Story, world 1, the chapter's row, its Play; then the loading screen's tap.
+	private static string Play(GameSession game, int chapter)
+	{
+		return game.Do("wait 5", "tap MainMenu/MM_Story", "wait 3", "tap ChapterSelectMenu/CS_Worlds/CS_World_1", "wait 3",
+			"tap " + Rows + "CS_Chapter_" + chapter, "wait 2", "tap " + Rows + "item_Selection/CS_OK", "wait 6", "tap 480 320", "wait 2");
+	}
+
+	private static object M(object o, string name)
+	{
+		PropertyInfo p = o.GetType().GetProperty(name);
+		return p != null ? p.GetValue(o) : o.GetType().GetField(name).GetValue(o);
+	}
+
+	private static float X(object v, string axis = "x") { return (float)M(v, axis); }
+	private static object Pos(object go) { return M(M(go, "transform"), "position"); }
+
+	private static System.Collections.Generic.IEnumerable<object> Ahead(GameSession game, string group, string name, float x)
+	{
+		foreach (string p in new[] { "CurrentPatch", "NextPatch" })
+			foreach (object g in (IEnumerable)M(game.Get("InGame_Script", p), "transform"))
+				if ((string)M(g, "name") == group)
+					foreach (object c in (IEnumerable)g)
+						if (((string)M(c, "name")).StartsWith(name) && (bool)M(M(c, "gameObject"), "activeSelf") && X(Pos(c)) > x) yield return c;
+	}
+
+	// Runs until the run is over, steering onto the next crystal (or obstacle) and jumping the pits on the way.
+	private static void Drive(GameSession game, string group, string name, bool jumpAlways = false)
+	{
+		for (int i = 0; i < 6000 && !(bool)game.Get("Game_Controller_Script", "GameOver"); i++)
+		{
+			float x = X(Pos(game.Call("UnityEngine.GameObject", "Find", "Ball")));
+			object next = Ahead(game, group, name, x - 2).OrderBy(c => X(Pos(c))).FirstOrDefault();
+			string tilt = "tilt " + (next == null ? 0 : -X(Pos(next), "z") / 100f).ToString(CultureInfo.InvariantCulture);
+			float[] pits = new[] { "PC_Positions", "Next_PC_Positions" }.SelectMany(l => ((Array)game.Get("InGame_Script", l)).Cast<object>())
+				.Select(p => X(p) - x).ToArray();
+			bool jump = pits.Any(d => d > 40 && d < 90) || (jumpAlways && !pits.Any(d => d >= 90 && d < 300));
+			game.Do(tilt, jump ? "tap 800 300" : "wait 0.05");
+		}
+		game.Do("wait 8");
+	}
+
+	// J24: a chapter picked in the chapter select starts with its dialog; collecting its crystals wins it, which
+	// unlocks and saves the next chapter; Next on the result screen starts that one.
+	[Fact]
+	public void ChapterIsPlayedFromTheChapterSelectWonAndNextStartsTheFollowingOne()
+	{
+		string prefs = StorySave(4, 15);
+		using (var game = new GameSession(prefs))
+		{
+			Assert.Contains("Mission 1.4: Collect 5 crystals", Play(game, 4));
+			string dialog = game.Do("show HUD_Main_Group/Mission_DG_Group");
+			Assert.Contains("DG_Title: 1.4 Magnetic", dialog);
+			Assert.Contains("DG_Goal: Mission goal\\nCollect 5 crystals", dialog);
+			Assert.True((bool)game.Get("InGame_Script", "GamePaused"));
+			game.Do("tap 480 320", "wait 1");
+			Assert.False((bool)game.Get("InGame_Script", "GamePaused"));
+			Drive(game, "Crystals", "Crystal");
+			Assert.Contains("Crystal 5 of 5", game.Output);
+			Assert.Contains("HUD_Collection_Notif_Text: C    mplete", game.Do("show HUD_Main_Group/HUD_Group/HUD_Collection_Notif_Group"));
+			Assert.Contains("Mission complete: 1.4 Magnetic", game.Output);
+			Assert.Contains("DM_CO_Group/Heading: 1.5 Moon Run", game.Do("show " + Result));
+			Assert.Equal("5", MenuTests.SavedStats(game)[10]);
+			Assert.Equal(15, game.Get("Game_Controller_Script", "HeartsLeft"));
+			string next = game.Do("tap " + Result + "/DM_Next", "wait 6", "tap 480 320", "wait 2");
+			Assert.Contains("Mission 1.5: Collect 8 crystals", next);
+			Assert.Contains("DG_Title: 1.5 Moon Run", game.Do("show HUD_Main_Group/Mission_DG_Group"));
+		}
+	}
+
+	// A new save plays chapter 1 only: a locked chapter's row shows no Play, chapter 1's Play shows the intro movie.
+	[Fact]
+	public void OnlyUnlockedChaptersPlayAndTheFirstShowsTheIntroMovie()
+	{
+		using (var game = new GameSession(MenuTests.MenuSave()))
+		{
+			string locked = Play(game, 2);
+			Assert.DoesNotContain("Mission Started", locked);
+			Assert.Equal(1, game.Get("UnityEngine.PlayerLoop", "LoadedLevel"));
+			string first = game.Do("tap " + Rows + "CS_Chapter_1", "wait 2", "tap " + Rows + "item_Selection/CS_OK", "wait 6", "tap 480 320", "wait 2");
+			Assert.Contains("Movie: World_1_Intro.mp4", first);
+			Assert.Contains("Mission 1.1: Finish the training run", first);
+			Assert.Equal(2, game.Get("UnityEngine.PlayerLoop", "LoadedLevel"));
+		}
+	}
+
+	// A goal missed loses the mission with its reason and costs a heart: chapter 2 against the clock, jumping all the way.
+	[Fact]
+	public void MissedGoalLosesTheMissionWithItsReasonAndAHeart()
+	{
+		using (var game = new GameSession(StorySave(2, 15)))
+		{
+			Play(game, 2);
+			game.Do("tap 480 320", "wait 1");
+			Drive(game, "Crystals", "Crystal", true);
+			Assert.Contains("Mission failed: timeOut", game.Output);
+			Assert.Contains("DM_Death_Type_Text: You did not make it in time", game.Do("show " + Result));
+			Assert.Equal("14", MenuTests.SavedStats(game)[8]);
+			Assert.Equal("2", MenuTests.SavedStats(game)[10]);
+		}
+	}
+
+	// Three obstacles run into end a story run (a third of the energy each), the heart goes, and a retry with no hearts
+	// left opens the hearts popup.
+	[Fact]
+	public void ThreeHitsEndAStoryRunAndRetryWithNoHeartsOpensTheHeartsPopup()
+	{
+		using (var game = new GameSession(StorySave(7, 1)))
+		{
+			Play(game, 5);
+			game.Do("tap 480 320", "wait 1");
+			Drive(game, "Obstacles", "Obstacle_");
+			Assert.Equal(3, game.Output.Split('\n').Count(l => l == "Collidedwithobstacle"));
+			Assert.Equal("normal", game.Get("InGame_Script", "Failed_Type").ToString());
+			Assert.Contains("DM_Failed_HeartsLeft: 0", game.Do("show " + Result));
+			Assert.Equal("0", MenuTests.SavedStats(game)[8]);
+			string retry = game.Do("tap " + Result + "/DM_Newgame", "wait 2", "show " + Result + "/Hearts_Menu(Clone)");
+			Assert.Contains("HM_HeartsLeft: 0", retry);
+			Assert.Equal(2, game.Get("UnityEngine.PlayerLoop", "LoadedLevel"));
+		}
+	}
+}
