@@ -35,12 +35,12 @@ public class Missions_Script : MonoBehaviour
 	// too close under B m; LOTCH: the crystal at A m, Lotch runs for it from the start at B m/s.
 	private const int RUN = 0, BOOST = 1, CRYSTALS = 2, ERODE = 3, ORBS = 4, CATCH = 5, FOLLOW = 6, LOTCH = 7;
 	private static int[,] Goals = new int[26, 4]{
-		{RUN, 834, 0, 0}, {RUN, 2000, 95, 0}, {BOOST, 3, 0, 0}, {CRYSTALS, 5, 0, 0}, {CRYSTALS, 8, 0, 0},
-		{ERODE, 1500, 80, 0}, {RUN, 3000, 0, 0}, {RUN, 4000, 0, 0}, {ORBS, 300, 0, 0}, {RUN, 5000, 0, 0},
-		{CRYSTALS, 10, 0, 0}, {RUN, 2500, 120, 0}, {CATCH, 3500, 300, 20},
-		{CRYSTALS, 6, 0, 0}, {RUN, 2500, 115, 0}, {FOLLOW, 3000, 60, 200}, {RUN, 5000, 0, 0}, {CRYSTALS, 10, 0, 0},
-		{RUN, 6000, 0, 0}, {RUN, 3000, 140, 0}, {LOTCH, 2000, 20, 0}, {CATCH, 5000, 400, 21}, {RUN, 8000, 0, 0},
-		{ERODE, 2500, 120, 0}, {CATCH, 4500, 300, 21}, {CATCH, 6000, 500, 21}
+		{RUN, 834, 0, 0}, {RUN, 2000, 110, 0}, {BOOST, 3, 0, 0}, {CRYSTALS, 5, 0, 0}, {CRYSTALS, 8, 0, 0},
+		{ERODE, 1500, 90, 0}, {RUN, 3000, 0, 0}, {RUN, 4000, 0, 0}, {ORBS, 300, 0, 0}, {RUN, 5000, 0, 0},
+		{CRYSTALS, 10, 0, 0}, {RUN, 2500, 140, 0}, {CATCH, 3500, 300, 18},
+		{CRYSTALS, 6, 0, 0}, {RUN, 2500, 135, 0}, {FOLLOW, 3000, 60, 200}, {RUN, 5000, 0, 0}, {CRYSTALS, 10, 0, 0},
+		{RUN, 6000, 0, 0}, {RUN, 3000, 165, 0}, {LOTCH, 2000, 19, 0}, {CATCH, 5000, 400, 19}, {RUN, 8000, 0, 0},
+		{ERODE, 2500, 145, 0}, {CATCH, 4500, 300, 19}, {CATCH, 6000, 500, 19}
 	};
 	// The missions that end on reaching someone or something: the runner slows into the glow and is gone
 	// (CheckPostEndingType); the others stop where they are.
