@@ -111,6 +111,8 @@ public static class Scenes
 		foreach (string a in new[] { "Murphy_01", "armor_anim", "wings_anim" }) Child(mesh, a, 0, 0, 0, typeof(Animation));
 		// The death clip holds its last frame (Controller_Script waits for it to pass its end).
 		mesh.transform.Find("Murphy_01").GetComponent<Animation>()["death"].wrapMode = WrapMode.ClampForever;
+		// The folded and the gliding wings loop (Controller_Script opens them only from "idle").
+		foreach (string clip in new[] { "idle", "glide_w" }) mesh.transform.Find("wings_anim").GetComponent<Animation>()[clip].wrapMode = WrapMode.Loop;
 		Controller_Script run = ball.GetComponent<Controller_Script>();
 		run.jump_sprite_G = Child(ball, "Jump_Sprite_Group", 0, 0, 0).transform;
 		run.Fireworks_PS = Child(ball, "Fireworks", 0, 0, 0, typeof(ParticleSystem)).GetComponent<ParticleSystem>();

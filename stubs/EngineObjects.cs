@@ -359,7 +359,7 @@ namespace UnityEngine
 	{
 		public string name;
 		public float speed = 1f;
-		// ClampForever (set on the clip in the scene): at its end the clip holds its last frame and keeps playing.
+		// Set on the clip in the scene: ClampForever holds the last frame at its end and keeps playing; Loop starts over.
 		public WrapMode wrapMode;
 		public float length = 1f;
 		public float time;
@@ -368,7 +368,7 @@ namespace UnityEngine
 	}
 
 	// Keeps each clip's time and the queue; a clip lasts a second of game time at speed 1 and does not loop (one set
-	// to ClampForever goes on playing at its end).
+	// to ClampForever goes on playing at its end, one set to Loop starts over).
 	public class Animation : Behaviour
 	{
 		private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -417,7 +417,8 @@ namespace UnityEngine
 			foreach (AnimationState s in states.Values.Where(s => s.playing).ToList())
 			{
 				s.time += dt * s.speed;
-				if ((s.time >= s.length || s.time < 0f) && s.wrapMode != WrapMode.ClampForever)
+				if (s.wrapMode == WrapMode.Loop && s.time >= s.length) s.time %= s.length;
+				else if ((s.time >= s.length || s.time < 0f) && s.wrapMode != WrapMode.ClampForever)
 				{
 					s.playing = false;
 					if (queue.Count > 0)
