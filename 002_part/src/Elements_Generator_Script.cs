@@ -6,7 +6,8 @@ using UnityEngine;
 /// "Obstacles" group, orbs in lines and the odd power-up orb ("PU_Orb_" + 0 destroyer, 1 magnetism,
 /// 2 god; only those upgraded, and none while one is acting) in its "Orbs" group; there are more and
 /// harder ones as the difficulty rises to MaxDifficulty. Each physics step, before the runner moves:
-/// an orb within reach (squared reach Powerups_Main_Script.Orb_Magnetism_Radius) is collected, an
+/// an orb within reach (squared reach 100) is collected, one within the magnet's squared reach
+/// Powerups_Main_Script.Orb_Magnetism_Radius flies to the runner (a child of this object) until it is, an
 /// obstacle in the near collider ahead raises Controller_Script.AboutToCollide, and one run into is
 /// smashed: for free in god mode or within the destroyer's squared Destroy_Radius when its kind is
 /// up to Destroy_What, otherwise it costs energy and Controller_Script.CollidedWithObstacle().
@@ -23,6 +24,8 @@ public class Elements_Generator_Script : MonoBehaviour
 	private float Lane_Width = 12;
 	private float Orb_Spacing = 20;
 	private float Orb_Height = 3;
+	private float Touch_Reach = 100;
+	private float Pull_Step = 5;
 
 	private Transform Ball_T;
 	private Transform BNC_T;
@@ -99,6 +102,7 @@ public class Elements_Generator_Script : MonoBehaviour
 		Vector3 b = Ball_T.position;
 		if(!InGame_Script.GamePaused && !Controller_Script.ControlsDisabled)
 		{
+			Pull(b);
 			Check(InGame_Script.CurrentPatch, b);
 			if(InGame_Script.NextPatch != InGame_Script.CurrentPatch)
 				Check(InGame_Script.NextPatch, b);
@@ -113,8 +117,14 @@ public class Elements_Generator_Script : MonoBehaviour
 			if(g.name == "Orbs")
 			{
 				foreach(Transform orb in g)
-					if(orb.gameObject.activeSelf && SweptDistance2(orb.position, b) < Powerups_Main_Script.Orb_Magnetism_Radius)
-						Collect(orb);
+					if(orb.gameObject.activeSelf)
+					{
+						float d2 = SweptDistance2(orb.position, b);
+						if(d2 < Touch_Reach)
+							Collect(orb);
+						else if(d2 < Powerups_Main_Script.Orb_Magnetism_Radius)
+							orb.parent = transform;
+					}
 			}
 			else if(g.name == "Obstacles")
 			{
@@ -122,6 +132,19 @@ public class Elements_Generator_Script : MonoBehaviour
 					if(o.gameObject.activeSelf && o.name.StartsWith("Obstacle_"))
 						Obstacle(o, b);
 			}
+		}
+	}
+
+	// The orbs the magnet caught close in on the runner faster than it runs, and are collected on reaching it.
+	private void Pull(Vector3 b)
+	{
+		float step = (b - Last_Ball_Pos).magnitude + Pull_Step;
+		foreach(Transform orb in transform)
+		{
+			Vector3 d = b - orb.position;
+			orb.position = d.magnitude <= step ? b : orb.position + d.normalized * step;
+			if(orb.gameObject.activeSelf && SweptDistance2(orb.position, b) < Touch_Reach)
+				Collect(orb);
 		}
 	}
 
