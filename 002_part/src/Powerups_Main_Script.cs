@@ -242,6 +242,7 @@ public class Powerups_Main_Script : MonoBehaviour {
         // State 4 hides the glow sprites on the next PowerUp_Visual call and then sets the state
         // to 0.
         PowerUp_Visual_State = 4;
+        Destroyer_T.parent.localPosition = new Vector3(Destroyer_T.parent.localPosition.x, 0, Destroyer_T.parent.localPosition.z);
         if (index == 0) {
             Destroy_Radius = 0;
             Destroy_What = 0;
