@@ -5,7 +5,7 @@ using Xunit;
 // J8 through the player, and the refill rules it rests on (limit 15, TimeReward 3 per 900 s by default).
 public class HeartsTests
 {
-	private static int Now(GameSession game)
+	internal static int Now(GameSession game)
 	{
 		object gc = game.Get("Game_Controller_Script", "instance");
 		return (int)gc.GetType().GetMethod("ToSeconds").Invoke(gc, new object[] { DateTime.Now });

@@ -13,7 +13,7 @@ public class RunTests
 	private const string Result = "HUD_Main_Group/DeathMenu/DM_Elements";
 
 	// A save made by a first start, so the menu opens without the first-visit invitation.
-	private static string NewSave()
+	internal static string NewSave()
 	{
 		string prefs = GameSession.NewPrefsFile();
 		using (var first = new GameSession(prefs)) first.Do("wait 5");
@@ -21,32 +21,32 @@ public class RunTests
 	}
 
 	// From the main menu to a running world 1: zone select, the loading screen, its tap.
-	private static string StartRun(GameSession game)
+	internal static string StartRun(GameSession game)
 	{
 		return game.Do("wait 5", "tap MainMenu/MM_Endless", "wait 3", "tap ZoneSelectMenu/ZSM_SelectLevel_Button", "wait 5", "tap 480 320", "wait 1");
 	}
 
 	// Runs until the result screen is up (at most a few minutes of game time).
-	private static void RunToResult(GameSession game)
+	internal static void RunToResult(GameSession game)
 	{
 		int from = game.Lines.Count;
 		for (int i = 0; i < 60 && !game.Lines.Skip(from).Any(l => l.StartsWith("Chartboost interstitial")); i++) game.Do("wait 5");
 		game.Do("wait 1");
 	}
 
-	private static object M(object o, string name)
+	internal static object M(object o, string name)
 	{
 		Type t = o.GetType();
 		PropertyInfo p = t.GetProperty(name);
 		return p != null ? p.GetValue(o) : t.GetField(name).GetValue(o);
 	}
 
-	private static float X(object vector, string axis = "x") { return (float)M(vector, axis); }
-	private static float F(GameSession game, string type, string field) { return Convert.ToSingle(game.Get(type, field)); }
-	private static int Shown(string output, string label) { return int.Parse(Regex.Match(output, label + ": (-?\\d+)").Groups[1].Value); }
+	internal static float X(object vector, string axis = "x") { return (float)M(vector, axis); }
+	internal static float F(GameSession game, string type, string field) { return Convert.ToSingle(game.Get(type, field)); }
+	internal static int Shown(string output, string label) { return int.Parse(Regex.Match(output, label + ": (-?\\d+)").Groups[1].Value); }
 
 	// The ball's place along x (the path runs along x).
-	private static float BallX(GameSession game) { return X(M(M(game.Call("UnityEngine.GameObject", "Find", "Ball"), "transform"), "position")); }
+	internal static float BallX(GameSession game) { return X(M(M(game.Call("UnityEngine.GameObject", "Find", "Ball"), "transform"), "position")); }
 
 	// J16: the run from the menu ends in the result screen with the numbers the run made, and the totals are saved.
 	[Fact]
@@ -317,7 +317,7 @@ public class RunTests
 	}
 
 	// The tilt that steers the runner onto an object's lane.
-	private static string Tilt(object go) { return "tilt " + (-X(Pos(go), "z") / 100f).ToString(System.Globalization.CultureInfo.InvariantCulture); }
+	internal static string Tilt(object go) { return "tilt " + (-X(Pos(go), "z") / 100f).ToString(System.Globalization.CultureInfo.InvariantCulture); }
 
 	// The volume of one of the music manager's tracks.
 	private static float Volume(GameSession game, string track)
@@ -327,10 +327,10 @@ public class RunTests
 		return (float)M(source, "volume");
 	}
 
-	private static object Pos(object go) { return M(M(go, "transform"), "position"); }
+	internal static object Pos(object go) { return M(M(go, "transform"), "position"); }
 
 	// The children of a patch's group, as game objects.
-	private static System.Collections.Generic.IEnumerable<object> Children(object patch, string group)
+	internal static System.Collections.Generic.IEnumerable<object> Children(object patch, string group)
 	{
 		foreach (object g in (IEnumerable)M(patch, "transform"))
 			if ((string)M(g, "name") == group)
