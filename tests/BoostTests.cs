@@ -106,4 +106,49 @@ public class BoostTests
 			Assert.True(Energy(game) > 50);
 		}
 	}
+
+	// Runs on patch by patch (a user who got this far) until a power-up orb lies ahead, and goes on to a little before it.
+	private static object PowerUpAhead(GameSession game)
+	{
+		for (int i = 0; i < 40; i++)
+		{
+			float x = BallX(game);
+			object orb = new[] { "CurrentPatch", "NextPatch" }.SelectMany(p => Children(game.Get("InGame_Script", p), "Orbs"))
+				.FirstOrDefault(o => ((string)M(o, "name")).StartsWith("PU_Orb_") && X(Pos(o)) > x + 300);
+			game.Set("Controller_Script", "CurrentDistanceOnPath", (orb != null ? X(Pos(orb)) - 250 : x + 2900) - F(game, "PatchesRandomizer", "PreviousTotalDistance"));
+			game.Set("Energy_Main_Script", "CurrentEnergy", 100f);
+			if (orb != null) return orb;
+			game.Do("wait 1");
+		}
+		throw new Exception("no power-up orb ahead");
+	}
+
+	// J20: a power-up orb in the way is taken and acts for its time at its level (3: 13 s for the destroyer and the
+	// magnet, 10 s for god mode), warns 4 s before it ends, and ends.
+	[Fact]
+	public void APowerUpOrbTakenActsForItsTimeWarnsAndEnds()
+	{
+		using (var game = new GameSession(BoostSave(new[] { 0, 0, 0, 0, 0, 0 }, new[] { 3, 3, 3, 1, 1, 1, 1 }, false, 15)))
+		{
+			StartRun(game);
+			game.Do("wait 8");
+			object orb = PowerUpAhead(game);
+			int kind = int.Parse(((string)M(orb, "name")).Substring(7));
+			float orbX = X(Pos(orb));
+			int from = game.Lines.Count;
+			game.Do(Tilt(orb));
+			for (int i = 0; i < 150 && BallX(game) < orbX + 5; i++) game.Do("wait 0.02");
+			Assert.Contains("Flurry event: " + new[] { "Destroyer", "Magnetism", "God" }[kind] + " Orb collected", game.Lines.Skip(from));
+			game.Do("tilt 0");
+			Func<bool> acting = () => new[] { (int)game.Get("Powerups_Main_Script", "Destroy_What") == 3, F(game, "Powerups_Main_Script", "Orb_Magnetism_Radius") == 1225f,
+				On(game, "InGame_Script", "GodMode") && CoversZ(game) == 0 }[kind];
+			Assert.True(acting());
+			float time = kind == 2 ? 10 : 13;
+			Assert.DoesNotContain("Sound: PowerupsWarning", Run(game, time - 4.5f));
+			Assert.True(acting());
+			Assert.Contains("Sound: PowerupsWarning", Run(game, 1));
+			Run(game, 4);
+			Assert.False(acting());
+		}
+	}
 }
