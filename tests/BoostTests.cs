@@ -49,10 +49,17 @@ public class BoostTests
 		{
 			float x = BallX(game);
 			bool pit = new[] { "PC_Positions", "Next_PC_Positions" }.SelectMany(l => ((Array)game.Get("InGame_Script", l)).Cast<object>()).Any(p => X(p) > x + 35 && X(p) < x + 100);
-			if (Energy(game) > 0 && Energy(game) < 20) game.Set("Energy_Main_Script", "CurrentEnergy", 100f);
+			if (Energy(game) > 0 && Energy(game) < 20 && !On(game, "Controller_Script", "play_coins")) game.Set("Energy_Main_Script", "CurrentEnergy", 100f);
 			game.Do(pit && !On(game, "Controller_Script", "InAir") ? "tap 800 300" : "wait 0.05", "wait 0.05");
 		}
 		return string.Join("\n", game.Lines.Skip(from));
+	}
+
+	// Runs on past the start's dash and the first checkpoint's pay-out (the energy is held full until then).
+	private static void PastTheStart(GameSession game)
+	{
+		while (F(game, "PatchesRandomizer", "PreviousTotalDistance") == 0 || On(game, "Controller_Script", "play_coins")) game.Do("wait 0.1");
+		Run(game, 1);
 	}
 
 	// The energy runs out; returns what was printed over the next seconds.
@@ -93,8 +100,9 @@ public class BoostTests
 			Assert.Equal(1, game.Get("Energy_Main_Script", "Lives"));
 			Assert.True(Energy(game) > 50);
 
-			Assert.Contains("Sound: WingsOpen", game.Do("tap 800 300", "wait 0.3", "hold 800 300 1.2"));
-			Assert.True(On(game, "Controller_Script", "InAir"));
+			string glide = game.Do("tap 800 300", "wait 0.3", "hold 800 300 1.2");
+			Assert.Contains("Sound: WingsOpen", glide);
+			Assert.DoesNotContain("Sound: Land", glide);
 
 			Run(game, 2);
 			Die(game, 2);
@@ -149,6 +157,224 @@ public class BoostTests
 			Assert.Contains("Sound: PowerupsWarning", Run(game, 1));
 			Run(game, 4);
 			Assert.False(acting());
+		}
+	}
+
+	// The extra life is used up and saved when tapped; it revives the runner once, and the next time the energy runs
+	// out the run ends (with no hearts, second wind is not offered).
+	[Fact]
+	public void ExtraLifeRevivesOnce()
+	{
+		using (var game = new GameSession(BoostSave(new[] { 0, 0, 0, 2, 0, 1 }, new[] { 0, 0, 0, 1, 1, 1, 1 }, false, 0)))
+		{
+			StartRun(game);
+			PastTheStart(game);
+			game.Do("tap " + Hud + "HUD_otui_left", "wait 0.5");
+			Assert.Equal(2, game.Get("Energy_Main_Script", "Lives"));
+			Assert.Equal("1", SavedStore(game)[7]);
+			Die(game, 6);
+			Assert.Equal(1, game.Get("Energy_Main_Script", "Lives"));
+			Assert.True(Energy(game) > 50);
+			float x = BallX(game);
+			Die(game, 1);
+			RunToResult(game);
+			Assert.Equal(0, game.Get("Energy_Main_Script", "Lives"));
+			Assert.InRange(BallX(game), x, x + 150);
+			Assert.Equal(1, Otui(game)[3]);
+		}
+	}
+
+	// Second wind is offered when the energy runs out (once a patch, up to the upgrade level's number of times) for
+	// 1 heart, then 2: Activate pays them from the hearts and revives, Skip ends the run with the hearts kept.
+	[Fact]
+	public void SecondWindPriceDoublesAndIsPaidInHearts()
+	{
+		using (var game = new GameSession(BoostSave(new[] { 0, 0, 0, 0, 0, 0 }, new[] { 0, 0, 0, 2, 1, 1, 1 }, false, 5)))
+		{
+			StartRun(game);
+			PastTheStart(game);
+			Die(game, 2);
+			Assert.Contains(SecondWind + "SW_Hearts_Req_Group/SW_Hearts_Req: 1\n", game.Do("show " + SecondWind + "SW_Hearts_Req_Group") + "\n");
+			Assert.Contains("SW_Banner2: heart\n", game.Do("show " + SecondWind + "SW_Banner") + "\n");
+			game.Do("tap " + SecondWind + "SW_Activate");
+			Run(game, 5);
+			Assert.Equal(1, game.Get("Energy_Main_Script", "Lives"));
+			Assert.Equal(4, game.Get("Game_Controller_Script", "HeartsUpdate"));
+			float cp = F(game, "PatchesRandomizer", "PreviousTotalDistance");
+			while (F(game, "PatchesRandomizer", "PreviousTotalDistance") == cp) Run(game, 1);
+			Run(game, 3);
+			Die(game, 2);
+			Assert.Contains(SecondWind + "SW_Hearts_Req_Group/SW_Hearts_Req: 2\n", game.Do("show " + SecondWind + "SW_Hearts_Req_Group") + "\n");
+			Assert.Contains("SW_Banner2: hearts\n", game.Do("show " + SecondWind + "SW_Banner") + "\n");
+			game.Do("tap " + SecondWind + "SW_Skip");
+			RunToResult(game);
+			Assert.Equal(0, game.Get("Energy_Main_Script", "Lives"));
+			Assert.Equal("4", MenuTests.SavedStats(game)[8]);
+		}
+	}
+
+	// A head start is used up and saved when tapped (the others go from the screen), dashes (a level-3 boost) in god
+	// mode to its mileage (x2: 1000) and ends there; the stock left is there at the next start.
+	[Fact]
+	public void HeadStartIsUsedUpAndSaved()
+	{
+		string prefs = BoostSave(new[] { 0, 2, 1, 0, 1, 0 }, new[] { 0, 0, 0, 1, 1, 1, 1 }, false, 15);
+		using (var game = new GameSession(prefs))
+		{
+			StartRun(game);
+			Assert.Contains("is not on screen", game.Do("tap " + Hud + "HUD_Head_Start_Group/HUD_head_start_01"));
+			Assert.Contains("Head start 1", game.Do("tap " + Hud + "HUD_Head_Start_Group/HUD_head_start_02", "wait 0.5"));
+			Assert.Contains("is not on screen", game.Do("tap " + Hud + "HUD_Head_Start_Group/HUD_head_start_03"));
+			Assert.Equal(new[] { "0", "1", "1" }, SavedStore(game).Skip(4).Take(3));
+			while (F(game, "Controller_Script", "Current_Mileage") < 950) game.Do("wait 0.5");
+			Assert.True(On(game, "InGame_Script", "GodMode"));
+			Assert.True(F(game, "Controller_Script", "CurrentForwardSpeed") > 10);
+			while (F(game, "Controller_Script", "Current_Mileage") < 1010) game.Do("wait 0.1");
+			game.Do("wait 1");
+			Assert.False(On(game, "InGame_Script", "GodMode"));
+			Assert.True(F(game, "Controller_Script", "CurrentForwardSpeed") < 7);
+		}
+		using (var again = new GameSession(prefs))
+		{
+			again.Do("wait 5");
+			Assert.Equal(new[] { 0, 1, 1 }, Otui(again).Take(3));
+		}
+	}
+
+	// Without the wings a jump held in the air lands as usual (in a second); with them it glides on (the J19 test).
+	[Fact]
+	public void WithoutWingsAJumpDoesNotGlide()
+	{
+		using (var game = new GameSession(BoostSave(new[] { 0, 0, 0, 0, 0, 0 }, new[] { 0, 0, 0, 1, 1, 1, 1 }, false, 15)))
+		{
+			StartRun(game);
+			PastTheStart(game);
+			string held = game.Do("tap 800 300", "wait 0.3", "hold 800 300 1.2");
+			Assert.DoesNotContain("Sound: WingsOpen", held);
+			Assert.Contains("Sound: Land", held);
+		}
+	}
+
+	// Each power-up's upgrade level sets its strength and its time: at level 1 the destroyer smashes kinds up to 2 and
+	// the magnet reaches sqrt(625) for 10 s, god mode (speed x1) lasts 8 s; at level 5 kinds up to 5, sqrt(3600), 16 s,
+	// and god mode (speed x1.5) 14 s.
+	[Fact]
+	public void EachPowerUpsLevelSetsItsStrengthAndTime()
+	{
+		using (var game = new GameSession(BoostSave(new[] { 0, 0, 0, 0, 0, 0 }, new[] { 1, 1, 1, 1, 1, 1, 1 }, false, 15)))
+		{
+			StartRun(game);
+			Take(game, 0);
+			Take(game, 1);
+			Take(game, 2);
+			Assert.Equal(2, game.Get("Powerups_Main_Script", "Destroy_What"));
+			Assert.Equal(625f, game.Get("Powerups_Main_Script", "Orb_Magnetism_Radius"));
+			Assert.Equal(1f, game.Get("Controller_Script", "GodFactor"));
+			Run(game, 7.8f);
+			Assert.True(On(game, "InGame_Script", "GodMode"));
+			Run(game, 0.4f);
+			Assert.False(On(game, "InGame_Script", "GodMode"));
+			Run(game, 1.6f);
+			Assert.Equal(625f, game.Get("Powerups_Main_Script", "Orb_Magnetism_Radius"));
+			Run(game, 0.4f);
+			Assert.Equal(100f, game.Get("Powerups_Main_Script", "Orb_Magnetism_Radius"));
+			Assert.Equal(0, game.Get("Powerups_Main_Script", "Destroy_What"));
+		}
+		using (var game = new GameSession(BoostSave(new[] { 0, 0, 0, 0, 0, 0 }, new[] { 5, 5, 5, 1, 1, 1, 1 }, false, 15)))
+		{
+			StartRun(game);
+			Take(game, 0);
+			Take(game, 1);
+			Run(game, 2);
+			Take(game, 2);
+			Assert.Equal(5, game.Get("Powerups_Main_Script", "Destroy_What"));
+			Assert.Equal(3600f, game.Get("Powerups_Main_Script", "Orb_Magnetism_Radius"));
+			Assert.Equal(1.5f, game.Get("Controller_Script", "GodFactor"));
+			Run(game, 13.8f);
+			Assert.True(On(game, "InGame_Script", "GodMode"));
+			Assert.Equal(3600f, game.Get("Powerups_Main_Script", "Orb_Magnetism_Radius"));
+			Run(game, 0.4f);
+			Assert.False(On(game, "InGame_Script", "GodMode"));
+			Assert.Equal(100f, game.Get("Powerups_Main_Script", "Orb_Magnetism_Radius"));
+			Assert.Equal(0, game.Get("Powerups_Main_Script", "Destroy_What"));
+		}
+	}
+
+	// The magnet pulls the orbs in its reach to the runner: a line of orbs in the next lane, out of the runner's own
+	// reach, is collected.
+	[Fact]
+	public void MagnetPullsOrbsInReachToTheRunner()
+	{
+		using (var game = new GameSession(BoostSave(new[] { 0, 0, 0, 0, 0, 0 }, new[] { 0, 3, 0, 1, 1, 1, 1 }, false, 15)))
+		{
+			StartRun(game);
+			Run(game, 6);
+			object[] line = null;
+			for (int i = 0; i < 30 && line == null; i++)
+			{
+				float x = BallX(game);
+				line = new[] { "CurrentPatch", "NextPatch" }.SelectMany(p => Children(game.Get("InGame_Script", p), "Orbs"))
+					.Where(o => X(Pos(o)) > x + 100 && X(Pos(o)) < x + 1500 && Math.Abs(X(Pos(o), "z")) > 10).GroupBy(o => X(Pos(o), "z")).Select(g => g.ToArray()).FirstOrDefault();
+				if (line == null) Run(game, 1);
+			}
+			int before = (int)game.Get("Powerups_Main_Script", "Currency_Units");
+			Take(game, 1);
+			float end = line.Max(o => X(Pos(o)));
+			while (BallX(game) < end + 20) Run(game, 0.2f);
+			Assert.All(line, o => Assert.False((bool)M(o, "activeSelf")));
+			Assert.True((int)game.Get("Powerups_Main_Script", "Currency_Units") >= before + line.Length);
+		}
+	}
+
+	// The destroyer smashes an obstacle of a kind up to its level's in the runner's reach for free: no hit, no energy.
+	[Fact]
+	public void DestroyerSmashesObstaclesInReachForFree()
+	{
+		using (var game = new GameSession(BoostSave(new[] { 0, 0, 0, 0, 0, 0 }, new[] { 3, 0, 0, 1, 1, 1, 1 }, false, 15)))
+		{
+			StartRun(game);
+			PastTheStart(game);
+			float x = BallX(game);
+			object obstacle = new[] { "CurrentPatch", "NextPatch" }.SelectMany(p => Children(game.Get("InGame_Script", p), "Obstacles"))
+				.Where(o => ((string)M(o, "name")).StartsWith("Obstacle_") && X(Pos(o)) > x + 60).OrderBy(o => X(Pos(o))).First();
+			float obstacleX = X(Pos(obstacle));
+			Take(game, 0);
+			game.Do(Tilt(obstacle));
+			while (BallX(game) < obstacleX - 30) game.Do("wait 0.02");
+			float before = Energy(game);
+			Assert.DoesNotContain("Collidedwithobstacle", game.Do("wait 0.3"));
+			Assert.Equal("Smashed", M(obstacle, "name"));
+			Assert.InRange(before - Energy(game), 0, 3);
+		}
+	}
+
+	// God mode keeps the pit covers under the runner, who runs over a pit; once it ends they are gone again.
+	[Fact]
+	public void GodModeKeepsThePitCoversUnderTheRunner()
+	{
+		using (var game = new GameSession(BoostSave(new[] { 0, 0, 0, 0, 0, 0 }, new[] { 0, 0, 3, 1, 1, 1, 1 }, false, 15)))
+		{
+			StartRun(game);
+			Run(game, 8);
+			Assert.Equal(10000f, CoversZ(game));
+			Take(game, 2);
+			float pit = 0;
+			while (pit == 0)
+			{
+				foreach (string list in new[] { "PC_Positions", "Next_PC_Positions" })
+					foreach (object p in (Array)game.Get("InGame_Script", list))
+						if (pit == 0 && X(p) > BallX(game) + 300) pit = X(p);
+				if (pit == 0) { game.Set("Controller_Script", "CurrentDistanceOnPath", 2900f); game.Do("wait 1"); }
+			}
+			game.Set("Controller_Script", "CurrentDistanceOnPath", pit - 200 - F(game, "PatchesRandomizer", "PreviousTotalDistance"));
+			Assert.Equal(0f, CoversZ(game));
+			string crossed = "";
+			while (BallX(game) < pit + 60) crossed += game.Do("wait 0.1");
+			Assert.DoesNotContain("Fell into a pit", crossed);
+			Assert.InRange(X(Pos(game.Call("UnityEngine.GameObject", "Find", "Ball")), "y"), 0, 1);
+			Run(game, 10);
+			Assert.False(On(game, "InGame_Script", "GodMode"));
+			Assert.Equal(10000f, CoversZ(game));
 		}
 	}
 }
