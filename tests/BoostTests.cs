@@ -55,10 +55,19 @@ public class BoostTests
 		return string.Join("\n", game.Lines.Skip(from));
 	}
 
+	// Runs the player in steps of that command until the condition holds (at most a thousand steps); returns what was
+	// printed.
+	private static string Until(GameSession game, Func<bool> done, string step)
+	{
+		string printed = "";
+		for (int i = 0; i < 1000 && !done(); i++) printed += game.Do(step);
+		return printed;
+	}
+
 	// Runs on past the start's dash and the first checkpoint's pay-out (the energy is held full until then).
 	private static void PastTheStart(GameSession game)
 	{
-		while (F(game, "PatchesRandomizer", "PreviousTotalDistance") == 0 || On(game, "Controller_Script", "play_coins")) game.Do("wait 0.1");
+		Until(game, () => F(game, "PatchesRandomizer", "PreviousTotalDistance") > 0 && !On(game, "Controller_Script", "play_coins"), "wait 0.1");
 		Run(game, 1);
 	}
 
@@ -79,6 +88,22 @@ public class BoostTests
 
 	private static float CoversZ(GameSession game) { return X(M(M(game.Get("InGame_Script", "Pit_Covers_Group"), "transform"), "localPosition"), "z"); }
 
+	// Runs on patch by patch (a user who got this far) until a power-up orb lies ahead, and goes on to a little before it.
+	private static object PowerUpAhead(GameSession game)
+	{
+		for (int i = 0; i < 40; i++)
+		{
+			float x = BallX(game);
+			object orb = new[] { "CurrentPatch", "NextPatch" }.SelectMany(p => Children(game.Get("InGame_Script", p), "Orbs"))
+				.FirstOrDefault(o => ((string)M(o, "name")).StartsWith("PU_Orb_") && X(Pos(o)) > x + 300);
+			game.Set("Controller_Script", "CurrentDistanceOnPath", (orb != null ? X(Pos(orb)) - 250 : x + 2900) - F(game, "PatchesRandomizer", "PreviousTotalDistance"));
+			game.Set("Energy_Main_Script", "CurrentEnergy", 100f);
+			if (orb != null) return orb;
+			game.Do("wait 1");
+		}
+		throw new Exception("no power-up orb ahead");
+	}
+
 	// J19: a head start dashes ahead and is used up, the extra life revives, the wings glide, and second wind revives
 	// for a heart.
 	[Fact]
@@ -89,9 +114,9 @@ public class BoostTests
 			StartRun(game);
 			Assert.Contains("Head start 0", game.Do("tap " + Hud + "HUD_Head_Start_Group/HUD_head_start_01", "wait 1"));
 			Assert.Equal("0", SavedStore(game)[4]);
-			while (F(game, "Controller_Script", "Current_Mileage") < 400) game.Do("wait 0.5");
+			Until(game, () => F(game, "Controller_Script", "Current_Mileage") >= 400, "wait 0.5");
 			Assert.True(On(game, "InGame_Script", "GodMode"));
-			while (F(game, "Controller_Script", "Current_Mileage") < 510) game.Do("wait 0.5");
+			Until(game, () => F(game, "Controller_Script", "Current_Mileage") >= 510, "wait 0.5");
 			Assert.False(On(game, "InGame_Script", "GodMode"));
 
 			game.Do("tap " + Hud + "HUD_otui_left", "wait 0.5");
@@ -115,22 +140,6 @@ public class BoostTests
 		}
 	}
 
-	// Runs on patch by patch (a user who got this far) until a power-up orb lies ahead, and goes on to a little before it.
-	private static object PowerUpAhead(GameSession game)
-	{
-		for (int i = 0; i < 40; i++)
-		{
-			float x = BallX(game);
-			object orb = new[] { "CurrentPatch", "NextPatch" }.SelectMany(p => Children(game.Get("InGame_Script", p), "Orbs"))
-				.FirstOrDefault(o => ((string)M(o, "name")).StartsWith("PU_Orb_") && X(Pos(o)) > x + 300);
-			game.Set("Controller_Script", "CurrentDistanceOnPath", (orb != null ? X(Pos(orb)) - 250 : x + 2900) - F(game, "PatchesRandomizer", "PreviousTotalDistance"));
-			game.Set("Energy_Main_Script", "CurrentEnergy", 100f);
-			if (orb != null) return orb;
-			game.Do("wait 1");
-		}
-		throw new Exception("no power-up orb ahead");
-	}
-
 	// J20: a power-up orb in the way is taken and acts for its time at its level (3: 13 s for the destroyer and the
 	// magnet, 10 s for god mode), warns 4 s before it ends, and ends.
 	[Fact]
@@ -145,7 +154,7 @@ public class BoostTests
 			float orbX = X(Pos(orb));
 			int from = game.Lines.Count;
 			game.Do(Tilt(orb));
-			for (int i = 0; i < 150 && BallX(game) < orbX + 5; i++) game.Do("wait 0.02");
+			Until(game, () => BallX(game) >= orbX + 5, "wait 0.02");
 			Assert.Contains("Flurry event: " + new[] { "Destroyer", "Magnetism", "God" }[kind] + " Orb collected", game.Lines.Skip(from));
 			game.Do("tilt 0");
 			Func<bool> acting = () => new[] { (int)game.Get("Powerups_Main_Script", "Destroy_What") == 3, F(game, "Powerups_Main_Script", "Orb_Magnetism_Radius") == 1225f,
@@ -201,7 +210,7 @@ public class BoostTests
 			Assert.Equal(1, game.Get("Energy_Main_Script", "Lives"));
 			Assert.Equal(4, game.Get("Game_Controller_Script", "HeartsUpdate"));
 			float cp = F(game, "PatchesRandomizer", "PreviousTotalDistance");
-			while (F(game, "PatchesRandomizer", "PreviousTotalDistance") == cp) Run(game, 1);
+			for (int i = 0; i < 30 && F(game, "PatchesRandomizer", "PreviousTotalDistance") == cp; i++) Run(game, 1);
 			Run(game, 3);
 			Die(game, 2);
 			Assert.Contains(SecondWind + "SW_Hearts_Req_Group/SW_Hearts_Req: 2\n", game.Do("show " + SecondWind + "SW_Hearts_Req_Group") + "\n");
@@ -226,10 +235,10 @@ public class BoostTests
 			Assert.Contains("Head start 1", game.Do("tap " + Hud + "HUD_Head_Start_Group/HUD_head_start_02", "wait 0.5"));
 			Assert.Contains("is not on screen", game.Do("tap " + Hud + "HUD_Head_Start_Group/HUD_head_start_03"));
 			Assert.Equal(new[] { "0", "1", "1" }, SavedStore(game).Skip(4).Take(3));
-			while (F(game, "Controller_Script", "Current_Mileage") < 950) game.Do("wait 0.5");
+			Until(game, () => F(game, "Controller_Script", "Current_Mileage") >= 950, "wait 0.5");
 			Assert.True(On(game, "InGame_Script", "GodMode"));
 			Assert.True(F(game, "Controller_Script", "CurrentForwardSpeed") > 10);
-			while (F(game, "Controller_Script", "Current_Mileage") < 1010) game.Do("wait 0.1");
+			Until(game, () => F(game, "Controller_Script", "Current_Mileage") >= 1010, "wait 0.1");
 			game.Do("wait 1");
 			Assert.False(On(game, "InGame_Script", "GodMode"));
 			Assert.True(F(game, "Controller_Script", "CurrentForwardSpeed") < 7);
@@ -320,7 +329,7 @@ public class BoostTests
 			int before = (int)game.Get("Powerups_Main_Script", "Currency_Units");
 			Take(game, 1);
 			float end = line.Max(o => X(Pos(o)));
-			while (BallX(game) < end + 20) Run(game, 0.2f);
+			for (int i = 0; i < 100 && BallX(game) < end + 20; i++) Run(game, 0.2f);
 			Assert.All(line, o => Assert.False((bool)M(o, "activeSelf")));
 			Assert.True((int)game.Get("Powerups_Main_Script", "Currency_Units") >= before + line.Length);
 		}
@@ -340,7 +349,7 @@ public class BoostTests
 			float obstacleX = X(Pos(obstacle));
 			Take(game, 0);
 			game.Do(Tilt(obstacle));
-			while (BallX(game) < obstacleX - 30) game.Do("wait 0.02");
+			Until(game, () => BallX(game) >= obstacleX - 30, "wait 0.02");
 			float before = Energy(game);
 			Assert.DoesNotContain("Collidedwithobstacle", game.Do("wait 0.3"));
 			Assert.Equal("Smashed", M(obstacle, "name"));
@@ -359,7 +368,7 @@ public class BoostTests
 			Assert.Equal(10000f, CoversZ(game));
 			Take(game, 2);
 			float pit = 0;
-			while (pit == 0)
+			for (int i = 0; i < 30 && pit == 0; i++)
 			{
 				foreach (string list in new[] { "PC_Positions", "Next_PC_Positions" })
 					foreach (object p in (Array)game.Get("InGame_Script", list))
@@ -368,8 +377,7 @@ public class BoostTests
 			}
 			game.Set("Controller_Script", "CurrentDistanceOnPath", pit - 200 - F(game, "PatchesRandomizer", "PreviousTotalDistance"));
 			Assert.Equal(0f, CoversZ(game));
-			string crossed = "";
-			while (BallX(game) < pit + 60) crossed += game.Do("wait 0.1");
+			string crossed = Until(game, () => BallX(game) >= pit + 60, "wait 0.1");
 			Assert.DoesNotContain("Fell into a pit", crossed);
 			Assert.InRange(X(Pos(game.Call("UnityEngine.GameObject", "Find", "Ball")), "y"), 0, 1);
 			Run(game, 10);
