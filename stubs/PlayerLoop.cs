@@ -543,7 +543,6 @@ namespace UnityEngine
 				int at = hit == null ? -1 : hit.Item1;
 				if (press) guiPressed = at;
 				else if (hit != null && !hit.Item3 && at == guiPressed) guiWinner = at;
-				if (release && Environment.GetEnvironmentVariable("GUI_DEBUG") != null) foreach (var r in guiRects) Output("rect " + r.Item1 + " " + r.Item2.center + " " + r.Item2.width + " point " + p + (r.Item1 == guiWinner ? " WIN" : ""));
 				guiPass = release ? 2 : 0;
 			}
 			else guiPass = 0;
