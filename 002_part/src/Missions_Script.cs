@@ -88,6 +88,9 @@ public class Missions_Script : MonoBehaviour
 		Mission = Mathf.Clamp((Curr_World - 1) * 13 + CurrentMission_CW - 1, 0, 25);
 		Kind = Goals[Mission, 0];
 		InGame_Script.Tut_Mode = Curr_World == 1 && (CurrentMission_CW == 1 || CurrentMission_CW == 3);
+		// InGame_Script.Start gave the tutorial its short boost chain (orb level 4) by the option; it goes by the
+		// mission, before Controller_Script.Start reads it (boost level 3 at a chain of 24, not 42: chapter 3 has 40 orbs).
+		InGame_Script.CurrentOrbLevels[4] = InGame_Script.Tut_Mode ? 4 : Game_Controller_Script.CurrentOrbLevels[4];
 		if(Kind == CRYSTALS)
 			NUM_Collecables = Goals[Mission, 1];
 		else if(Kind == ERODE || Kind == LOTCH)
