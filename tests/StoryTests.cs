@@ -96,6 +96,32 @@ public class StoryTests
 		}
 	}
 
+	// J25 in a story mission: chapter 3 carries the tutorial's boost and orb chain lessons; doing what the hints ask
+	// (a tap on each, then holding the left half to boost) wins it, which unlocks and saves chapter 4.
+	[Fact]
+	public void ChapterThreeIsWonThroughItsTutorialLessons()
+	{
+		using (var game = new GameSession(StorySave(3, 15)))
+		{
+			Play(game, 3);
+			game.Do("tap 480 320", "wait 1");
+			string seen = "", lesson = "";
+			for (int i = 0; i < 100 && !(bool)game.Get("Game_Controller_Script", "GameOver"); i++)
+			{
+				string shown = game.Do("show HUD_Main_Group/Tut_Group");
+				seen += shown;
+				if (shown.Contains("Tut_TTC_Text: tap to continue\n")) { lesson = shown; game.Do("tap 800 300"); }
+				else if (lesson.Contains("Collect orbs")) game.Do("tilt -0.06", "hold 200 300 4.5", "tilt 0");
+				else game.Do(lesson.Contains("hold the left side") ? "hold 200 300 1.5" : "wait 0.5");
+			}
+			game.Do("wait 8");
+			Assert.Contains("Collect orbs in a row", seen);
+			Assert.Contains("Mission complete: 1.3 First Hunt", game.Output);
+			Assert.Contains("DM_CO_Group/Heading: 1.4 Magnetic", game.Do("show " + Result));
+			Assert.Equal("4", MenuTests.SavedStats(game)[10]);
+		}
+	}
+
 	// A new save plays chapter 1 only: a locked chapter's row shows no Play, chapter 1's Play shows the intro movie.
 	[Fact]
 	public void OnlyUnlockedChaptersPlayAndTheFirstShowsTheIntroMovie()
