@@ -14,19 +14,15 @@ public class BoostTests
 	// shopping.
 	private static string BoostSave(int[] otui, int[] levels, bool wings, int hearts)
 	{
-		string prefs = MenuTests.MenuSave();
-		using (var game = new GameSession(prefs))
+		return MenuTests.MenuSave(game =>
 		{
-			game.Do("wait 5");
 			game.Set("Game_Controller_Script", "OTUI", otui);
 			game.Set("Game_Controller_Script", "CurrentOrbLevels", levels);
 			game.Set("Game_Controller_Script", "Wings_bought", wings);
 			game.Set("Game_Controller_Script", "HeartsLeft", hearts);
 			game.Set("Game_Controller_Script", "HeartsUpdate", hearts);
 			game.Set("Game_Controller_Script", "HeartCharge", HeartsTests.Now(game));
-			MenuTests.SaveData(game);
-		}
-		return prefs;
+		});
 	}
 
 	// The saved "Store" fields (Game_Controller_Script.SaveStore order: OTUI from 4, upgrade levels from 10).

@@ -14,16 +14,12 @@ public class HeartsTests
 	// A save with this many hearts, last charged that many seconds ago, as a user has it after losing missions.
 	private static string HeartsSave(int hearts, int chargedAgo)
 	{
-		string prefs = MenuTests.MenuSave();
-		using (var game = new GameSession(prefs))
+		return MenuTests.MenuSave(game =>
 		{
-			game.Do("wait 5");
 			game.Set("Game_Controller_Script", "HeartsLeft", hearts);
 			game.Set("Game_Controller_Script", "HeartsUpdate", hearts);
 			game.Set("Game_Controller_Script", "HeartCharge", Now(game) - chargedAgo);
-			MenuTests.SaveData(game);
-		}
-		return prefs;
+		});
 	}
 
 	// J8: hearts come back over the time away, the popup shows the count and the countdown, Buy opens the shop's

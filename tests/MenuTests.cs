@@ -7,11 +7,18 @@ using Xunit;
 public class MenuTests
 {
 	// A save made by a first start, its Facebook-like invitation closed, so later starts open on the idle main menu.
-	internal static string MenuSave()
+	internal static string MenuSave(Action<GameSession> arrange = null)
 	{
 		string prefs = GameSession.NewPrefsFile();
 		using (var game = new GameSession(prefs))
+		{
 			game.Do("wait 5", "tap FacebookLike_Menu(Clone)/OK_Button", "wait 1");
+			if (arrange != null)
+			{
+				arrange(game);
+				SaveData(game);
+			}
+		}
 		return prefs;
 	}
 

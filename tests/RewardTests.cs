@@ -17,32 +17,16 @@ public class RewardTests
 	// A save with this many games played and orbs in the wallet.
 	private static string Save(int games, int orbs, Action<GameSession> more = null)
 	{
-		string prefs = MenuTests.MenuSave();
-		using (var game = new GameSession(prefs))
+		return MenuTests.MenuSave(game =>
 		{
-			game.Do("wait 5");
 			game.Set("Game_Controller_Script", "Total_Games", games);
 			game.Set("Game_Controller_Script", "Current_Currency", orbs);
 			if (more != null) more(game);
-			MenuTests.SaveData(game);
-		}
-		return prefs;
+		});
 	}
 
-	// From the main menu to a running world 1.
-	private static string StartRun(GameSession game)
-	{
-		return game.Do("wait 5", "tap MainMenu/MM_Endless", "wait 3", "tap ZoneSelectMenu/ZSM_SelectLevel_Button", "wait 5", "tap 480 320", "wait 1");
-	}
-
-	// Runs until the result screen is up and idle; returns what the run printed.
-	private static string RunToResult(GameSession game)
-	{
-		int from = game.Lines.Count;
-		for (int i = 0; i < 60 && !game.Lines.Skip(from).Any(l => l.StartsWith("Chartboost interstitial")); i++) game.Do("wait 5");
-		game.Do("wait 1");
-		return string.Join("\n", game.Lines.Skip(from));
-	}
+	private static string StartRun(GameSession game) { return RunTests.StartRun(game); }
+	private static string RunToResult(GameSession game) { return RunTests.RunToResult(game); }
 
 	private static int Shown(string output, string label) { return int.Parse(Regex.Match(output, label + ": (-?\\d+)").Groups[1].Value); }
 	private static int Wallet(GameSession game) { return (int)game.Get("Game_Controller_Script", "Current_Currency"); }

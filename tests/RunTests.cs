@@ -26,12 +26,13 @@ public class RunTests
 		return game.Do("wait 5", "tap MainMenu/MM_Endless", "wait 3", "tap ZoneSelectMenu/ZSM_SelectLevel_Button", "wait 5", "tap 480 320", "wait 1");
 	}
 
-	// Runs until the result screen is up (at most a few minutes of game time).
-	internal static void RunToResult(GameSession game)
+	// Runs until the result screen is up (at most a few minutes of game time); returns what the run printed.
+	internal static string RunToResult(GameSession game)
 	{
 		int from = game.Lines.Count;
 		for (int i = 0; i < 60 && !game.Lines.Skip(from).Any(l => l.StartsWith("Chartboost interstitial")); i++) game.Do("wait 5");
 		game.Do("wait 1");
+		return string.Join("\n", game.Lines.Skip(from));
 	}
 
 	internal static object M(object o, string name)

@@ -15,16 +15,12 @@ public class StoryTests
 	// A save that has won the chapters before this many unlocked, with this many hearts (a player who got this far).
 	private static string StorySave(int unlocked, int hearts)
 	{
-		string prefs = MenuTests.MenuSave();
-		using (var game = new GameSession(prefs))
+		return MenuTests.MenuSave(game =>
 		{
-			game.Do("wait 5");
 			game.Set("Game_Controller_Script", "MissionsUnlocked", unlocked);
 			game.Set("Game_Controller_Script", "HeartsLeft", hearts);
 			game.Set("Game_Controller_Script", "HeartsUpdate", hearts);
-			MenuTests.SaveData(game);
-		}
-		return prefs;
+		});
 	}
 
 	// From the main menu: Story, world 1, the chapter's row, its Play; then the loading screen's tap.
