@@ -235,7 +235,6 @@ public class Ach_Script : MonoBehaviour
 				AchUnlockArray_S[Run_Met[i]] = true;
 				done.Add(Run_Met[i]);
 			}
-			Debug.Log("Objectives done in this run: " + done.Count);
 		}
 
 		Run_Live = false;

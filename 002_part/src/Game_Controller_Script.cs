@@ -1487,15 +1487,13 @@ public class Game_Controller_Script : MonoBehaviour
 										Ach_Script.AchUnlockArray_M[i] = false;
 						}
 						
-						splitData = tempData_Stats.Split("|"[0]);
 						length = Ach_Script.AchElementsDestroyerTotalsArray.Length;
-						for(i=0; i<length && i<splitData.Length; i++)
-								int.TryParse(splitData[i], out Ach_Script.AchElementsDestroyerTotalsArray[i]);
-						if(splitData.Length > length + 1)
-						{
-								int.TryParse(splitData[length], out Ach_Script.TotalHeadStartsUsed);
-								int.TryParse(splitData[length + 1], out Ach_Script.BoostUsed_3);
-						}
+						splitData = tempData_Stats.Split("|"[0]);
+						
+						for(i=0; i<length; i++)
+								Ach_Script.AchElementsDestroyerTotalsArray[i] = int.Parse(splitData[i]);
+						Ach_Script.TotalHeadStartsUsed = int.Parse(splitData[length]);
+						Ach_Script.BoostUsed_3 = int.Parse(splitData[length + 1]);
 				}
 				else
 						SaveData();

@@ -45,7 +45,6 @@ public class IAP_Script : MonoBehaviour
 	public virtual void Awake()
 	{
 		instance = this;
-		DontDestroyOnLoad(gameObject);
 	}
 
 	public virtual void OnEnable()

@@ -8,8 +8,7 @@ using UnityEngine;
 [System.Serializable]
 public class Menu_Camera_Script : MonoBehaviour
 {
-	public float MoveTime = 1f;
-
+	private float MoveTime = 1f;
 	private Menu_UI_Script Menu_UI_Script_H;
 	// Menu groups by menu number: 0 start a run, 1 main, 2 shop, 3 zone select, 4 chapter select.
 	private Transform[] Menu_Groups_T;

@@ -172,7 +172,7 @@ public class Missions_Script : MonoBehaviour
 
 	public bool CheckPostEndingType()
 	{
-		return Post_Ending[Mathf.Clamp((Curr_World - 1) * 13 + CurrentMission_CW - 1, 0, 25)];
+		return Post_Ending[Mission];
 	}
 
 	// The mission is won: the next chapter is unlocked (saved with the result), and the ending plays out.

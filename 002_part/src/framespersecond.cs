@@ -9,6 +9,12 @@ public class framespersecond : MonoBehaviour
 {
 	private int Frames;
 	private float Real_Time;
+	private GUIText FPS_Text;
+
+	public virtual void Start()
+	{
+		FPS_Text = GetComponent(typeof(GUIText)) as GUIText;
+	}
 
 	public virtual void Update()
 	{
@@ -18,9 +24,7 @@ public class framespersecond : MonoBehaviour
 			Real_Time += Time.deltaTime / Time.timeScale;
 		if (Real_Time < 0.5f)
 			return;
-		GUIText FPS_Text = GetComponent(typeof(GUIText)) as GUIText;
-		if (FPS_Text)
-			FPS_Text.text = "FPS " + Mathf.RoundToInt(Frames / Real_Time);
+		FPS_Text.text = "FPS " + Mathf.RoundToInt(Frames / Real_Time);
 		Frames = 0;
 		Real_Time = 0;
 	}
