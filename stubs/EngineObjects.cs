@@ -65,7 +65,6 @@ namespace UnityEngine
 		{
 			get { return activeSelfValue && !isAsset && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeSelf; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -78,7 +77,7 @@ namespace UnityEngine
 		public static GameObject Find(string path)
 		{
 			string[] parts = path.Split('/');
-			GameObject first = PlayerLoop.FindActive(parts[0], parts.Length > 1);
+			GameObject first = PlayerLoop.FindActive(parts[0]);
 			if (first == null || parts.Length == 1) return first;
 			Transform t = first.transform.Find(string.Join("/", parts, 1, parts.Length - 1));
 			return t == null ? null : t.gameObject;
@@ -87,7 +86,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return PlayerLoop.GetOrMake(this, type); }
 		public Component GetComponent(string type) { return PlayerLoop.GetOrMake(this, PlayerLoop.ComponentType(type)); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) { return PlayerLoop.AddComponent(this, type); }
 
 		public void SendMessage(string method) { PlayerLoop.SendMessage(this, method, null, false); }
@@ -104,7 +102,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return gameObjectValue.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObjectValue.GetComponent(type); }
 		public T GetComponent<T>() { return gameObjectValue.GetComponent<T>(); }
-		public void SendMessage(string method) { gameObjectValue.SendMessage(method); }
 		public void SendMessage(string method, object value) { gameObjectValue.SendMessage(method, value); }
 	}
 
@@ -146,8 +143,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { Transform t = this; while (t.parentValue != null) t = t.parentValue; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; } }
@@ -167,7 +162,6 @@ namespace UnityEngine
 			get { return parentValue == null ? localRotationValue : parentValue.rotation * localRotationValue; }
 			set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentValue == null ? localScaleValue : Vector3.Scale(parentValue.lossyScale, localScaleValue); } }
 		public Vector3 position
 		{
@@ -175,7 +169,6 @@ namespace UnityEngine
 			set { localPositionValue = parentValue == null ? value : parentValue.InverseTransformPoint(value); }
 		}
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToUp(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -237,10 +230,6 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
-		public void Invoke(string method, float time) { PlayerLoop.Invoke(this, method, time, -1f); }
-		public void InvokeRepeating(string method, float time, float rate) { PlayerLoop.Invoke(this, method, time, rate); }
-		public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
-		public void CancelInvoke(string method) { PlayerLoop.CancelInvoke(this, method); }
 	}
 
 	public class Material : Object
@@ -249,9 +238,7 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Vector2 mainTextureOffset;
 		public Vector2 mainTextureScale = new Vector2(1, 1);
-		private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		public void SetColor(string property, Color value) { colors[property] = value; if (property == "_Color") color = value; }
-		public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : color; }
+		public void SetColor(string property, Color value) { color = value; }
 	}
 
 	public class Texture : Object { }
@@ -267,7 +254,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		private Material materialValue;
 		public Material material { get { return materialValue ?? (materialValue = new Material { name = name }); } set { materialValue = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer
@@ -278,7 +264,6 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	public class GUIText : Behaviour
@@ -306,31 +291,21 @@ namespace UnityEngine
 	{
 		public bool enableEmission = true;
 		public float playbackSpeed = 1f;
-		public bool isPlaying;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
 	}
 
 	public class ParticleEmitter : Component
 	{
 		public float minEmission;
 		public float maxEmission;
-		public bool emit = true;
-	}
-
-	public class AudioClip : Object
-	{
-		public float length = 1f;
 	}
 
 	// Plays no sound: it keeps the state the scripts read and prints what starts and stops.
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		internal float endTime;
 		private bool playing;
 		private bool paused;
@@ -341,7 +316,7 @@ namespace UnityEngine
 			if (!isPlaying) Debug.Log("Sound: " + name);
 			playing = true;
 			paused = false;
-			endTime = Time.time + (clip != null ? clip.length : 1f);
+			endTime = Time.time + 1f;
 		}
 		public void Stop()
 		{
@@ -358,12 +333,11 @@ namespace UnityEngine
 	}
 
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum QueueMode { CompleteOthers = 0 }
+	public enum WrapMode { Loop = 2, ClampForever = 8 }
 
 	public class AnimationState
 	{
-		public string name;
 		public float speed = 1f;
 		// Set on the clip in the scene: ClampForever holds the last frame at its end and keeps playing; Loop starts over.
 		public WrapMode wrapMode;
@@ -385,14 +359,13 @@ namespace UnityEngine
 			get
 			{
 				AnimationState s;
-				if (!states.TryGetValue(clip, out s)) states[clip] = s = new AnimationState { name = clip };
+				if (!states.TryGetValue(clip, out s)) states[clip] = s = new AnimationState();
 				return s;
 			}
 		}
 		public bool isPlaying { get { return states.Values.Any(s => s.playing); } }
 		public bool IsPlaying(string clip) { return this[clip].playing; }
 
-		public bool Play() { return true; }
 		public bool Play(string clip) { return Play(clip, PlayMode.StopSameLayer); }
 		public bool Play(string clip, PlayMode mode)
 		{
@@ -405,17 +378,15 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string clip, float fade) { if (!IsPlaying(clip)) Play(clip); }
-		public void CrossFade(string clip) { CrossFade(clip, 0.3f); }
 		public void CrossFadeQueued(string clip, float fade) { PlayQueued(clip); }
 		public void CrossFadeQueued(string clip, float fade, QueueMode mode) { PlayQueued(clip, mode); }
 		public void PlayQueued(string clip) { PlayQueued(clip, QueueMode.CompleteOthers); }
 		public void PlayQueued(string clip, QueueMode mode)
 		{
-			if (mode == QueueMode.PlayNow || !isPlaying) Play(clip);
+			if (!isPlaying) Play(clip);
 			else queue.Add(clip);
 		}
 		public void Stop() { foreach (AnimationState s in states.Values) s.playing = false; queue.Clear(); }
-		public void Stop(string clip) { this[clip].playing = false; }
 		public void Rewind(string clip) { this[clip].time = 0f; }
 
 		internal bool Tick(float dt)

@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { PlayerLoop.Output(message == null ? "Null" : message.ToString()); }
 		public static void LogError(object message) { PlayerLoop.Output("Error: " + message); }
-		public static void LogWarning(object message) { PlayerLoop.Output("Warning: " + message); }
 	}
 
 	public static class Time
@@ -23,11 +22,9 @@ namespace UnityEngine
 		public static float deltaTime;
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
-		public static int frameCount;
-		public static float realtimeSinceStartup;
 	}
 
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4 }
+	public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3, LandscapeRight = 4 }
 
 	public static class Screen
 	{
@@ -41,15 +38,13 @@ namespace UnityEngine
 		public static int antiAliasing;
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Menu = 319, A = 97 }
+	public enum KeyCode { None = 0, Escape = 27, Menu = 319 }
 
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3 }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -77,14 +72,12 @@ namespace UnityEngine
 		public static bool GetKeyDown(string key) { return keysDown.Contains(key.ToLowerInvariant()); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(KeyName(key)); }
 		public static bool GetKeyUp(string key) { return keysUp.Contains(key.ToLowerInvariant()); }
-		public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
 		public static bool GetKey(string key) { return GetKeyDown(key); }
 
 		// Sets the one touch of the next frame (null: none).
 		public static void SetTouch(Vector2 position, TouchPhase phase)
 		{
-			Vector2 delta = touch.HasValue ? position - touch.Value.position : Vector2.zero;
-			touch = new Touch { position = position, phase = phase, deltaPosition = delta };
+			touch = new Touch { position = position, phase = phase };
 			mousePosition = position;
 		}
 		public static void ClearTouch() { touch = null; }
@@ -112,7 +105,7 @@ namespace UnityEngine
 
 	public sealed class WaitForFixedUpdate { }
 
-	public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
+	public enum FullScreenMovieControlMode { CancelOnInput = 2 }
 
 	// The phone's full-screen movie player: it shows nothing here and says what it plays.
 	public static class Handheld
@@ -143,7 +136,7 @@ namespace UnityEngine
 						string[] f = line.Split('\t');
 						if (f.Length != 3) continue;
 						string v = Unescape(f[2]);
-						values[Unescape(f[1])] = f[0] == "int" ? (object)int.Parse(v) : (f[0] == "float" ? (object)float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : v);
+						values[Unescape(f[1])] = f[0] == "int" ? (object)int.Parse(v) : v;
 					}
 				}
 				return values;
@@ -167,20 +160,15 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int def) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : def; }
-		public static float GetFloat(string key) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : 0f; }
+		public static int GetInt(string key) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : 0; }
 		public static string GetString(string key) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : ""; }
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
-		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()
 		{
 			File.WriteAllLines(FilePath, Values.OrderBy(kv => kv.Key, StringComparer.Ordinal).Select(kv =>
-				(kv.Value is int ? "int" : kv.Value is float ? "float" : "string") + "\t" + Escape(kv.Key) + "\t" +
-				Escape(kv.Value is float ? ((float)kv.Value).ToString(System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString())));
+				(kv.Value is int ? "int" : "string") + "\t" + Escape(kv.Key) + "\t" + Escape(kv.Value.ToString())));
 		}
 
 		// Every key and value, for the player's "prefs" command.
@@ -188,9 +176,6 @@ namespace UnityEngine
 		{
 			return Values.OrderBy(kv => kv.Key, StringComparer.Ordinal).Select(kv => kv.Key + " = " + kv.Value);
 		}
-
-		// Forgets what was read, so the next use reads the file again (a new start).
-		public static void Reload() { values = null; }
 	}
 
 	// Text assets shipped with the game as embedded resources named by their path under Resources/.
@@ -219,7 +204,6 @@ namespace UnityEngine
 
 	public class GUIStyle
 	{
-		public GUIStyleState normal = new GUIStyleState();
 		public GUIStyleState active = new GUIStyleState();
 	}
 
@@ -233,15 +217,12 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Vector3 normal;
-		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return PlayerLoop.Cast(ray.origin, ray.direction, distance, -1, out hit); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { return PlayerLoop.Cast(ray.origin, ray.direction, distance, layerMask, out hit); }
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int layerMask)
 		{
 			return PlayerLoop.Cast(start, end - start, (end - start).magnitude, layerMask, out hit);
@@ -254,7 +235,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public string error;
-		public bool isDone = true;
 
 		public WWW(string url)
 		{

@@ -8,14 +8,12 @@ using UnityEngine;
 public class GoogleSkuInfo
 {
 	public string productId;
-	public string title;
 	public string price;
 	public string currencySymbol;
 
-	public GoogleSkuInfo(string productId, string title, string price, string currencySymbol)
+	public GoogleSkuInfo(string productId, string price, string currencySymbol)
 	{
 		this.productId = productId;
-		this.title = title;
 		this.price = price;
 		this.currencySymbol = currencySymbol;
 	}
@@ -58,12 +56,12 @@ public static class GoogleIAB
 	// The products set up for this game in the store.
 	private static readonly GoogleSkuInfo[] products = new GoogleSkuInfo[]
 	{
-		new GoogleSkuInfo("dream_maker", "Dream Maker", "2.99", "$"),
-		new GoogleSkuInfo("orb_pack_1", "50,000 orbs", "0.99", "$"),
-		new GoogleSkuInfo("orb_pack_2", "120,000 orbs", "1.99", "$"),
-		new GoogleSkuInfo("orb_pack_3", "300,000 orbs", "4.99", "$"),
-		new GoogleSkuInfo("orb_pack_4", "800,000 orbs", "9.99", "$"),
-		new GoogleSkuInfo("orb_pack_5", "2,500,000 orbs", "19.99", "$")
+		new GoogleSkuInfo("dream_maker", "2.99", "$"),
+		new GoogleSkuInfo("orb_pack_1", "0.99", "$"),
+		new GoogleSkuInfo("orb_pack_2", "1.99", "$"),
+		new GoogleSkuInfo("orb_pack_3", "4.99", "$"),
+		new GoogleSkuInfo("orb_pack_4", "9.99", "$"),
+		new GoogleSkuInfo("orb_pack_5", "19.99", "$")
 	};
 
 	// Answers with the listed products among those asked for.
@@ -74,7 +72,7 @@ public static class GoogleIAB
 		{
 			if (System.Array.IndexOf(skus, product.productId) < 0)
 				continue;
-			Debug.Log("Store product " + product.productId + " (" + product.title + "): " + product.currencySymbol + product.price);
+			Debug.Log("Store product " + product.productId + ": " + product.currencySymbol + product.price);
 			found.Add(product);
 		}
 		GoogleIABManager.raiseQueryInventorySucceeded(found);

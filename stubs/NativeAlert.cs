@@ -1,6 +1,6 @@
 // Stands in for the phone's native alert plugin: a system message box that shows a message with a link and answers
 // the game through UnitySendMessage (a message sent by name to a named game object). Nothing is drawn: the message
-// and its link are printed, and the alert answers at once as if its button was pressed.
+// and its link are printed.
 using UnityEngine;
 
 public static class NativeAlert
@@ -9,8 +9,5 @@ public static class NativeAlert
 	{
 		Debug.Log("Alert: " + message);
 		Debug.Log("Alert link: " + link);
-		GameObject target = GameObject.Find(objectName);
-		if (target != null)
-			target.SendMessage(callback, "OK");
 	}
 }

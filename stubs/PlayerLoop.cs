@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): the player loop that runs the game's scripts. It holds the live
 // objects, loads scenes, runs frames (Awake, OnEnable, Start, FixedUpdate, Update, coroutines, LateUpdate, OnGUI),
-// Invoke and SendMessage by name, Instantiate, Destroy, the GUI button passes, the physics casts and the blank
+// SendMessage by name, Instantiate, Destroy, the GUI button passes, the physics casts and the blank
 // placeholders for scene content that the scenes do not name.
 using System;
 using System.Collections;
@@ -23,7 +23,6 @@ namespace UnityEngine
 		private static readonly List<GameObject> roots = new List<GameObject>();
 		private static readonly List<Component> all = new List<Component>();
 		private static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		private static readonly List<Tuple<MonoBehaviour, string, float, float>> invokes = new List<Tuple<MonoBehaviour, string, float, float>>();
 		private static readonly List<Tuple<Object, float>> destroys = new List<Tuple<Object, float>>();
 		private static readonly HashSet<Animation> animations = new HashSet<Animation>();
 		private static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
@@ -60,7 +59,7 @@ namespace UnityEngine
 				foreach (Transform d in Walk(c)) yield return d;
 		}
 
-		internal static GameObject FindActive(string name, bool rootFirst)
+		internal static GameObject FindActive(string name)
 		{
 			GameObject root = roots.FirstOrDefault(r => r.name == name && r.activeInHierarchy);
 			if (root != null) return root;
@@ -163,13 +162,11 @@ namespace UnityEngine
 
 		private static bool IsAsset(Type t)
 		{
-			return t == typeof(Material) || typeof(Texture).IsAssignableFrom(t) || t == typeof(AudioClip) || t == typeof(GUIStyleState) ||
-				t == typeof(GUIStyle) || t == typeof(AudioSource);
+			return t == typeof(Material) || typeof(Texture).IsAssignableFrom(t) || t == typeof(GUIStyleState);
 		}
 
 		private static object Blank(Type t, string name)
 		{
-			if (t == typeof(AudioSource)) return AddComponent(new GameObject(name, false), t);
 			object o = Activator.CreateInstance(t);
 			if (o is Object) ((Object)o).name = name;
 			return o;
@@ -262,13 +259,13 @@ namespace UnityEngine
 			return all.OfType<MonoBehaviour>().Where(m => !m.destroyed && m.enabled && m.awoken && m.gameObject.activeInHierarchy).ToList();
 		}
 
-		private static void Each(string message, bool startedOnly = true)
+		private static void Each(string message)
 		{
 			foreach (MonoBehaviour mb in Running())
-				if ((!startedOnly || mb.started) && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, message);
+				if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, message);
 		}
 
-		// ---- coroutines and invokes ----
+		// ---- coroutines ----
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -299,31 +296,10 @@ namespace UnityEngine
 				if (co.done || co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
 				object w = co.waitingFor;
 				bool ready = fixedStep ? w is WaitForFixedUpdate :
-					!(w is WaitForFixedUpdate) && (!(w is AsyncOperation) || ((AsyncOperation)w).isDone) && (!(w is Coroutine) || ((Coroutine)w).done);
+					!(w is WaitForFixedUpdate) && (!(w is AsyncOperation) || ((AsyncOperation)w).isDone);
 				if (ready) Step(co);
 			}
 			coroutines.RemoveAll(c => c.done);
-		}
-
-		internal static void Invoke(MonoBehaviour mb, string name, float time, float rate)
-		{
-			invokes.Add(Tuple.Create(mb, name, Time.time + time, rate));
-		}
-
-		internal static void CancelInvoke(MonoBehaviour mb, string name)
-		{
-			invokes.RemoveAll(i => i.Item1 == mb && (name == null || i.Item2 == name));
-		}
-
-		private static void RunInvokes()
-		{
-			foreach (var i in invokes.Where(i => i.Item3 <= Time.time).ToList())
-			{
-				invokes.Remove(i);
-				if (i.Item1.destroyed) continue;
-				if (i.Item4 >= 0f) invokes.Add(Tuple.Create(i.Item1, i.Item2, i.Item3 + Math.Max(i.Item4, FrameTime), i.Item4));
-				Call(i.Item1, i.Item2);
-			}
 		}
 
 		internal static void Animate(Animation a) { animations.Add(a); }
@@ -400,7 +376,7 @@ namespace UnityEngine
 
 		private static GameObject CloneTree(GameObject source, Transform parent, Dictionary<object, object> map)
 		{
-			GameObject copy = new GameObject(source.name.EndsWith("(Clone)") || parent != null ? source.name : source.name + "(Clone)", true);
+			GameObject copy = new GameObject(parent != null ? source.name : source.name + "(Clone)", true);
 			map[source] = copy;
 			copy.activeSelfValue = source.activeSelfValue;
 			copy.layer = source.layer;
@@ -455,7 +431,6 @@ namespace UnityEngine
 			foreach (GameObject r in roots.ToList())
 				if (!r.keepOnLoad) DestroyNow(r);
 			coroutines.RemoveAll(c => c.owner.destroyed);
-			invokes.RemoveAll(i => i.Item1.destroyed);
 			List<MonoBehaviour> survivors = Running();
 			LoadedLevel = index;
 			pendingAwake = new List<MonoBehaviour>();
@@ -469,10 +444,8 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			Time.frameCount++;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += FrameTime;
 
 			foreach (MonoBehaviour mb in Running())
 			{
@@ -490,7 +463,6 @@ namespace UnityEngine
 			}
 
 			Each("Update");
-			RunInvokes();
 			ResumeCoroutines(false);
 			foreach (Animation a in animations.ToList())
 				if (a.destroyed || !a.Tick(Time.deltaTime)) animations.Remove(a);
@@ -599,7 +571,7 @@ namespace UnityEngine
 				best = enter;
 				Vector3 n = Vector3.zero;
 				if (axis >= 0) { float[] nn = new float[3]; nn[axis] = dd[axis] > 0 ? -1f : 1f; n = t.rotation * new Vector3(nn[0], nn[1], nn[2]); }
-				hit = new RaycastHit { point = origin + dir * enter, normal = n, distance = enter, collider = b };
+				hit = new RaycastHit { point = origin + dir * enter, normal = n, collider = b };
 			}
 			return best < float.MaxValue;
 		}

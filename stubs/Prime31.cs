@@ -12,17 +12,6 @@ using UnityEngine;
 
 public class P31Error
 {
-	public string message;
-
-	public P31Error(string message)
-	{
-		this.message = message;
-	}
-
-	public override string ToString()
-	{
-		return message;
-	}
 }
 
 public static class FacebookManager
@@ -102,11 +91,6 @@ public class Facebook
 	// Answers the handler with {"liked": bool}, then raises facebookPageLiked with the same answer.
 	public void getLikes(Action<string, object> completionHandler)
 	{
-		if (!FacebookCombo.isSessionValid())
-		{
-			completionHandler("Facebook session is not open", null);
-			return;
-		}
 		Dictionary<string, object> result = new Dictionary<string, object>();
 		result["liked"] = pageLiked;
 		completionHandler(null, result);
@@ -146,34 +130,13 @@ namespace Prime31
 {
 	public static class Utils
 	{
-		// Prints the object on one line; dictionaries and lists show their items.
+		// Prints the answer (a dictionary) on one line.
 		public static void logObject(object obj)
 		{
-			Debug.Log(describe(obj));
-		}
-
-		private static string describe(object obj)
-		{
-			if (obj == null)
-				return "null";
-			if (obj is string)
-				return (string)obj;
 			List<string> parts = new List<string>();
-			IDictionary dictionary = obj as IDictionary;
-			if (dictionary != null)
-			{
-				foreach (DictionaryEntry entry in dictionary)
-					parts.Add(entry.Key + ": " + describe(entry.Value));
-				return "{" + string.Join(", ", parts) + "}";
-			}
-			IEnumerable list = obj as IEnumerable;
-			if (list != null)
-			{
-				foreach (object item in list)
-					parts.Add(describe(item));
-				return "[" + string.Join(", ", parts) + "]";
-			}
-			return obj.ToString();
+			foreach (DictionaryEntry entry in (IDictionary)obj)
+				parts.Add(entry.Key + ": " + entry.Value);
+			Debug.Log("{" + string.Join(", ", parts) + "}");
 		}
 	}
 }

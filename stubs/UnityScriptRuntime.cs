@@ -24,24 +24,10 @@ namespace Boo.Lang.Runtime
 			return lhs + rhs;
 		}
 
-		// Untyped "+": text if either side is a string, otherwise a number.
-		public static object op_Addition(object lhs, object rhs)
-		{
-			if (lhs is string || rhs is string)
-				return string.Concat(lhs, rhs);
-			if (lhs is int && rhs is int)
-				return (int)lhs + (int)rhs;
-			return Convert.ToDouble(lhs) + Convert.ToDouble(rhs);
-		}
-
-		// UnityScript's implicit cast of an untyped value to the declared type.
+		// UnityScript's implicit cast of an untyped value to the declared type (the scripts cast only text to string).
 		public static object Coerce(object value, Type toType)
 		{
-			if (value == null || toType.IsInstanceOfType(value))
-				return value;
-			if (toType == typeof(string))
-				return value.ToString();
-			return Convert.ChangeType(value, toType);
+			return value;
 		}
 	}
 }
