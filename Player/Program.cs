@@ -107,7 +107,7 @@ public static class Program
 
 	private static void Frames(float seconds)
 	{
-		for (int i = 0; i < Math.Round(seconds * 60f) && !PlayerLoop.QuitRequested; i++) Frame();
+		for (int i = 0; i < Math.Round(seconds / PlayerLoop.FrameTime) && !PlayerLoop.QuitRequested; i++) Frame();
 	}
 
 	// A touch that begins at a point, moves by delta over the seconds it is held, and ends.
@@ -115,7 +115,7 @@ public static class Program
 	{
 		Input.SetTouch(at, TouchPhase.Began);
 		Frame();
-		int n = (int)Math.Round(seconds * 60f);
+		int n = (int)Math.Round(seconds / PlayerLoop.FrameTime);
 		for (int i = 1; i <= n; i++)
 		{
 			Input.SetTouch(at + delta * ((float)i / n), delta.magnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary);
@@ -131,21 +131,13 @@ public static class Program
 	private static Transform Lookup(string path)
 	{
 		string[] parts = path.Split('/');
-		Transform t = PlayerLoop.Roots.Where(r => r.activeInHierarchy).Select(r => r.transform).FirstOrDefault(r => r.name == parts[0])
-			?? PlayerLoop.Roots.SelectMany(r => All(r.transform)).FirstOrDefault(x => x.name == parts[0] && x.gameObject.activeInHierarchy);
+		Transform t = PlayerLoop.FindActive(parts[0])?.transform;
 		foreach (string part in parts.Skip(1))
 		{
 			if (t == null) return null;
 			t = t.Cast<Transform>().FirstOrDefault(c => c.name == part);
 		}
 		return t;
-	}
-
-	private static System.Collections.Generic.IEnumerable<Transform> All(Transform t)
-	{
-		yield return t;
-		foreach (Transform c in t)
-			foreach (Transform d in All(c)) yield return d;
 	}
 
 	private static bool OnScreen(Transform t, out Vector3 p)
@@ -167,7 +159,7 @@ public static class Program
 	{
 		Transform t = Lookup(path);
 		if (t == null) { PlayerLoop.Output("show: no " + path); return; }
-		foreach (Transform x in All(t))
+		foreach (Transform x in PlayerLoop.Walk(t))
 		{
 			TextMesh tm = PlayerLoop.Existing<TextMesh>(x.gameObject);
 			if (tm == null || string.IsNullOrEmpty(tm.text)) continue;

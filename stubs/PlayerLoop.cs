@@ -45,21 +45,20 @@ namespace UnityEngine
 
 		internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
 		internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
-		public static IEnumerable<GameObject> Roots { get { return roots.Where(r => !r.destroyed).ToList(); } }
 
 		internal static IEnumerable<T> AllComponents<T>() where T : Component
 		{
 			return all.OfType<T>().Where(c => !c.destroyed && c.gameObject.activeInHierarchy).ToList();
 		}
 
-		private static IEnumerable<Transform> Walk(Transform t)
+		public static IEnumerable<Transform> Walk(Transform t)
 		{
 			yield return t;
 			foreach (Transform c in t.children.ToList())
 				foreach (Transform d in Walk(c)) yield return d;
 		}
 
-		internal static GameObject FindActive(string name)
+		public static GameObject FindActive(string name)
 		{
 			GameObject root = roots.FirstOrDefault(r => r.name == name && r.activeInHierarchy);
 			if (root != null) return root;
@@ -320,25 +319,25 @@ namespace UnityEngine
 		private static void DestroyNow(Object o)
 		{
 			if (o.destroyed) return;
+			void Gone(Component c)
+			{
+				MonoBehaviour mb = c as MonoBehaviour;
+				if (mb != null && mb.awoken && mb.enabled && c.gameObject.activeInHierarchy) Call(c, "OnDisable");
+				if (mb != null && mb.awoken) Call(c, "OnDestroy");
+				c.destroyed = true;
+				all.Remove(c);
+			}
 			GameObject go = o as GameObject;
 			if (go == null)
 			{
-				Component c = o as Component;
-				if (c is MonoBehaviour && c.gameObject.activeInHierarchy && ((MonoBehaviour)c).enabled) Call(c, "OnDisable");
-				if (c is MonoBehaviour) Call(c, "OnDestroy");
+				Component comp = o as Component;
+				if (comp != null) { Gone(comp); comp.gameObject.components.Remove(comp); }
 				o.destroyed = true;
-				if (c != null) { c.gameObject.components.Remove(c); PlayerLoop.all.Remove(c); }
 				return;
 			}
 			foreach (Transform t in Walk(go.transform).Reverse())
 			{
-				foreach (Component c in t.gameObject.components.ToList())
-				{
-					if (c is MonoBehaviour && ((MonoBehaviour)c).awoken && ((MonoBehaviour)c).enabled && t.gameObject.activeInHierarchy) Call(c, "OnDisable");
-					if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) Call(c, "OnDestroy");
-					c.destroyed = true;
-					PlayerLoop.all.Remove(c);
-				}
+				foreach (Component c in t.gameObject.components.ToList()) Gone(c);
 				t.gameObject.destroyed = true;
 			}
 			if (go.transform.parent != null)
