@@ -49,11 +49,13 @@ public static class Scenes
 		return go;
 	}
 
-	private static Camera MainCamera(GameObject parent, string name)
+	// The shop's row templates that Shop_Script clones (a row is picked by its line's collider); the line is returned.
+	private static GameObject ShopTemplets(Func<string, GameObject> make)
 	{
-		GameObject cam = Child(parent, name, 0, 0, 0, typeof(Camera), typeof(AudioListener));
-		cam.tag = "MainCamera";
-		return cam.GetComponent<Camera>();
+		GameObject line = make("Line_Templet");
+		line.AddComponent(typeof(BoxCollider));
+		foreach (string t in new[] { "Text_Templet", "Req_Templet", "Req_Gold_Templet", "FreeItem_Templet" }) make(t);
+		return line;
 	}
 
 	// Scene 0: the game controller and the music, both kept across scenes.
@@ -78,7 +80,7 @@ public static class Scenes
 	// Scene 1: the menus, each group at its own place for the menu camera to move to.
 	private static void Menu()
 	{
-		Menu_UI_Script ui = Root("Menu_UI_GO", 0, 0, 0, typeof(Menu_UI_Script), typeof(FacebookLikeRutine_Script), typeof(AudioSource)).GetComponent<Menu_UI_Script>();
+		Menu_UI_Script ui = Root("Menu_UI_GO", 0, 0, 0, typeof(Menu_UI_Script), typeof(FacebookLikeRutine_Script)).GetComponent<Menu_UI_Script>();
 		ui.MM_OPM_CB_OnOff_mat = new Material[2];
 		ui.CS_Play_Button_tex = new Texture2D[2];
 		ui.Hearts_Menu = Prefab("Hearts_Menu", typeof(Hearts_Menu_Script));
@@ -87,21 +89,17 @@ public static class Scenes
 		ui.PaidGamePopup_Menu = Prefab("PaidGamePopup_Menu", typeof(PGP_Menu_Script));
 		ui.GetComponent<FacebookLikeRutine_Script>().facebookLikeMenu = Prefab("FacebookLike_Menu", typeof(FaceBookLikePopUp_Menu_Script)).transform;
 		GameObject cameraGroup = Root("Camera_Group", 0, 0, -10, typeof(Menu_Camera_Script));
-		MainCamera(cameraGroup, "Main Camera");
+		Child(cameraGroup, "Main Camera", 0, 0, 0, typeof(Camera)).tag = "MainCamera";
 		Root("StartGameMenu", -40, 0, 0);
 		GameObject main = Root("MainMenu", 0, 0, 0);
 		Child(main, "MM_Heart_Group", -3, 2, 0);
-		Child(Child(main, "MM_Shop", 2, -1, 0), "Shop_Counter_Text_3", 0.5f, 0.5f, 0, typeof(TextMesh));
-		Root("Murphy_01", -4, -2, 0, typeof(Animation));
-		Root("Air_Particles", 0, 0, 5, typeof(ParticleEmitter));
+		Child(Child(main, "MM_Shop", 2, -1, 0), "Shop_Counter_Text_3", 0.5f, 0.5f, 0);
+		Root("Murphy_01", -4, -2, 0);
+		Root("Air_Particles", 0, 0, 5);
 		Root("GenericMenu", 40, 0, 0);
 		GameObject shop = Root("ShopMenu", 40, 0, 0);
 		Shop(shop);
-		Root("Line_Templet", 40, 0, 100, typeof(BoxCollider)).transform.localScale = new Vector3(64, 13, 1);
-		Root("Text_Templet", 40, 0, 100, typeof(TextMesh));
-		Root("Req_Templet", 40, 0, 100, typeof(MeshRenderer));
-		Root("Req_Gold_Templet", 40, 0, 100, typeof(TextMesh), typeof(MeshRenderer));
-		Root("FreeItem_Templet", 40, 0, 100);
+		ShopTemplets(n => Root(n, 40, 0, 100)).transform.localScale = new Vector3(64, 13, 1);
 		GameObject zones = Root("ZoneSelectMenu", 80, 0, 0);
 		// Zone select's arrows sit at x 17 and -11.3 (off at 24 and -18.3): scaled to the camera's view.
 		zones.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
@@ -160,7 +158,7 @@ public static class Scenes
 		foreach (string clip in new[] { "idle", "glide_w" }) mesh.transform.Find("wings_anim").GetComponent<Animation>()[clip].wrapMode = WrapMode.Loop;
 		Controller_Script run = ball.GetComponent<Controller_Script>();
 		run.jump_sprite_G = Child(ball, "Jump_Sprite_Group", 0, 0, 0).transform;
-		run.Fireworks_PS = Child(ball, "Fireworks", 0, 0, 0, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		run.Fireworks_PS = Child(ball, "Fireworks", 0, 0, 0).GetComponent<ParticleSystem>();
 		run.curency_texture = new Texture2D[3];
 		run.Current_Hearts_Group = Prefab("Current_Hearts_Group", typeof(Current_Hearts_Script));
 		Score_and_Shaska_Displayer hud = ball.GetComponent<Score_and_Shaska_Displayer>();
@@ -174,7 +172,7 @@ public static class Scenes
 		tut.Coin_PF = Prefab("Coin_PF", typeof(Powerup_Script));
 		tut.Tut_NiceWork_Group_H = Prefab("Tut_NiceWork_Group", typeof(Tut_NiceWork_Script));
 
-		GameObject camera = Root("Main Camera", -80, 40, 0, typeof(Camera), typeof(AudioListener), typeof(Camera_Follow_Script));
+		GameObject camera = Root("Main Camera", -80, 40, 0, typeof(Camera), typeof(Camera_Follow_Script));
 		camera.tag = "MainCamera";
 		camera.GetComponent<Camera>().orthographic = true;
 
@@ -186,7 +184,7 @@ public static class Scenes
 		GameObject hudGroup = Child(hudMain, "HUD_Group", 0, 0, 0);
 		Child(hudGroup, "HUD_Pause", -130, 85, 0);
 		Child(hudGroup, "HUD_otui_left", -130, -75, 0);
-		run.HBT = Child(Child(hudGroup, "HUD_Boost", -90, -80, 0), "HUD_Boost_Text", 0, 0, 0, typeof(TextMesh)).GetComponent<TextMesh>();
+		run.HBT = Child(Child(hudGroup, "HUD_Boost", -90, -80, 0), "HUD_Boost_Text", 0, 0, 0).GetComponent<TextMesh>();
 		GameObject headStarts = Child(hudGroup, "HUD_Head_Start_Group", 0, -80, 0);
 		for (int i = 1; i <= 3; i++) Child(headStarts, "HUD_head_start_0" + i, 30 * i, 0, 0);
 		GameObject powerups = Child(hudGroup, "HUD_PU_Group", 0, 0, 0);
@@ -219,12 +217,12 @@ public static class Scenes
 		string[] effects = Enum.GetNames(typeof(Sounds_List));
 		sounds.Sounds_ASs = new AudioSource[effects.Length];
 		for (int i = 0; i < effects.Length; i++)
-			sounds.Sounds_ASs[i] = Child(sounds.gameObject, effects[i], 0, 0, 0, typeof(AudioSource)).GetComponent<AudioSource>();
+			sounds.Sounds_ASs[i] = Child(sounds.gameObject, effects[i], 0, 0, 0).GetComponent<AudioSource>();
 		Root("Obstacles_Break_Sound", 0, 0, 0);
 
-		Root("GameOver_Text", 0, 0, 0, typeof(GUIText));
+		Root("GameOver_Text", 0, 0, 0);
 		Root("World_Select_Cave", 0, 0, 0);
-		Child(Root("Health_CP", 0, 0, 0), "healthcheckpoint", 0, 0, 0, typeof(Animation));
+		Child(Root("Health_CP", 0, 0, 0), "healthcheckpoint", 0, 0, 0);
 		Root("Ball_Center", 0, 0, 0);
 		Root("Ball_Far_Collider", 0, 0, 0);
 		Root("Ball_Near_Collider", 0, 0, 0, typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(10, 10, 8);
@@ -235,7 +233,7 @@ public static class Scenes
 		debug.GetComponent<GUIText>().enabled = false;
 
 		// The prefabs a run instantiates.
-		game.InGame_Music_Prefab_H = Prefab("InGame_Music", typeof(AudioSource));
+		game.InGame_Music_Prefab_H = Prefab("InGame_Music");
 		game.HUD_DreamMaker_Group_H = Prefab("HUD_DreamMaker_Group");
 		game.Stats_Menu = Prefab("Stats_Menu", typeof(Stats_Menu_Script));
 		game.ShopPromo_Menu = Prefab("ShopPromo_Menu", typeof(ShopPromo_Script));
@@ -243,14 +241,10 @@ public static class Scenes
 		game.Review_Menu = Prefab("Review_Menu", typeof(ReviewMenu_Script));
 		game.Confirmation_Menu = Prefab("Confirmation_Menu", typeof(ConfirmationMenu_Script));
 		game.Shop_Menu = Prefab("Shop_Menu");
-		MainCamera(Child(game.Shop_Menu, "Camera_Group", 0, 0, -10, typeof(InGame_Shop_Camera_Script)), "Main Camera").tag = "Untagged";
-		Child(game.Shop_Menu, "Murphy_01", -4, -2, 0, typeof(Animation));
+		Child(Child(game.Shop_Menu, "Camera_Group", 0, 0, -10, typeof(InGame_Shop_Camera_Script)), "Main Camera", 0, 0, 0, typeof(Camera));
+		Child(game.Shop_Menu, "Murphy_01", -4, -2, 0);
 		Child(game.Shop_Menu, "GenericMenu", 0, 0, 0);
-		Child(game.Shop_Menu, "Line_Templet", 0, 0, 100, typeof(BoxCollider));
-		Child(game.Shop_Menu, "Text_Templet", 0, 0, 100, typeof(TextMesh));
-		Child(game.Shop_Menu, "Req_Templet", 0, 0, 100, typeof(MeshRenderer));
-		Child(game.Shop_Menu, "Req_Gold_Templet", 0, 0, 100, typeof(TextMesh), typeof(MeshRenderer));
-		Child(game.Shop_Menu, "FreeItem_Templet", 0, 0, 100);
+		ShopTemplets(n => Child(game.Shop_Menu, n, 0, 0, 100));
 		game.Shop_Prefab = Prefab("ShopMenu", typeof(Shop_Script));
 	}
 }
