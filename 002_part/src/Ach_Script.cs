@@ -128,10 +128,8 @@ public class Ach_Script : MonoBehaviour
 	private int Run_HeadStart;
 	private int[] Run_PU = new int[3];
 	private List<int> Run_Met = new List<int>();	// endless objectives met so far in this run
-	private bool Run_Live;			// an endless run is going on and has not been finished
 	private bool Run_Stats_Pending;	// UpdateStats is still owed for this run
 	private bool Run_Finished;		// LevelFinished has run for this level
-	private bool Story_Won;
 
 	// The HUD pop-up for an objective met or an achievement unlocked during a run.
 	private Transform HUD_Ach_T;
@@ -159,7 +157,7 @@ public class Ach_Script : MonoBehaviour
 			return;
 		}
 
-		if(Run_Live && !Game_Controller_Script.Story_Mode && !InGame_Script.GamePaused && !Game_Controller_Script.GameOver)
+		if(!Run_Finished && !Game_Controller_Script.Story_Mode && !InGame_Script.GamePaused && !Game_Controller_Script.GameOver)
 			CheckRun();
 
 		if(Ach_Show_Time >= 0 && Time.time - Ach_Show_Time > 3)
@@ -177,9 +175,7 @@ public class Ach_Script : MonoBehaviour
 		Run_HeadStart = 0;
 		Run_PU = new int[3];
 		Run_Met.Clear();
-		Story_Won = false;
 		ObjectivesCompletedInThisGame = new int[0];
-		Run_Live = !Game_Controller_Script.Story_Mode;
 		Run_Stats_Pending = true;
 		Run_Finished = false;
 
@@ -215,8 +211,7 @@ public class Ach_Script : MonoBehaviour
 		List<int> done = new List<int>();
 		if(Game_Controller_Script.Story_Mode)
 		{
-			int m = StoryMissionPlayed();
-			Story_Won = true;
+			int m = Missions_Script.Chapter();
 			if(!AchUnlockArray_M[m])
 			{
 				AchUnlockArray_M[m] = true;
@@ -226,7 +221,7 @@ public class Ach_Script : MonoBehaviour
 			if(CountDone(AchUnlockArray_M) == AchUnlockArray_M.Length)
 				Unlock(20);
 		}
-		else if(Run_Live)
+		else
 		{
 			CheckRun();
 			Run_Met.Sort();
@@ -237,7 +232,6 @@ public class Ach_Script : MonoBehaviour
 			}
 		}
 
-		Run_Live = false;
 		Run_Met.Clear();
 		ObjectivesCompletedInThisGame = done.ToArray();
 	}
@@ -560,19 +554,12 @@ public class Ach_Script : MonoBehaviour
 		return list.Length;
 	}
 
-	// Chapter index 0..25 of the story mission being played (Menu_UI_Script: world * 13 + chapter).
-	private int StoryMissionPlayed()
-	{
-		int m = (Missions_Script.Curr_World - 1) * 13 + Missions_Script.CurrentMission_CW - 1;
-		return Mathf.Clamp(m, 0, AchUnlockArray_M.Length - 1);
-	}
-
 	// In a story run: the mission being played, or the next one once it is won (26 = none left).
 	// Elsewhere: the first story mission not done.
 	private int StoryObjective()
 	{
 		if(Game_Controller_Script.Story_Mode && !Game_Controller_Script.InsideMenu)
-			return StoryMissionPlayed() + (Story_Won ? 1 : 0);
+			return Missions_Script.Chapter() + (Run_Finished ? 1 : 0);
 		return FirstOpen(AchUnlockArray_M, false);
 	}
 }

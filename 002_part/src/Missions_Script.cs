@@ -85,7 +85,7 @@ public class Missions_Script : MonoBehaviour
 			enabled = false;
 			return;
 		}
-		Mission = Mathf.Clamp((Curr_World - 1) * 13 + CurrentMission_CW - 1, 0, 25);
+		Mission = Chapter();
 		Kind = Goals[Mission, 0];
 		InGame_Script.Tut_Mode = Curr_World == 1 && (CurrentMission_CW == 1 || CurrentMission_CW == 3);
 		// InGame_Script.Start gave the tutorial its short boost chain (orb level 4) by the option; it goes by the
@@ -168,6 +168,12 @@ public class Missions_Script : MonoBehaviour
 							if(c.gameObject.activeSelf && c.position.x - 3 <= b.x && c.position.x + 3 >= Last_Ball_Pos.x && Mathf.Abs(c.position.z - b.z) < 8)
 								Collect(c);
 		Last_Ball_Pos = b;
+	}
+
+	// The chosen mission's chapter index 0..25 (Menu_UI_Script: world * 13 + chapter); Ach_Script reads it too.
+	public static int Chapter()
+	{
+		return Mathf.Clamp((Curr_World - 1) * 13 + CurrentMission_CW - 1, 0, 25);
 	}
 
 	public bool CheckPostEndingType()
