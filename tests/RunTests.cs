@@ -102,6 +102,11 @@ public class RunTests
 			Assert.True((bool)game.Get("InGame_Script", "GamePaused"));
 			game.Do("key Escape", "wait 2", "key Menu", "wait 1");
 			Assert.True((bool)game.Get("InGame_Script", "GamePaused"));
+			// The Menu key in the pause menu asks to quit; No leaves the pause menu answering.
+			game.Do("key Menu", "wait 1", "tap HUD_Main_Group/HUD_Camera/Confirmation_Menu(Clone)/SM_Message_No_Button", "wait 1");
+			game.Do("tap HUD_Main_Group/PauseMenu/PM_Elements/PM_Resume", "wait 1");
+			Assert.False((bool)game.Get("InGame_Script", "GamePaused"));
+			game.Do("key Menu", "wait 1");
 			string asked = game.Do("tap HUD_Main_Group/PauseMenu/PM_Elements/PM_Newgame", "wait 1", "show HUD_Main_Group/HUD_Camera");
 			Assert.Contains("SM_Message_line_01: Are you sure you want to quit?", asked);
 			game.Do("key Escape", "wait 1", "tap HUD_Main_Group/PauseMenu/PM_Elements/PM_Exit", "wait 1");

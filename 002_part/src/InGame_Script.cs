@@ -1936,6 +1936,7 @@ public class InGame_Script : MonoBehaviour
 			ConfirmationMenu_Script.Exit_Type = 1;
 			DisplayConfirmationMenu();	
 			Missions_Script.Display_DGs = false;
+			ClickingEnabled = true;
 		}
 		
 		if(Input.GetMouseButton(0))
