@@ -23,11 +23,13 @@ public class StoryTests
 		});
 	}
 
-	// From the main menu: Story, world 1, the chapter's row, its Play; then the loading screen's tap.
+	// From the main menu: Story, world 1, the chapter's row (those low in the list brought up by a drag), its Play; then
+	// the loading screen's tap.
 	private static string Play(GameSession game, int chapter)
 	{
-		return game.Do("wait 5", "tap MainMenu/MM_Story", "wait 3", "tap ChapterSelectMenu/CS_Worlds/CS_World_1", "wait 3",
-			"tap " + Rows + "CS_Chapter_" + chapter, "wait 2", "tap " + Rows + "item_Selection/CS_OK", "wait 6", "tap 480 320", "wait 2");
+		string shown = game.Do("wait 5", "tap MainMenu/MM_Story", "wait 3", "tap ChapterSelectMenu/CS_Worlds/CS_World_1", "wait 3");
+		if (chapter > 6) MenuTests.DragOn(game, "ChapterSelectMenu/CS_Scroll_Ref", 500);
+		return shown + game.Do("wait 2", "tap " + Rows + "CS_Chapter_" + chapter, "wait 2", "tap " + Rows + "item_Selection/CS_OK", "wait 6", "tap 480 320", "wait 2");
 	}
 
 	private static object M(object o, string name)
@@ -48,14 +50,18 @@ public class StoryTests
 						if (((string)M(c, "name")).StartsWith(name) && (bool)M(M(c, "gameObject"), "activeSelf") && X(Pos(c)) > x) yield return c;
 	}
 
-	// Runs until the run is over, steering onto the next crystal (or obstacle) and jumping the pits on the way.
-	private static void Drive(GameSession game, string group, string name, bool jumpAlways = false)
+	// Runs until the run is over, steering onto the next crystal (or obstacle), or with dodge into a lane clear of the
+	// obstacles close ahead, and jumping the pits on the way.
+	private static void Drive(GameSession game, string group, string name, bool jumpAlways = false, bool dodge = false)
 	{
-		for (int i = 0; i < 6000 && !(bool)game.Get("Game_Controller_Script", "GameOver"); i++)
+		for (int i = 0; i < 8000 && !(bool)game.Get("Game_Controller_Script", "GameOver"); i++)
 		{
-			float x = X(Pos(game.Call("UnityEngine.GameObject", "Find", "Ball")));
+			object ball = Pos(game.Call("UnityEngine.GameObject", "Find", "Ball"));
+			float x = X(ball);
 			object next = Ahead(game, group, name, x - 2).OrderBy(c => X(Pos(c))).FirstOrDefault();
-			string tilt = "tilt " + (next == null ? 0 : -X(Pos(next), "z") / 100f).ToString(CultureInfo.InvariantCulture);
+			float z = !dodge ? (next == null ? 0 : X(Pos(next), "z")) : new[] { 0f, -12f, 12f }.OrderBy(l => Math.Abs(l - X(ball, "z")))
+				.FirstOrDefault(l => !Ahead(game, group, name, x - 2).Any(c => X(Pos(c)) < x + 300 && Math.Abs(X(Pos(c), "z") - l) < 12));
+			string tilt = "tilt " + (-z / 100f).ToString(CultureInfo.InvariantCulture);
 			float[] pits = new[] { "PC_Positions", "Next_PC_Positions" }.SelectMany(l => ((Array)game.Get("InGame_Script", l)).Cast<object>())
 				.Select(p => X(p) - x).ToArray();
 			bool jump = pits.Any(d => d > 40 && d < 90) || (jumpAlways && !pits.Any(d => d >= 90 && d < 300));
@@ -81,6 +87,7 @@ public class StoryTests
 			Assert.False((bool)game.Get("InGame_Script", "GamePaused"));
 			Drive(game, "Crystals", "Crystal");
 			Assert.Contains("Crystal 5 of 5", game.Output);
+			Assert.Contains("Mission_Bar_Text: 5 / 5", game.Do("show HUD_Main_Group/HUD_Group/Mission_Bar_Group"));
 			Assert.Contains("HUD_Collection_Notif_Text: C    mplete", game.Do("show HUD_Main_Group/HUD_Group/HUD_Collection_Notif_Group"));
 			Assert.Contains("Mission complete: 1.4 Magnetic", game.Output);
 			Assert.Contains("DM_CO_Group/Heading: 1.5 Moon Run", game.Do("show " + Result));
@@ -118,19 +125,48 @@ public class StoryTests
 		}
 	}
 
-	// A new save plays chapter 1 only: a locked chapter's row shows no Play, chapter 1's Play shows the intro movie.
+	// A first start has every chapter open: both worlds show a progress of 13 and a chapter of world 2 plays.
 	[Fact]
-	public void OnlyUnlockedChaptersPlayAndTheFirstShowsTheIntroMovie()
+	public void FirstStartOpensEveryChapterOfBothWorlds()
 	{
 		using (var game = new GameSession(MenuTests.MenuSave()))
 		{
-			string locked = Play(game, 2);
+			string progress = game.Do("wait 5", "tap MainMenu/MM_Story", "wait 3", "tap ChapterSelectMenu/CS_Worlds/CS_World_1", "wait 3",
+				"show ChapterSelectMenu/CS_Progress_Group", "key Escape", "wait 2", "tap ChapterSelectMenu/CS_Worlds/CS_World_2", "wait 3",
+				"show ChapterSelectMenu/CS_Progress_Group");
+			Assert.Equal(2, progress.Split('\n').Count(l => l.EndsWith("CS_Progress_Group/Progress: 13")));
+			string second = game.Do("tap " + Rows + "CS_Chapter_18", "wait 2", "tap " + Rows + "item_Selection/CS_OK", "wait 6", "tap 480 320", "wait 2");
+			Assert.Contains("Mission 2.5: Collect 10 crystals", second);
+		}
+	}
+
+	// From a save with three chapters won, a locked chapter's row shows no Play; chapter 1's Play shows the intro movie.
+	[Fact]
+	public void OnlyUnlockedChaptersPlayAndTheFirstShowsTheIntroMovie()
+	{
+		using (var game = new GameSession(StorySave(3, 15)))
+		{
+			string locked = Play(game, 5);
 			Assert.DoesNotContain("Mission Started", locked);
 			Assert.Equal(1, game.Get("UnityEngine.PlayerLoop", "LoadedLevel"));
 			string first = game.Do("tap " + Rows + "CS_Chapter_1", "wait 2", "tap " + Rows + "item_Selection/CS_OK", "wait 6", "tap 480 320", "wait 2");
 			Assert.Contains("Movie: World_1_Intro.mp4", first);
 			Assert.Contains("Mission 1.1: Finish the training run", first);
 			Assert.Equal(2, game.Get("UnityEngine.PlayerLoop", "LoadedLevel"));
+		}
+	}
+
+	// Chapter 11 is a distance run, as its chapter type says: dodging the obstacles to its distance wins it.
+	[Fact]
+	public void ChapterElevenIsWonByItsDistance()
+	{
+		using (var game = new GameSession(MenuTests.MenuSave()))
+		{
+			Assert.Contains("Mission 1.11: Run 5500 m", Play(game, 11));
+			game.Do("tap 480 320", "wait 1");
+			Drive(game, "Obstacles", "Obstacle_", false, true);
+			Assert.Contains("Mission complete: 1.11 Final Pieces", game.Output);
+			Assert.Contains("DM_Mileage_Text: 5500", game.Do("show " + Result));
 		}
 	}
 

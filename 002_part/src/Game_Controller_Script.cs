@@ -60,7 +60,7 @@ public class Game_Controller_Script : MonoBehaviour
 		[System.NonSerialized]
 		public static int NumWorlds = 3;
 		[System.NonSerialized]
-		public static int MissionsUnlocked = 1;
+		public static int MissionsUnlocked = 27;
 		[System.NonSerialized]
 		public static int WorldsUnlocked = 1;
 

@@ -37,7 +37,7 @@ public class Missions_Script : MonoBehaviour
 	private static int[,] Goals = new int[26, 4]{
 		{RUN, 834, 0, 0}, {RUN, 2000, 110, 0}, {BOOST, 3, 0, 0}, {CRYSTALS, 5, 0, 0}, {CRYSTALS, 8, 0, 0},
 		{ERODE, 1500, 90, 0}, {RUN, 3000, 0, 0}, {RUN, 4000, 0, 0}, {ORBS, 300, 0, 0}, {RUN, 5000, 0, 0},
-		{CRYSTALS, 10, 0, 0}, {RUN, 2500, 140, 0}, {CATCH, 3500, 300, 18},
+		{RUN, 5500, 0, 0}, {RUN, 2500, 140, 0}, {CATCH, 3500, 300, 18},
 		{CRYSTALS, 6, 0, 0}, {RUN, 2500, 135, 0}, {FOLLOW, 3000, 60, 200}, {RUN, 5000, 0, 0}, {CRYSTALS, 10, 0, 0},
 		{RUN, 6000, 0, 0}, {RUN, 3000, 165, 0}, {LOTCH, 2000, 19, 0}, {CATCH, 5000, 400, 19}, {RUN, 8000, 0, 0},
 		{ERODE, 2500, 145, 0}, {CATCH, 4500, 300, 19}, {CATCH, 6000, 500, 19}
@@ -253,8 +253,7 @@ public class Missions_Script : MonoBehaviour
 				MissionComplete();
 			bar = (int)(ahead - m) + " m";
 		}
-		if(FTB_Status == 0)
-			Bar_TM.text = bar;
+		Bar_TM.text = bar;
 		Crystal_TM.text = NUM_Collecables > 1 ? Crystal_collected + "/" + NUM_Collecables : string.Empty;
 	}
 
