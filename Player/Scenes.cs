@@ -58,6 +58,14 @@ public static class Scenes
 		return line;
 	}
 
+	// The stats screen (made at the menu camera's centre; a run's result screen scales it up): Back at the top left.
+	private static GameObject StatsMenu()
+	{
+		GameObject stats = Prefab("Stats_Menu", typeof(Stats_Menu_Script));
+		Child(stats, "STM_Back_Button", -7, 4.6f, 0, 0.15f, 0.15f);
+		return stats;
+	}
+
 	// Scene 0: the game controller and the music, both kept across scenes.
 	private static void Boot()
 	{
@@ -84,15 +92,26 @@ public static class Scenes
 		ui.MM_OPM_CB_OnOff_mat = new Material[2];
 		ui.CS_Play_Button_tex = new Texture2D[2];
 		ui.Hearts_Menu = Prefab("Hearts_Menu", typeof(Hearts_Menu_Script));
-		ui.Stats_Menu = Prefab("Stats_Menu", typeof(Stats_Menu_Script));
+		ui.Stats_Menu = StatsMenu();
 		ui.exitConfirmationMenu = Prefab("ExitConfirmation_Menu", typeof(ExitConfirmation_Script));
 		ui.PaidGamePopup_Menu = Prefab("PaidGamePopup_Menu", typeof(PGP_Menu_Script));
-		ui.GetComponent<FacebookLikeRutine_Script>().facebookLikeMenu = Prefab("FacebookLike_Menu", typeof(FaceBookLikePopUp_Menu_Script)).transform;
+		// The like invitation, made at the menu camera's centre: OK and Like side by side below its text.
+		GameObject like = Prefab("FacebookLike_Menu", typeof(FaceBookLikePopUp_Menu_Script));
+		Child(like, "OK_Button", -2, -3, 0, 0.2f, 0.1f);
+		Child(like, "Like_Button", 2, -3, 0, 0.2f, 0.1f);
+		ui.GetComponent<FacebookLikeRutine_Script>().facebookLikeMenu = like.transform;
 		GameObject cameraGroup = Root("Camera_Group", 0, 0, -10, typeof(Menu_Camera_Script));
 		Child(cameraGroup, "Main Camera", 0, 0, 0, typeof(Camera)).tag = "MainCamera";
 		Root("StartGameMenu", -40, 0, 0);
 		GameObject main = Root("MainMenu", 0, 0, 0);
 		Child(main, "MM_Heart_Group", -3, 2, 0);
+		// The objectives panel (Menu_UI_Script shows it at x 5), scaled so that a list's 16 rows of 1.75 (Ach_Script) fill
+		// the screen from its top: the tabs, Game Center and Back in a column on the left, the scroller over the list.
+		GameObject objectives = Child(main, "MM_Objectives_Menu", 5, 4.5f, 0, 0.35f, 0.35f);
+		Child(objectives, "MM_OM_Obj_Group", -14, 0, 0);
+		string[] column = { "MM_OM_Endless_Button", "MM_OM_Story_Button", "MM_OM_Lifetime_Button", "MM_OM_GC", "MM_OM_Back_Button" };
+		for (int i = 0; i < column.Length; i++) Child(objectives, column[i], -34, -2 - 5 * i, 0, 0.45f, 0.22f);
+		Child(objectives, "MM_OM_Scroller", -14, -13, 0, 1.8f, 2.2f);
 		Child(Child(main, "MM_Shop", 2, -1, 0), "Shop_Counter_Text_3", 0.5f, 0.5f, 0);
 		Root("Murphy_01", -4, -2, 0);
 		Root("Air_Particles", 0, 0, 5);
@@ -235,7 +254,7 @@ public static class Scenes
 		// The prefabs a run instantiates.
 		game.InGame_Music_Prefab_H = Prefab("InGame_Music");
 		game.HUD_DreamMaker_Group_H = Prefab("HUD_DreamMaker_Group");
-		game.Stats_Menu = Prefab("Stats_Menu", typeof(Stats_Menu_Script));
+		game.Stats_Menu = StatsMenu();
 		game.ShopPromo_Menu = Prefab("ShopPromo_Menu", typeof(ShopPromo_Script));
 		game.Hearts_Menu = Prefab("Hearts_Menu", typeof(Hearts_Menu_Script));
 		game.Review_Menu = Prefab("Review_Menu", typeof(ReviewMenu_Script));

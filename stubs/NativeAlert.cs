@@ -1,6 +1,6 @@
-// Stands in for the phone's native alert plugin: a system message box that shows a message with a link and answers
-// the game through UnitySendMessage (a message sent by name to a named game object). Nothing is drawn: the message
-// and its link are printed.
+// Stands in for the phone's native alert plugin: a system message box that shows a message with a link. Nothing is
+// drawn and no one answers it: the message and its link are printed, and nothing is sent back to the named object's
+// callback.
 using UnityEngine;
 
 public static class NativeAlert

@@ -51,13 +51,16 @@ public class MenuTests
 		return shown.Split('\n').FirstOrDefault(l => l.StartsWith(path + ":")) ?? "";
 	}
 
-	// J2: main menu to zone select, chapter select and the shop and back, by Back buttons and Escape.
+	// J2: main menu to zone select, chapter select and the shop and back, by Back buttons and Escape; the next menu grows
+	// once the camera has reached it.
 	[Fact]
 	public void MenuNavigationMovesTheCameraToEachMenuAndBack()
 	{
 		using (var game = new GameSession(MenuSave()))
 		{
-			game.Do("wait 5", "tap MainMenu/MM_Endless", "wait 3");
+			game.Do("wait 5", "tap MainMenu/MM_Endless", "wait 0.5");
+			Assert.Equal(3, game.Get("Menu_UI_Script", "MenuStatus"));
+			game.Do("wait 2.5");
 			Assert.Equal("ZoneSelectMenu/ZSM_Text: tap\\nto\\nselect", Line(game.Do("show ZoneSelectMenu"), "ZoneSelectMenu/ZSM_Text"));
 			Assert.Contains("show: no MainMenu", game.Do("show MainMenu"));
 			game.Do("key Escape", "wait 3");
@@ -156,6 +159,9 @@ public class MenuTests
 			Assert.Contains("STM_TG_DMG/D_Text: 12", shown);
 			Assert.Contains("STM_HS_DMG/D_Text: 4321", shown);
 			Assert.Contains("STM_TM_DMG/D_Text: 9876", shown);
+			// A tap on any of the numbers leaves it open.
+			string[] taps = shown.Split('\n').Where(l => l.Contains("/D_Text: ")).Select(l => "tap " + l.Substring(0, l.IndexOf(':'))).ToArray();
+			Assert.Contains("STM_TG_DMG/D_Text: 12", game.Do(taps.Append("wait 1").Append("show Stats_Menu(Clone)").ToArray()));
 			Assert.Contains("show: no Stats_Menu(Clone)", game.Do("tap Stats_Menu(Clone)/STM_Back_Button", "wait 1", "show Stats_Menu(Clone)"));
 			Assert.Contains("STM_TG_DMG/D_Text: 12", game.Do("tap MainMenu/MM_Stats", "wait 1", "show Stats_Menu(Clone)"));
 			Assert.Contains("show: no Stats_Menu(Clone)", game.Do("key Escape", "wait 1", "show Stats_Menu(Clone)"));
@@ -163,7 +169,8 @@ public class MenuTests
 		}
 	}
 
-	// J7: the objectives panel's tabs show each list with its done/total count; a drag scrolls; Game Center shows achievements.
+	// J7: the objectives panel's tabs show each list with its done/total count; drags bring each list's last row into
+	// view; the chosen tab does not answer; Game Center shows achievements.
 	[Fact]
 	public void ObjectivesPanelTabsCountsDragAndGameCenter()
 	{
@@ -184,19 +191,21 @@ public class MenuTests
 			Assert.Contains("Ach_Done: 2", shown);
 			Assert.Equal(group + "MM_OM_Obj_S_Group/Item_0/Heading: First Dash", Line(shown, group + "MM_OM_Obj_S_Group/Item_0/Heading"));
 			Assert.Equal(group + "MM_OM_Obj_S_Group/Item_0/Done: DONE", Line(shown, group + "MM_OM_Obj_S_Group/Item_0/Done"));
-			Assert.EndsWith("(off screen)", Line(shown, group + "MM_OM_Obj_S_Group/Item_5/Heading"));
-			DragOn(game, "MainMenu/MM_Objectives_Menu/MM_OM_Scroller", 250);
-			shown = game.Do("wait 2", "show MainMenu/MM_Objectives_Menu");
-			Assert.Equal(group + "MM_OM_Obj_S_Group/Item_5/Heading: Speed Up", Line(shown, group + "MM_OM_Obj_S_Group/Item_5/Heading"));
-			Assert.Contains("Ach_Total: / 30", shown);
+			Assert.EndsWith("(off screen)", Line(shown, group + "MM_OM_Obj_S_Group/Item_29/Heading"));
+			Assert.Contains("Ach_Total: / 30", game.Do("tap MainMenu/MM_Objectives_Menu/MM_OM_Endless_Button", "wait 1", "show MainMenu/MM_Objectives_Menu"));
+			// Quick drags up from the list's foot (the scroller's box) to its end.
+			string[] toEnd = Enumerable.Repeat(new[] { "drag 485 100 0 500 0.3", "wait 2" }, 4).SelectMany(c => c).Append("show MainMenu/MM_Objectives_Menu").ToArray();
+			Assert.Equal(group + "MM_OM_Obj_S_Group/Item_29/Heading: Endless", Line(game.Do(toEnd), group + "MM_OM_Obj_S_Group/Item_29/Heading"));
 			shown = game.Do("tap MainMenu/MM_Objectives_Menu/MM_OM_Story_Button", "wait 1", "show MainMenu/MM_Objectives_Menu");
 			Assert.Contains("Ach_Total: / 26", shown);
 			Assert.Contains("Ach_Done: 1", shown);
 			Assert.Equal(group + "MM_OM_Obj_M_Group/Item_0/Heading: 1.1 The Night Starts", Line(shown, group + "MM_OM_Obj_M_Group/Item_0/Heading"));
+			Assert.Equal(group + "MM_OM_Obj_M_Group/Item_25/Heading: 2.13 Deception", Line(game.Do(toEnd), group + "MM_OM_Obj_M_Group/Item_25/Heading"));
 			shown = game.Do("tap MainMenu/MM_Objectives_Menu/MM_OM_Lifetime_Button", "wait 1", "show MainMenu/MM_Objectives_Menu");
 			Assert.Contains("Ach_Total: / 21", shown);
 			Assert.Contains("Ach_Done: 0", shown);
 			Assert.Equal(group + "MM_OM_Obj_A_Group/Item_0/Heading: First Run", Line(shown, group + "MM_OM_Obj_A_Group/Item_0/Heading"));
+			Assert.Equal(group + "MM_OM_Obj_A_Group/Item_20/Heading: Legend", Line(game.Do(toEnd), group + "MM_OM_Obj_A_Group/Item_20/Heading"));
 			Assert.Contains("Game Center achievements shown", game.Do("tap MainMenu/MM_Objectives_Menu/MM_OM_GC"));
 			game.Do("tap MainMenu/MM_Objectives_Menu/MM_OM_Back_Button", "wait 1");
 			Assert.EndsWith("(off screen)", Line(game.Do("show MainMenu/MM_Objectives_Menu"), "MainMenu/MM_Objectives_Menu/MM_OM_Progress_Group/Ach_Total"));

@@ -169,6 +169,9 @@ public class OnlineTests
 		{
 			game.Do("wait 5");
 			Assert.True(Invited(game));
+			// A tap away from its buttons presses neither.
+			Assert.DoesNotContain("login", game.Do("tap 480 320", "tap 860 80"));
+			Assert.True(Invited(game));
 			game.Do("tap FacebookLike_Menu(Clone)/OK_Button");
 			Assert.False(Invited(game));
 			Assert.Contains("Flurry event: Shop opened", game.Do("tap MainMenu/MM_Shop"));

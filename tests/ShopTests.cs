@@ -160,7 +160,7 @@ public class ShopTests
 				"show ZoneSelectMenu/ZSM_Text", "tap ZoneSelectMenu/ZSM_SelectLevel_Button", "wait 1");
 			Assert.Contains("ZSM_Text: world\\nlocked", ruins);
 			Assert.DoesNotContain("Endless Started", ruins);
-			string sakura = game.Do("tap ZoneSelectMenu/ZSM_Left_Button", "wait 2", "show ZoneSelectMenu/ZSM_Text", "tap ZoneSelectMenu/ZSM_SelectLevel_Button", "wait 1");
+			string sakura = game.Do("tap ZoneSelectMenu/ZSM_Left_Button", "wait 2", "show ZoneSelectMenu/ZSM_Text", "tap ZoneSelectMenu/ZSM_SelectLevel_Button", "wait 2");
 			Assert.Contains("ZSM_Text: tap\\nto\\nselect", sakura);
 			Assert.Contains("IN-GAME LOADING START", sakura);
 			Assert.Equal(2, game.Get("Menu_UI_Script", "ZSM_CurrentWorld"));

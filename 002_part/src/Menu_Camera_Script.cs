@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Moves the menu camera (on "Camera_Group") from one menu group to the next. Menu_UI_Script starts a move with
-/// CameraMove_Setup; once the old menu's buttons have shrunk (MenuStatus 3) the next menu is told to grow
-/// (CamMoveFinished), and when the camera arrives clicking is enabled again (CamMoveActualFinished).
+/// CameraMove_Setup; when the camera has reached the next menu and the old menu's buttons have shrunk (MenuStatus 3),
+/// the next menu is told to grow (CamMoveFinished) and clicking is enabled again (CamMoveActualFinished).
 /// </summary>
 [System.Serializable]
 public class Menu_Camera_Script : MonoBehaviour
@@ -16,7 +16,7 @@ public class Menu_Camera_Script : MonoBehaviour
 	private Vector3 From_Pos;
 	private Vector3 To_Pos;
 	private float Move_StartTime;
-	// 0 idle, 1 moving and waiting for the shrink, 2 moving after the next menu was told to grow.
+	// 0 idle, 1 moving.
 	private int Move_Status;
 
 	public void Awake()
@@ -47,14 +47,10 @@ public class Menu_Camera_Script : MonoBehaviour
 			return;
 		float t = Mathf.Clamp01((Time.time - Move_StartTime) / MoveTime);
 		transform.position = Vector3.Lerp(From_Pos, To_Pos, t * t * (3f - 2f * t));
-		if (Move_Status == 1 && Menu_UI_Script.MenuStatus == 3)
-		{
-			Move_Status = 2;
-			Menu_UI_Script_H.CamMoveFinished();
-		}
-		else if (Move_Status == 2 && t >= 1f)
+		if (t >= 1f && Menu_UI_Script.MenuStatus == 3)
 		{
 			Move_Status = 0;
+			Menu_UI_Script_H.CamMoveFinished();
 			Menu_UI_Script_H.CamMoveActualFinished();
 		}
 	}
