@@ -1,9 +1,8 @@
 using System;
-using System.Collections;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using Xunit;
+using static RunTests;
 
 // J24, the story missions, through the player, and the rules they rest on. The level is random (seeded): the drives
 // below look at it as a player would (the next crystal or obstacle, the pits ahead) and do not count on where it is.
@@ -32,22 +31,11 @@ public class StoryTests
 		return shown + game.Do("wait 2", "tap " + Rows + "CS_Chapter_" + chapter, "wait 2", "tap " + Rows + "item_Selection/CS_OK", "wait 6", "tap 480 320", "wait 2");
 	}
 
-	private static object M(object o, string name)
-	{
-		PropertyInfo p = o.GetType().GetProperty(name);
-		return p != null ? p.GetValue(o) : o.GetType().GetField(name).GetValue(o);
-	}
-
-	private static float X(object v, string axis = "x") { return (float)M(v, axis); }
-	private static object Pos(object go) { return M(M(go, "transform"), "position"); }
-
 	private static System.Collections.Generic.IEnumerable<object> Ahead(GameSession game, string group, string name, float x)
 	{
 		foreach (string p in new[] { "CurrentPatch", "NextPatch" })
-			foreach (object g in (IEnumerable)M(game.Get("InGame_Script", p), "transform"))
-				if ((string)M(g, "name") == group)
-					foreach (object c in (IEnumerable)g)
-						if (((string)M(c, "name")).StartsWith(name) && (bool)M(M(c, "gameObject"), "activeSelf") && X(Pos(c)) > x) yield return c;
+			foreach (object c in Children(game.Get("InGame_Script", p), group))
+				if (((string)M(c, "name")).StartsWith(name) && (bool)M(c, "activeSelf") && X(Pos(c)) > x) yield return c;
 	}
 
 	// Runs until the run is over, steering onto the next crystal (or obstacle), or with dodge into a lane clear of the

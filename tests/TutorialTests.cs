@@ -112,7 +112,7 @@ public class TutorialTests
 			Assert.Contains("show: no", game.Do("tap 800 300", "wait 1", "show " + Tut));
 			Assert.False((bool)game.Get("InGame_Script", "Tut_Mode"));
 			while (Convert.ToSingle(game.Get("PatchesRandomizer", "PreviousTotalDistance")) == 0) game.Do("wait 0.5");
-			Assert.Contains(((System.Collections.IEnumerable)M(game.Get("InGame_Script", "NextPatch"), "transform")).Cast<object>(), t => (string)M(t, "name") == "Orbs");
+			Assert.Contains(((System.Collections.IEnumerable)RunTests.M(game.Get("InGame_Script", "NextPatch"), "transform")).Cast<object>(), t => (string)RunTests.M(t, "name") == "Orbs");
 		}
 	}
 
@@ -138,6 +138,4 @@ public class TutorialTests
 			Assert.False((bool)game.Get("InGame_Script", "Tut_Mode"));
 		}
 	}
-
-	private static object M(object o, string name) { return o.GetType().GetProperty(name).GetValue(o); }
 }
