@@ -146,9 +146,10 @@ namespace UnityEngine
 		public float height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 		public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
+		// As in the engine, a rect with a negative width or height holds no point.
 		public bool Contains(Vector2 p)
 		{
-			return p.x >= Math.Min(x, x + width) && p.x < Math.Max(x, x + width) && p.y >= Math.Min(y, y + height) && p.y < Math.Max(y, y + height);
+			return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
 		}
 		public bool Contains(Vector3 p) { return Contains(new Vector2(p.x, p.y)); }
 		public static bool operator ==(Rect a, Rect b) { return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height; }

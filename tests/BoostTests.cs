@@ -77,8 +77,7 @@ public class BoostTests
 	// The power-up of that kind taken (0 destroyer, 1 magnet, 2 god), as Elements_Generator_Script has it taken.
 	private static void Take(GameSession game, int kind)
 	{
-		object ball = game.Call("UnityEngine.GameObject", "Find", "Ball");
-		object pu = ball.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(ball, new object[] { game.Type("Powerups_Main_Script") });
+		object pu = Component(game, "Ball", "Powerups_Main_Script");
 		pu.GetType().GetMethod("PU_Collected").Invoke(pu, new object[] { kind });
 	}
 
@@ -302,6 +301,22 @@ public class BoostTests
 			Assert.False(On(game, "InGame_Script", "GodMode"));
 			Assert.Equal(100f, game.Get("Powerups_Main_Script", "Orb_Magnetism_Radius"));
 			Assert.Equal(0, game.Get("Powerups_Main_Script", "Destroy_What"));
+		}
+	}
+
+	// A power-up that ends while the warning's blink has the power-up icons off screen puts them back in view.
+	[Fact]
+	public void PowerUpIconsAreBackInViewWhenItEndsOnABlink()
+	{
+		using (var game = new GameSession(BoostSave(new[] { 0, 0, 0, 0, 0, 0 }, new[] { 1, 1, 1, 1, 1, 1, 1 }, false, 15)))
+		{
+			StartRun(game);
+			// The magnet (10 s at level 1) taken when its end falls where the blink hides the icons.
+			while (Math.Abs(Math.Sin(10 * ((float)game.Get("UnityEngine.Time", "time") + 10))) > 0.1) game.Do("wait 0.01");
+			Take(game, 1);
+			Run(game, 10.5f);
+			Assert.Equal(100f, game.Get("Powerups_Main_Script", "Orb_Magnetism_Radius"));
+			Assert.Equal(0f, X(M(M(M(game.Call("UnityEngine.GameObject", "Find", "HUD_Destroyer"), "transform"), "parent"), "localPosition"), "y"));
 		}
 	}
 

@@ -61,6 +61,27 @@ public class HeartsTests
 		}
 	}
 
+	// The clock counts a leap year's last day whole, in the controller and the popup alike, and a charge time of a day
+	// (as the tuning page may give) shows its countdown.
+	[Fact]
+	public void ClockCountsLeapYearsAndADayLongChargeShowsItsCountdown()
+	{
+		using (var game = new GameSession(HeartsSave(2, 10)))
+		{
+			game.Do("wait 5");
+			game.Set("Game_Controller_Script", "HeartsChargeTime", 86400);
+			string shown = game.Do("tap MainMenu/MM_Heart_Group", "wait 1", "show Hearts_Menu(Clone)");
+			Assert.Matches(new Regex(@"Hearts_Menu\(Clone\)/Timer: 23:59:\d+\n"), shown + "\n");
+			Assert.DoesNotContain("Exception", game.Output);
+			object popup = RunTests.Component(game, "Hearts_Menu(Clone)", "Hearts_Menu_Script");
+			foreach (object clock in new[] { game.Get("Game_Controller_Script", "instance"), popup })
+			{
+				Func<DateTime, int> seconds = t => (int)clock.GetType().GetMethod("ToSeconds").Invoke(clock, new object[] { t });
+				Assert.Equal(86400, seconds(new DateTime(2025, 1, 1)) - seconds(new DateTime(2024, 12, 31)));
+			}
+		}
+	}
+
 	// With full hearts the timer does not stock time: a heart lost later waits a whole interval.
 	[Fact]
 	public void FullHeartsStockNoTimeForALaterLoss()

@@ -22,6 +22,9 @@ public class MenuTests
 		return prefs;
 	}
 
+	// The language chosen in the options (0 English, 1 French, 2 Spanish), as the language button saves it.
+	internal static void Language(GameSession game, int language) { game.Call("UnityEngine.PlayerPrefs", "SetInt", "activeLanguage", language); }
+
 	// The saved "Stats" fields (Game_Controller_Script.SaveStats order).
 	internal static string[] SavedStats(GameSession game)
 	{

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -138,6 +139,25 @@ public class OnlineTests
 			Assert.Contains("version page 1.1", game.Output);
 			Assert.DoesNotContain("Alert:", game.Output);
 		}
+	}
+
+	// An older version gives no message on a phone whose language writes decimals with a comma and groups with a dot.
+	[Fact]
+	public void OlderVersionGivesNoMessageInACommaDecimalLanguage()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			using (var server = new PageServer(VersionPage("1.0.5"), ValuesPage(20, 2, 600)))
+			using (var game = new GameSession(null, server.Address))
+			{
+				game.Do("wait 5");
+				Assert.Contains("version page 1.0.5", game.Output);
+				Assert.DoesNotContain("Alert:", game.Output);
+			}
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	// With the server gone both reads log their error, the saved tuning values stay in use and the menu works.

@@ -172,7 +172,7 @@ public class RewardTests
 
 	// The promo's title, in English, by the category (1 based) that also names the shop tab it opens.
 	private static readonly string[] PromoTitles = { "Have you tried\\nthe shop?", "Need a little help?", "Want to try on a\\ndifferent helmet?",
-		"Need more orbs?", "Unlock a complete\\nnew world!" };
+		"Unlock a complete\\nnew world!", "Need more orbs?" };
 
 	// J23: after the third game the promo offers an item and its Shop opens that item's tab in the run's shop; on the
 	// 20th game the review prompt's Rate opens the store page and gives 500 orbs, once: it is not asked again.
@@ -248,6 +248,51 @@ public class RewardTests
 			Assert.InRange(Wallet(game), 10000, 15999);
 			Assert.Contains("tempCat : 2 : 2", run.Split('\n'));
 			Assert.Contains("tempCat : 3 : 0", run.Split('\n'));
+		}
+	}
+
+	// With all but the worlds owned, the promo offers a world (tab 4) or the orb packs (tab 5); in each language its title
+	// and text are of the tab its Shop opens.
+	[Fact]
+	public void PromoTitleAndTextAreOfTheTabItOpensInEachLanguage()
+	{
+		string[][] words = { new[] { "world", "orb" }, new[] { "monde", "orbe" }, new[] { "mundo", "orbe" } };
+		for (int language = 0; language < 3; language++)
+		{
+			int l = language;
+			string prefs = Save(2, 130000, g =>
+			{
+				MenuTests.Language(g, l);
+				Array.Fill((int[])g.Get("Game_Controller_Script", "CurrentOrbLevels"), 2);
+				Array.Fill((bool[])g.Get("Game_Controller_Script", "costumes_buy_list"), true);
+				((int[])g.Get("Game_Controller_Script", "OTUI"))[4] = 1;
+				((int[])g.Get("Game_Controller_Script", "OTUI"))[5] = 1;
+				g.Set("Game_Controller_Script", "Wings_bought", true);
+			});
+			using (var game = new GameSession(prefs))
+			{
+				StartRun(game);
+				RunToResult(game);
+				string shown = game.Do("show " + Promo).ToLowerInvariant();
+				string title = Regex.Match(shown, "spm_msgbody_title: (.*)").Groups[1].Value;
+				string text = Regex.Match(shown, "spm_msgbody_text: (.*)").Groups[1].Value;
+				int tab = title.Contains(words[l][0]) ? 4 : 5;
+				Assert.Contains(words[l][tab - 4], title);
+				Assert.Contains(words[l][tab - 4], text);
+				Assert.Contains(tab.ToString(), game.Do("tap " + Promo + "/Shop", "wait 3").Split('\n'));
+			}
+		}
+	}
+
+	// In French the review prompt's Rate is pressed as in English: it opens the store page.
+	[Fact]
+	public void ReviewRateIsPressedInFrench()
+	{
+		using (var game = new GameSession(Save(19, 1000, g => MenuTests.Language(g, 1))))
+		{
+			StartRun(game);
+			RunToResult(game);
+			Assert.Contains("OpenURL itms-apps://", game.Do("tap " + Review + "/Rate_Button", "wait 1"));
 		}
 	}
 

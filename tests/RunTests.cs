@@ -116,6 +116,19 @@ public class RunTests
 		}
 	}
 
+	// The pause menu speaks the language chosen: in Spanish its New game reads "atras", as on the story runs.
+	[Fact]
+	public void PauseMenuSpeaksTheChosenLanguage()
+	{
+		using (var game = new GameSession(MenuTests.MenuSave(g => MenuTests.Language(g, 2))))
+		{
+			StartRun(game);
+			string paused = game.Do("wait 3", "tap HUD_Main_Group/HUD_Group/HUD_Pause", "wait 1", "show HUD_Main_Group/PauseMenu/PM_Elements/PM_Newgame/Endless");
+			Assert.Contains("Endless/Text_1: !a\n", paused + "\n");
+			Assert.Contains("Endless/Text_2: tras\\n{_}", paused);
+		}
+	}
+
 	// J18: the result screen's Stats, Game Center and Store open and close; Retry runs the same world again; Exit
 	// goes to the main menu.
 	[Fact]
@@ -328,12 +341,17 @@ public class RunTests
 	// The volume of one of the music manager's tracks.
 	private static float Volume(GameSession game, string track)
 	{
-		object go = game.Call("UnityEngine.GameObject", "Find", "MusicManager/" + track);
-		object source = go.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(go, new object[] { game.Type("UnityEngine.AudioSource") });
-		return (float)M(source, "volume");
+		return (float)M(Component(game, "MusicManager/" + track, "UnityEngine.AudioSource"), "volume");
 	}
 
 	internal static object Pos(object go) { return M(M(go, "transform"), "position"); }
+
+	// The script of a type on the object at a path.
+	internal static object Component(GameSession game, string path, string type)
+	{
+		object go = game.Call("UnityEngine.GameObject", "Find", path);
+		return go.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(go, new object[] { game.Type(type) });
+	}
 
 	// The children of a patch's group, as game objects.
 	internal static System.Collections.Generic.IEnumerable<object> Children(object patch, string group)

@@ -38,7 +38,7 @@ public class ShopTests
 	private static object Static(GameSession game, string field) { return game.Get("Game_Controller_Script", field); }
 
 	// The renderer at a path, if the object has one.
-	private static dynamic Renderer(GameSession game, string path)
+	internal static dynamic Renderer(GameSession game, string path)
 	{
 		object go = game.Type("UnityEngine.GameObject").GetMethod("Find").Invoke(null, new object[] { path });
 		return game.Type("UnityEngine.PlayerLoop").GetMethod("Existing").MakeGenericMethod(game.Type("UnityEngine.Renderer")).Invoke(null, new[] { go });

@@ -113,6 +113,24 @@ public class StoryTests
 		}
 	}
 
+	// With the last chapter's row open, picking an earlier row closes the last and opens the new one, whose own
+	// background fades out under its panel, with the row below it pushed down to make room.
+	[Fact]
+	public void PickingAnEarlierChapterAfterTheLastOpensIt()
+	{
+		using (var game = new GameSession(MenuTests.MenuSave()))
+		{
+			game.Do("wait 5", "tap MainMenu/MM_Story", "wait 3", "tap ChapterSelectMenu/CS_Worlds/CS_World_1", "wait 3");
+			MenuTests.DragOn(game, "ChapterSelectMenu/CS_Scroll_Ref", 500);
+			game.Do("wait 1");
+			MenuTests.DragOn(game, "ChapterSelectMenu/CS_Scroll_Ref", 500);
+			game.Do("wait 2", "tap " + Rows + "CS_Chapter_13", "wait 2", "tap " + Rows + "CS_Chapter_11", "wait 2");
+			Assert.Equal(0f, (float)ShopTests.Renderer(game, Rows + "CS_Chapter_11/BG").material.color.a);
+			Func<string, float> y = row => X(M(M(game.Call("UnityEngine.GameObject", "Find", Rows + row), "transform"), "localPosition"), "y");
+			Assert.Equal(y("CS_Chapter_11") - 18, y("CS_Chapter_12"), 1);
+		}
+	}
+
 	// A first start has every chapter open: both worlds show a progress of 13 and a chapter of world 2 plays.
 	[Fact]
 	public void FirstStartOpensEveryChapterOfBothWorlds()

@@ -55,7 +55,8 @@ public class AppUpdaterCheck : MonoBehaviour
 	/// <summary>
 	/// Keeps the dot after the first part only, so "1.2.3" becomes "1.23" and "2" becomes "2.". A
 	/// part of "10" compares as larger than "9" only in the first part: "1.10" gives 1.1, which is
-	/// below "1.9" at 1.9. float.Parse uses the current culture and throws on non-numeric parts.
+	/// below "1.9" at 1.9. The dot is read as the decimal point whatever the phone's language, and
+	/// float.Parse throws on non-numeric parts.
 	/// </summary>
 	private float GetFloatVersion(string versionNumber)
 	{
@@ -69,6 +70,6 @@ public class AppUpdaterCheck : MonoBehaviour
 				if(i == 0)retVal = (RuntimeServices.Coerce(RuntimeServices.op_Addition(retVal, "."), typeof(string)) as string);
 			}
 		}
-		return float.Parse(retVal);
+		return float.Parse(retVal, System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

@@ -123,16 +123,15 @@ public class ConfirmationMenu_Script : MonoBehaviour
 		if(UnityEngine.GUI.Button(new Rect(pos.x - Sizes.x * 0.5f, pos.y - Sizes.y * 0.5f, Sizes.x, Sizes.y), Transparent_Tex, ButtonsGUIStyle))
 		{
 			play_tap_sound();
-			// InGame_Script_H is set only when a "Ball" exists, so dismissing this dialog from a
-			// menu scene throws here.
-			InGame_Script_H.CM_Flag = false;
+			// InGame_Script_H is set only when a "Ball" exists; a menu scene has no flag to clear.
+			if(InGame_Script_H)InGame_Script_H.CM_Flag = false;
 			UnityEngine.Object.Destroy(gameObject);
 		}
 		// GetKeyUp fires once per key release, so Escape works the same as No.
 		if(Input.GetKeyUp("escape"))
 		{
 			play_tap_sound();
-			InGame_Script_H.CM_Flag = false;
+			if(InGame_Script_H)InGame_Script_H.CM_Flag = false;
 			UnityEngine.Object.Destroy(gameObject);
 		}
 		Sizes = (WhatSize(RM_Buttons_T[1]) * 1f);

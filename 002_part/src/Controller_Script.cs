@@ -1897,7 +1897,7 @@ public class Controller_Script : MonoBehaviour
 				Camera_Follow_Script.Shake_Boost_Speed = 60f;
 			}
 			boost = true;
-			boost_increment = 100;
+			boost_increment = 125;
 			if (DashFlag)
 			{
 				Camera_Follow_Script_H.WantedOrthoSize = 80f;
@@ -2542,7 +2542,7 @@ public class Controller_Script : MonoBehaviour
 		{
 			((Renderer)(object)((Component)HUD_SecondWind_T.Find(RuntimeServices.op_Addition("Second_Wind/Object01_Part_", (object)(SW_Mat_Counter + 1)))).GetComponent(typeof(Renderer)) as Renderer).material = Second_Wind_cracks_Mat;
 			SW_Mat_Counter++;
-			if (SW_Mat_Counter == 11)
+			if (SW_Mat_Counter == 12)
 			{
 				Second_Wind_Anim.Play("destroy");
 				Second_Wind_Anim["destroy"].speed = 2f;

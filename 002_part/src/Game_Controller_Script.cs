@@ -414,6 +414,7 @@ public class Game_Controller_Script : MonoBehaviour
 										FlurryCommon.logEvent("Posted to Twitter", false);
 										Debug.Log ("Twitter Post Success: " + mes);
 										Post_Msg.RemoveAt(i);
+										i--;
 								}
 								else
 								{
@@ -432,6 +433,7 @@ public class Game_Controller_Script : MonoBehaviour
 										FlurryCommon.logEvent("Posted to Facebook", false);
 										Debug.Log ("Facebook Post Success: " + mes);
 										Post_Msg.RemoveAt(i);
+										i--;
 								}
 								else
 								{
@@ -1075,8 +1077,8 @@ public class Game_Controller_Script : MonoBehaviour
 		}
 			
 		public int ToSeconds (System.DateTime DT) {
-				int finalD = DT.Year - 2013;
-				return (finalD * 31536000 + DT.DayOfYear * 86400 + DT.Hour * 3600 + DT.Minute * 60 + DT.Second);
+				int finalD = (int)(new System.DateTime(DT.Year, 1, 1) - new System.DateTime(2013, 1, 1)).TotalDays;
+				return (finalD * 86400 + DT.DayOfYear * 86400 + DT.Hour * 3600 + DT.Minute * 60 + DT.Second);
 		}
 
 		public void update_counter() {

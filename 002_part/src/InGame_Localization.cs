@@ -100,7 +100,7 @@ public class InGame_Localization : MonoBehaviour
             position.x = 4.33f;
             deathElements.Find("DM_Newgame/Endless/Text_3").localPosition = position;
             ((TextMesh)((Component)deathElements.Find("DM_Newgame/Story/Text_1")).GetComponent(typeof(TextMesh))).text = "R           \"";
-            ((TextMesh)((Component)deathElements.Find("DM_Newgame/Story/Text_2")).GetComponent(typeof(TextMesh))).text = "EPRENDER\n{_____}";
+            ((TextMesh)((Component)deathElements.Find("DM_Newgame/Story/Text_2")).GetComponent(typeof(TextMesh))).text = "EPRENDRE\n{_____}";
             ((TextMesh)((Component)deathElements.Find("DM_Newgame/Story/Text_3")).GetComponent(typeof(TextMesh))).text = "\"";
             // On the story buttons, Text_3 is placed left of Text_2 (-2.82 against 4.41). The
             // pieces are laid out by these numbers, not by their order in the hierarchy.
@@ -114,7 +114,7 @@ public class InGame_Localization : MonoBehaviour
             position.x = -2.82f;
             deathElements.Find("DM_Newgame/Story/Text_3").localPosition = position;
             ((TextMesh)((Component)deathElements.Find("DM_Newgame/Story_Success/Text_1")).GetComponent(typeof(TextMesh))).text = "R           \"";
-            ((TextMesh)((Component)deathElements.Find("DM_Newgame/Story_Success/Text_2")).GetComponent(typeof(TextMesh))).text = "EPRENDER\n{_____}";
+            ((TextMesh)((Component)deathElements.Find("DM_Newgame/Story_Success/Text_2")).GetComponent(typeof(TextMesh))).text = "EPRENDRE\n{_____}";
             ((TextMesh)((Component)deathElements.Find("DM_Newgame/Story_Success/Text_3")).GetComponent(typeof(TextMesh))).text = "\"";
             // The story success button copies the new game story button exactly, in both strings
             // and offsets. Keep the two in step when editing either one.
@@ -416,8 +416,8 @@ public class InGame_Localization : MonoBehaviour
             ((TextMesh)((Component)pauseMenu.Find("PM_Elements/PM_Currency_Group/PM_Currency_Title")).GetComponent(typeof(TextMesh))).text = "SUENO";
             ((TextMesh)((Component)pauseMenu.Find("PM_Elements/PM_Exit/PM_Exit_Text")).GetComponent(typeof(TextMesh))).text = ">menu";
             ((TextMesh)((Component)pauseMenu.Find("PM_Elements/PM_Mileage_Group/PM_Mileage_Title")).GetComponent(typeof(TextMesh))).text = "DISTANCIA";
-            ((TextMesh)((Component)pauseMenu.Find("PM_Elements/PM_Newgame/Endless/Text_1")).GetComponent(typeof(TextMesh))).text = "!r";
-            ((TextMesh)((Component)pauseMenu.Find("PM_Elements/PM_Newgame/Endless/Text_2")).GetComponent(typeof(TextMesh))).text = "etour\n{__}";
+            ((TextMesh)((Component)pauseMenu.Find("PM_Elements/PM_Newgame/Endless/Text_1")).GetComponent(typeof(TextMesh))).text = "!a";
+            ((TextMesh)((Component)pauseMenu.Find("PM_Elements/PM_Newgame/Endless/Text_2")).GetComponent(typeof(TextMesh))).text = "tras\n{_}";
             ((TextMesh)((Component)pauseMenu.Find("PM_Elements/PM_Newgame/Endless/Text_3")).GetComponent(typeof(TextMesh))).text = "!";
             position = pauseMenu.Find("PM_Elements/PM_Newgame/Endless/Text_1").localPosition;
             position.x = -3.75f;

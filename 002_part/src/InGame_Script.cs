@@ -1321,7 +1321,7 @@ public class InGame_Script : MonoBehaviour
 		else if(TrophyStatus == 3)
 		{
 			DM_Buttons_T[15].localPosition = new Vector3(Mathf.Lerp(DM_Buttons_T[15].localPosition.x,0,Time.deltaTime * 6 / MenuSpeedFactor),DM_Buttons_T[15].localPosition.y,DM_Buttons_T[15].localPosition.z);
-			if(DM_Buttons_T[15].localPosition.x > -2)
+			if(DM_Buttons_T[15].localPosition.x < 2)
 			{
 				DM_Buttons_T[15].localPosition = new Vector3(0,DM_Buttons_T[15].localPosition.y,DM_Buttons_T[15].localPosition.z);
 				TrophyStatus = 4;

@@ -322,6 +322,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 				// position of whichever one is shown.
 				if(MM_Credits_Flag==cw) Scroll_St_MOOG = MM_CR_Text_G_T.localPosition.y;
 				else Scroll_St_MOOG = MM_OM_OG_T.localPosition.y;
+				Scroll_Prev_MOOG = Scroll_St_MOOG;
 				
 				
 			}

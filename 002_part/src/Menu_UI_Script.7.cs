@@ -137,7 +137,8 @@ public partial class Menu_UI_Script:MonoBehaviour
 			CS_Chapters_T [CS_privious_Selected].Find ("Type").transform.localPosition = new Vector3 (Mathf.Lerp (CS_Chapters_T [CS_privious_Selected].Find ("Type").transform.localPosition.x, 16, Time.deltaTime * CS_Speed), CS_Chapters_T [CS_privious_Selected].Find ("Type").transform.localPosition.y, CS_Chapters_T [CS_privious_Selected].Find ("Type").transform.localPosition.z);
 			// Snaps to the collapsed layout only once Type is within one unit of 16 and the cosine
 			// has gone negative, that is after alpha_angle passes 90 degrees; only then is
-			// list_reset set and selection handling resumed.
+			// list_reset set, alpha_angle zeroed for the new choice's fade and selection handling
+			// resumed.
 			if (CS_Chapters_T [CS_privious_Selected].Find ("Type").transform.localPosition.x >= 15 && alpha_value < 0) {
 				CS_Chapters_T [CS_privious_Selected].Find ("Type").transform.localPosition = new Vector3 (16, CS_Chapters_T [CS_privious_Selected].Find ("Type").transform.localPosition.y, CS_Chapters_T [CS_privious_Selected].Find ("Type").transform.localPosition.z);
 				CS_Chapters_T [CS_privious_Selected].Find ("Status").transform.localPosition = new Vector3 (24, CS_Chapters_T [CS_privious_Selected].Find ("Status").transform.localPosition.y, CS_Chapters_T [CS_privious_Selected].Find ("Status").transform.localPosition.z);
@@ -145,6 +146,7 @@ public partial class Menu_UI_Script:MonoBehaviour
 				CS_Chapters_T [CS_privious_Selected].Find ("Status").transform.localScale = new Vector3 (0.6f, 0.6f, 1);
 				((Renderer)(CS_Chapters_T [CS_privious_Selected].Find ("BG")).transform.GetComponent (typeof(Renderer))).material.SetColor ("_Color", new Color (255, 255, 255, 1));
 				list_reset = true;
+				alpha_angle = 0;
 			}
 		} else if (CS_Chapters_T [CS_privious_Selected].localPosition.y - CS_Chapters_T [CS_privious_Selected + 1].localPosition.y < 12.2f) {
 			list_reset = true;

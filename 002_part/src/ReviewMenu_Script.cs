@@ -123,7 +123,7 @@ public class ReviewMenu_Script:MonoBehaviour
 				localPos.x = 1;
 				((Component)((Component)this).transform.Find("Rate_Button")).transform.localPosition = localPos;
 			}
-			((Component)((Component)this).transform.Find("Rate_Button")).transform.localScale = new Vector3(0.2f, -0.05f, 1);
+			((Component)((Component)this).transform.Find("Rate_Button")).transform.localScale = new Vector3(0.2f, 0.05f, 1);
 			{
 				var localPos = ((Component)((Component)this).transform.Find("Never_Button")).transform.localPosition;
 				localPos.x = 0;

@@ -42,18 +42,18 @@ public class ShopPromo_Script : MonoBehaviour
         MessageTitleArray = new string[5];
         MessageBodyArray = new string[5];
         Vector3 position;
-        // The French and Spanish title lists put the worlds entry fourth and the orbs entry fifth,
-        // the reverse of the English order, so a category picks different text by language.
+        // In every language the fourth title and body are the worlds' (category 4, items 29 and 30)
+        // and the fifth the orb packs' (category 5), the order of the shop tabs they open.
         if (Localization.activeLanguage == 0)
         {
             MessageTitleArray = new string[]{"Have you tried\nthe shop?", 
             "Need a little help?", "Want to try on a\ndifferent helmet?", 
-            "Need more orbs?", "Unlock a complete\nnew world!"};
+            "Unlock a complete\nnew world!", "Need more orbs?"};
             MessageBodyArray = new string[]{"The shop has many powerups that\nyou can use to help in your quest to\nbe the best Dream chaser this side\nof the heavens.\nSo what are you waiting for?", 
             "Utilites help you better endure this\nhazardous terrain.\nGo to the shop to see if you can find\nanything that suits your needs.", 
             "You can try on many different\nhelmets, armors and boots at the shop.\nGo to the shop to see if you can find\nanything that suits your taste.", 
-            "Head over to the Shop and buy any\none of the many Dream orb packs,\nand don't let those prices bother you\nagain in your quest to be the best\ndream chaser this side of the heavens.", 
-            "whole new worlds await you.\nGo to the shop and choose from the \navailable worlds."};
+            "whole new worlds await you.\nGo to the shop and choose from the \navailable worlds.", 
+            "Head over to the Shop and buy any\none of the many Dream orb packs,\nand don't let those prices bother you\nagain in your quest to be the best\ndream chaser this side of the heavens."};
             ((TextMesh) SPM_Buttons_T[0].Find("Shop/Text_1").GetComponent(typeof(TextMesh))).text = "shop";
             ((TextMesh) SPM_Buttons_T[1].Find("Later/Text_1").GetComponent(typeof(TextMesh))).text = "later";
         }
@@ -66,8 +66,8 @@ public class ShopPromo_Script : MonoBehaviour
             MessageBodyArray = new string[]{"La boutique présente de nombreux\npower-ups que vous pouvez utiliser\npour aider dans votre quête pour\nêtre le meilleur Dream Chaser ce\ncôté du ciel. Alors attendez-vous\npour quoi?", 
             "Utilitaires vous aider à mieux\nsupporter ce terrain dangereux. Allez\nà la boutique pour voir si vous\npouvez trouver quelque chose qui\nconvient à vos besoins.", 
             "Vous pouvez essayer plusieurs\ncasques différents, armures et des\nbottes à la boutique.Allez à la\nboutique pour voir si vous pouvez\ntrouver quelque chose qui convient\nà votre goût.", 
-            "Rendez-vous sur la boutique et\nacheter tout l'un des nombreux packs\nd'orbe de rêve, et ne laissez pas\nces prix vous déranger dans votre\nquête pour être le meilleur chasseur\nde rêve ce côté du ciel", 
-            "Ensemble de nouveaux mondes vous\nattendent. Allez à la boutique et choisis\ndes mondes disponibles."};
+            "Ensemble de nouveaux mondes vous\nattendent. Allez à la boutique et choisis\ndes mondes disponibles.", 
+            "Rendez-vous sur la boutique et\nacheter tout l'un des nombreux packs\nd'orbe de rêve, et ne laissez pas\nces prix vous déranger dans votre\nquête pour être le meilleur chasseur\nde rêve ce côté du ciel"};
             ((TextMesh) SPM_Buttons_T[0].Find("Shop/Text_1").GetComponent(typeof(TextMesh))).text = "magasin";
             // French moves the labels with world positions while Spanish uses local positions; the
             // x values assume the respective space.
@@ -96,8 +96,8 @@ public class ShopPromo_Script : MonoBehaviour
             MessageBodyArray = new string[]{"La tienda tiene muchos aumentos\nque puedes utilizar para ayuda en tu \nbúsqueda de ser el mejor cazador de \nsueños de este lado de los cielo. \nQué estás esperando?", 
             "Utilidades te ayudan a soportar \neste terreno peligroso. Ve a la tienda \npara ver si puedes encontrar algo que \nse adapte a tus necesidades.", 
             "Puedes probar de muchos diferentes \ncascos, armaduras y botas en la tienda. \nVe a la tienda para ver si puedes \nencontrar algo que se adapte a tu gusto.", 
-            "Dirígete a la tienda y compra cualquiera\nde los muchos paquetes de orbes de \nsueños, y no dejes que esos precios \nte molesten de nuevo en tu búsqueda \nde ser el mejor cazador de sueños de \neste lado del cielo.", 
-            "Mundos completamente nuevos te\nesperan. Ve a la tienda y elije entre\nlos mundos disponibles."};
+            "Mundos completamente nuevos te\nesperan. Ve a la tienda y elije entre\nlos mundos disponibles.", 
+            "Dirígete a la tienda y compra cualquiera\nde los muchos paquetes de orbes de \nsueños, y no dejes que esos precios \nte molesten de nuevo en tu búsqueda \nde ser el mejor cazador de sueños de \neste lado del cielo."};
             ((TextMesh) SPM_Buttons_T[0].Find("Shop/Text_1").GetComponent(typeof(TextMesh))).text = "tienda";
             position = SPM_Buttons_T[0].Find("Shop/Text_braket_L").localPosition;
             position.x = -18.41f;

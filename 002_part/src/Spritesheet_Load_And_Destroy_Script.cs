@@ -32,7 +32,11 @@ public class Spritesheet_Load_And_Destroy_Script : MonoBehaviour
         // frame reaches 10.
         CurrentFrame = (int) (CurrentFrame_float);
         if (CurrentFrame > X_Frames * Y_Frames)
+        {
+            // The material copy made for this object goes with it.
+            UnityEngine.Object.Destroy(Object_Mat);
             UnityEngine.Object.Destroy(gameObject);
+        }
     }
 
     private void SetFrameInSpriteSheet_X(int FrameNumber)

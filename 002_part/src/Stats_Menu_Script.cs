@@ -184,6 +184,7 @@ public class Stats_Menu_Script : MonoBehaviour
 				mouseP = Input.mousePosition;
 				Scroll_St_MOOG_M_Pos = mouseP.y;
 				Scroll_St_MOOG = STM_SG_T.localPosition.y;
+				Scroll_Prev_MOOG = Scroll_St_MOOG;
 				return;
 			}
 			else if (STM_Scroller_Flag == 2)
