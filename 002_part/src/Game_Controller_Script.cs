@@ -347,7 +347,7 @@ public class Game_Controller_Script : MonoBehaviour
 				
 				if(LoadInitialMenu>3)
 				{
-						LoadInitialMenu = -10000;
+						LoadInitialMenu = float.NegativeInfinity;
 				
 						Application.LoadLevel(1);
 

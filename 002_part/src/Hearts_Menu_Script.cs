@@ -106,7 +106,7 @@ public class Hearts_Menu_Script : MonoBehaviour
 
 			// This runs after the text set above, so the localized line is what appears on screen.
 			if (Localization.activeLanguage == 0) {
-				((TextMesh) Info_text_2.GetComponent(typeof(TextMesh))).text = "Claim " + Game_Controller_Script.TimeReward + " Hearts after";
+				((TextMesh) Info_text_2.GetComponent(typeof(TextMesh))).text = "Claim " + Game_Controller_Script.TimeReward + (Game_Controller_Script.TimeReward == 1 ? " Heart after" : " Hearts after");
 			} else if (Localization.activeLanguage == 1) {
 				((TextMesh) Info_text_2.GetComponent(typeof(TextMesh))).text = "Prénez " + Game_Controller_Script.TimeReward + " coeurs après";
 			} else if (Localization.activeLanguage == 2) {

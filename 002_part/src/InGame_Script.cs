@@ -988,7 +988,7 @@ public class InGame_Script : MonoBehaviour
 			}
 		}
 		
-		if(Story_Mode)
+		if(Story_Mode && PauseStatus != 3)
 			HeartTimer();
 		
 		if(DeathStatus == 0)

@@ -790,7 +790,7 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 			alpha_value = Mathf.Cos(0.017453292f*alpha_angle);
 			dome_M.material.SetColor("_Color",new Color(255,255,255,alpha_value));
 			if(alpha_angle >= 180) {
-				dome_M.material = sky_mats[0];
+				dome_M.material = sky_mats[1];
 				dome_M.enabled = false;
 				return true;
 			}

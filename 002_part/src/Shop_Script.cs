@@ -815,10 +815,10 @@ public class Shop_Script : MonoBehaviour
         string[] messageTexts = new string[3] { "You have ran out of dream orbs\nDo you want to buy more?", "Vous n'avez pas orbes de r�ve.\nVoulez-vous acheter plus?", "usted no tiene orbes de sue�o.\n�Usted quiere comprar m�s?" };
         // The "!" prefix marks a glyph drawn by a separate text mesh. The gaps in the rest-of-word
         // strings leave room for those first letters. Text and offsets must be edited together.
-        string[] restoreFirstTexts = new string[3] { "!r    p", "!r     c", "!r      a" };
-        string[] restoreRestTexts = new string[3] { "estore   urchases", "estaurar    ompras", "estaurer      chats" };
+        string[] restoreFirstTexts = new string[3] { "!r    p", "!r      a", "!r     c" };
+        string[] restoreRestTexts = new string[3] { "estore   urchases", "estaurer      chats", "estaurar    ompras" };
         float[] restoreFirstOffsets = new float[3] { -4.27f, -4.42f, -4.42f };
-        float[] restoreRestOffsets = new float[3] { 0.8f, 0.7f, 0.58f };
+        float[] restoreRestOffsets = new float[3] { 0.8f, 0.58f, 0.7f };
         string[] noFirstTexts = new string[3] { "!n", "!n", "!n" };
         string[] noRestTexts = new string[3] { "o", "on", "o" };
         float[] noOffsets = new float[3] { 3.34f, 4.2f, 3.34f };
