@@ -1,5 +1,5 @@
 // Stands in for the Chartboost ad SDK: no ads are fetched; an interstitial request is printed. The SDK's enums are
-// in the first commit (001_ChartboostSDK/src/ChartboostSDK/CBEnums.cs) and are not repeated here.
+// in the first commit (src/ChartboostSDK/CBEnums.cs) and are not repeated here.
 using UnityEngine;
 
 namespace ChartboostSDK
