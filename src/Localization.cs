@@ -42,16 +42,16 @@ public class Localization : MonoBehaviour {
     void Start () {
         fileNames = new string[] { "Death_Messages", "DGs_Text", "Loading_Tips", "Missions_Text", "Missions_Titles", "Shop_Item_Desc", "Shop_Item_PU_Desc", "Tut_Text", "Iap_Text" };
         instance = this;
-        int temp = 0;
+        int savedLanguage = 0;
         // With no saved key, the current static value (zero on a fresh start) is stored, so the
         // first run uses English.
         if (PlayerPrefs.HasKey("activeLanguage")) {
-            temp = PlayerPrefs.GetInt("activeLanguage");
+            savedLanguage = PlayerPrefs.GetInt("activeLanguage");
         } else {
             setActiveLanguage();
         }
-        // temp stays zero when the key was missing, so English is used.
-        activeLanguage = temp;
+        // savedLanguage stays zero when the key was missing, so English is used.
+        activeLanguage = savedLanguage;
         print(activeLanguage);
         setLanguageArrays();
 	}
@@ -152,7 +152,7 @@ public class Localization : MonoBehaviour {
             if (tempstring.Contains("#"))
             {
 
-                Death_Messages[tempCounter] = tempstring.Replace("#"[0], "\n"[0]);
+                Death_Messages[tempCounter] = tempstring.Replace('#', '\n');
             }
             tempCounter++;
 
@@ -164,7 +164,7 @@ public class Localization : MonoBehaviour {
             if (tempstring.Contains("#"))
             {
 
-                DGs_Text[tempCounter] = tempstring.Replace("#"[0], "\n"[0]);
+                DGs_Text[tempCounter] = tempstring.Replace('#', '\n');
             }
             tempCounter++;
 
@@ -175,7 +175,7 @@ public class Localization : MonoBehaviour {
             if (tempstring.Contains("#"))
             {
 
-                Loading_Tips[tempCounter] = tempstring.Replace("#"[0], "\n"[0]);
+                Loading_Tips[tempCounter] = tempstring.Replace('#', '\n');
             }
             tempCounter++;
 
@@ -186,7 +186,7 @@ public class Localization : MonoBehaviour {
             if (tempstring.Contains("#"))
             {
 
-                Missions_Text[tempCounter] = tempstring.Replace("#"[0], "\n"[0]);
+                Missions_Text[tempCounter] = tempstring.Replace('#', '\n');
             }
             tempCounter++;
 
@@ -197,7 +197,7 @@ public class Localization : MonoBehaviour {
             if (tempstring.Contains("#"))
             {
 
-                Missions_Titles[tempCounter] = tempstring.Replace("#"[0], "\n"[0]);
+                Missions_Titles[tempCounter] = tempstring.Replace('#', '\n');
             }
             tempCounter++;
 
@@ -208,7 +208,7 @@ public class Localization : MonoBehaviour {
             if (tempstring.Contains("#"))
             {
 
-                Shop_Item_Desc[tempCounter] = tempstring.Replace("#"[0], "\n"[0]);
+                Shop_Item_Desc[tempCounter] = tempstring.Replace('#', '\n');
             }
             tempCounter++;
 
@@ -219,7 +219,7 @@ public class Localization : MonoBehaviour {
             if (tempstring.Contains("#"))
             {
 
-                Shop_Item_PU_Desc[tempCounter] = tempstring.Replace("#"[0], "\n"[0]);
+                Shop_Item_PU_Desc[tempCounter] = tempstring.Replace('#', '\n');
             }
             tempCounter++;
 
@@ -230,7 +230,7 @@ public class Localization : MonoBehaviour {
             if (tempstring.Contains("#"))
             {
 
-                Tut_Text[tempCounter] = tempstring.Replace("#"[0], "\n"[0]);
+                Tut_Text[tempCounter] = tempstring.Replace('#', '\n');
             }
             tempCounter++;
 
@@ -242,7 +242,7 @@ public class Localization : MonoBehaviour {
             if (tempstring.Contains("#"))
             {
 
-                Iap_Text[tempCounter] = tempstring.Replace("#"[0], "\n"[0]);
+                Iap_Text[tempCounter] = tempstring.Replace('#', '\n');
             }
             tempCounter++;
 
@@ -262,7 +262,7 @@ public class Localization : MonoBehaviour {
 				string data =textfile.text;
 				// Splits on '\n' only, so Windows line endings leave a trailing '\r' on each
 				// entry.
-				string[] contentArray = data.Split("\n"[0]);			
+				string[] contentArray = data.Split('\n');			
 				return contentArray;
 			}
 			
