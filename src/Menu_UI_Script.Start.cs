@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-public partial class @Menu_UI_Script : MonoBehaviour
+public partial class Menu_UI_Script : MonoBehaviour
 {
     public void Start()
     {

@@ -274,7 +274,7 @@ public partial class Menu_UI_Script : MonoBehaviour {
       Game_Controller_Script_H.SaveData ();
     }
   }
-  public virtual void setShopFreeTags (object @string)
+  public virtual void setShopFreeTags (object val)
   {
 	  // PaidGame is set before the check, so the bonus can fire right away if the menu is idle.
 	  Game_Controller_Script.PaidGame = true;
