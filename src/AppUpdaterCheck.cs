@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -15,7 +14,7 @@ public class AppUpdaterCheck : MonoBehaviour
 		yield return www;
 		if(www.error != null)
 		{
-			UnityEngine.Debug.Log((RuntimeServices.Coerce(RuntimeServices.op_Addition("Update Checker Error: ", www.error), typeof(string)) as string));
+			UnityEngine.Debug.Log("Update Checker Error: " + www.error);
 			// Every exit path destroys this component, so the check runs at most once per
 			// instance.
 			UnityEngine.Object.Destroy(this);
@@ -48,7 +47,7 @@ public class AppUpdaterCheck : MonoBehaviour
 	{
 		float gameVersionFloat = GetFloatVersion(gameVersion);
 		float serverGameVersionFloat = GetFloatVersion(serverGameVersion);
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameVersionFloat, " "), serverGameVersionFloat));
+		UnityEngine.Debug.Log(gameVersionFloat + " " + serverGameVersionFloat);
 		return serverGameVersionFloat > gameVersionFloat ? true : false;
 	}
 
@@ -66,8 +65,8 @@ public class AppUpdaterCheck : MonoBehaviour
 		{
 			for (i = 0; number.Length > i; i++)
 			{
-				retVal = (RuntimeServices.Coerce(RuntimeServices.op_Addition(retVal, number[i]), typeof(string)) as string);
-				if(i == 0)retVal = (RuntimeServices.Coerce(RuntimeServices.op_Addition(retVal, "."), typeof(string)) as string);
+				retVal += number[i];
+				if(i == 0)retVal += ".";
 			}
 		}
 		return float.Parse(retVal, System.Globalization.CultureInfo.InvariantCulture);

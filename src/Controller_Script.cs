@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 /// <summary>
 /// Player controller for the runner: input, path movement, jumping and gliding, boost streaks,
 /// death and revive sequences, and HUD buttons. Many statics are shared with other scripts, and
@@ -232,81 +229,81 @@ public class Controller_Script : MonoBehaviour
 		{
 			FlurryCommon.logEvent("Time played", true);
 		}
-		SM_Script_H = (object)GameObject.Find("Sound_Manager").GetComponent(typeof(SoundManager_Script)) as SoundManager_Script;
-		InGame_Script_H = (object)GameObject.Find("Ball").GetComponent(typeof(InGame_Script)) as InGame_Script;
+		SM_Script_H = GameObject.Find("Sound_Manager").GetComponent(typeof(SoundManager_Script)) as SoundManager_Script;
+		InGame_Script_H = GameObject.Find("Ball").GetComponent(typeof(InGame_Script)) as InGame_Script;
 		Ball_T = transform;
 		Rot_T = transform.Find("Ball_Rot_T");
 		Mesh_T = Rot_T.Find("Ball_Mesh");
 		ball_armor = ((Component)Mesh_T.Find("armor_anim")).transform;
 		Nito_Secondlife_Visual_T = ((Component)Mesh_T.Find("Second_life_visual")).transform;
 		HUD_Boost_T = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform;
-		HUD_Boost_Visual_R = (Renderer)(object)((Component)HUD_Boost_T.Find("HUD_Boost_Visual")).GetComponent(typeof(Renderer)) as Renderer;
+		HUD_Boost_Visual_R = (Renderer)((Component)HUD_Boost_T.Find("HUD_Boost_Visual")).GetComponent(typeof(Renderer)) as Renderer;
 		HUD_Boost_Rotor_T = HUD_Boost_T.Find("HUD_Boost_Rotor");
 		CP_Anim_T = GameObject.Find("Health_CP").transform;
 		HUD_SecondWind_T = GameObject.Find("HUD_Main_Group/HUD_SecondWind").transform;
-		Character_A = (Animation)(object)GameObject.Find("Ball/Ball_Rot_T/Ball_Mesh/Murphy_01").GetComponent(typeof(Animation)) as Animation;
-		Character_A_wings = (Animation)(object)GameObject.Find("Ball/Ball_Rot_T/Ball_Mesh/wings_anim").GetComponent(typeof(Animation)) as Animation;
-		Gate_A = (Animation)(object)GameObject.Find("Health_CP/healthcheckpoint").GetComponent(typeof(Animation)) as Animation;
+		Character_A = (Animation)GameObject.Find("Ball/Ball_Rot_T/Ball_Mesh/Murphy_01").GetComponent(typeof(Animation)) as Animation;
+		Character_A_wings = (Animation)GameObject.Find("Ball/Ball_Rot_T/Ball_Mesh/wings_anim").GetComponent(typeof(Animation)) as Animation;
+		Gate_A = (Animation)GameObject.Find("Health_CP/healthcheckpoint").GetComponent(typeof(Animation)) as Animation;
 		BlobShadowPlane_T = transform.Find("BlobShadowPlane");
 		BFC_T = GameObject.Find("Ball_Far_Collider").transform;
 		BNC_T = GameObject.Find("Ball_Near_Collider").transform;
-		BNC_C = (object)GameObject.Find("Ball_Near_Collider").GetComponent(typeof(BoxCollider)) as BoxCollider;
-		Pits_Main_Script_H = (object)GameObject.Find("Ball").GetComponent(typeof(Pits_Main_Script)) as Pits_Main_Script;
-		CheckPoints_Main_Script_H = (object)GetComponent(typeof(CheckPoints_Main_Script)) as CheckPoints_Main_Script;
+		BNC_C = GameObject.Find("Ball_Near_Collider").GetComponent(typeof(BoxCollider)) as BoxCollider;
+		Pits_Main_Script_H = GameObject.Find("Ball").GetComponent(typeof(Pits_Main_Script)) as Pits_Main_Script;
+		CheckPoints_Main_Script_H = GetComponent(typeof(CheckPoints_Main_Script)) as CheckPoints_Main_Script;
 		Ball_T.position = CheckPoints_Main_Script_H.GetWSPointBasedOnDistance(CurrentDistanceOnPath);
 		Current_Walk_Speed = Starting_Walk_Speed;
-		HUD_Cam = (Camera)(object)GameObject.Find("HUD_Camera").GetComponent(typeof(Camera)) as Camera;
+		HUD_Cam = (Camera)GameObject.Find("HUD_Camera").GetComponent(typeof(Camera)) as Camera;
 		PU_Clicked_Index = -1;
-		Powerups_Main_Script_H = (object)GameObject.Find("Ball").GetComponent(typeof(Powerups_Main_Script)) as Powerups_Main_Script;
+		Powerups_Main_Script_H = GameObject.Find("Ball").GetComponent(typeof(Powerups_Main_Script)) as Powerups_Main_Script;
 		Character_A.Stop();
 		Character_A.Rewind("idle");
 		Character_A.Play("idle", PlayMode.StopAll);
 		Character_A["idle"].speed = 0.5f;
-		Camera_Follow_Script_H = (object)((Component)Camera.main).gameObject.GetComponent(typeof(Camera_Follow_Script)) as Camera_Follow_Script;
-		TR_H = (object)(GameObject.Find("Ball_Center").GetComponent(typeof(TrailRenderer))) as TrailRenderer;
+		Camera_Follow_Script_H = ((Component)Camera.main).gameObject.GetComponent(typeof(Camera_Follow_Script)) as Camera_Follow_Script;
+		TR_H = (GameObject.Find("Ball_Center").GetComponent(typeof(TrailRenderer))) as TrailRenderer;
 		Pause_Button_T = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Pause").transform;
 		left_Button_T = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_otui_left").transform;
 		head_start_B = new Transform[3];
 		i = 0;
-		for (; i < Extensions.get_length((System.Array)head_start_B); i++)
+		for (; i < head_start_B.Length; i++)
 		{
 			// Names end in 01, 02 and 03, from "…_0" plus i + 1.
-			head_start_B[i] = GameObject.Find(RuntimeServices.op_Addition("HUD_Main_Group/HUD_Group/HUD_Head_Start_Group/HUD_head_start_0", (object)(i + 1))).transform;
+			head_start_B[i] = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Head_Start_Group/HUD_head_start_0" + (i + 1)).transform;
 		}
 		// Buttons are hidden by moving them far off screen, not by disabling them.
 		if (InGame_Script.Story_Mode == isTrue || InGame_Script.Tut_Mode == isTrue)
 		{
 			i = 0;
-			for (; i < Extensions.get_length((System.Array)head_start_B); i++)
+			for (; i < head_start_B.Length; i++)
 			{
 				float temp_float = 10000f;
 				Vector3 temp_Vector3 = head_start_B[i].localPosition;
 				temp_Vector3.y = temp_float;
 				head_start_B[i].localPosition = temp_Vector3;
 			}
-			((Renderer)(object)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+			((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 		}
 		// The extra-life button shows only outside story and tutorial, and only with stock in
 		// OTUI[3]. Get_Clicks spends from that same slot.
 		if (Game_Controller_Script.OTUI[3] > 0 && !InGame_Script.Tut_Mode && !InGame_Script.Story_Mode)
 		{
-			((Renderer)(object)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+			((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
 		}
 		else
 		{
-			((Renderer)(object)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+			((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 		}
 		Flurry_once = true;
 		onceOnDeath = true;
 		onceOnStop = true;
 		InGame_Script.okToDie = false;
-		((Animation)(object)((Component)((Component)Mesh_T.Find("Murphy_01")).transform).GetComponent(typeof(Animation)) as Animation).Rewind("death");
-		((Animation)(object)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation).Rewind("fall");
+		((Animation)((Component)((Component)Mesh_T.Find("Murphy_01")).transform).GetComponent(typeof(Animation)) as Animation).Rewind("death");
+		((Animation)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation).Rewind("fall");
 		slow_sprite = Time.time;
 		jump_location = jump_sprite_G.localPosition.z + 1.5f;
-		jump_sprite_rend = (Renderer)(object)((Component)jump_sprite_G.FindChild("jump")).GetComponent(typeof(Renderer)) as Renderer;
-		Powerups_Main_Script_H = (object)GameObject.Find("Ball").GetComponent(typeof(Powerups_Main_Script)) as Powerups_Main_Script;
-		Score_and_Shaska_Displayer_H = (object)GameObject.Find("Ball").GetComponent(typeof(Score_and_Shaska_Displayer)) as Score_and_Shaska_Displayer;
+		jump_sprite_rend = (Renderer)((Component)jump_sprite_G.FindChild("jump")).GetComponent(typeof(Renderer)) as Renderer;
+		Powerups_Main_Script_H = GameObject.Find("Ball").GetComponent(typeof(Powerups_Main_Script)) as Powerups_Main_Script;
+		Score_and_Shaska_Displayer_H = GameObject.Find("Ball").GetComponent(typeof(Score_and_Shaska_Displayer)) as Score_and_Shaska_Displayer;
 		HUD_Group_T = GameObject.Find("HUD_Main_Group/HUD_Group").transform;
 		HUD_HealthBar = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform;
 		Character_A_wings.Play("idle");
@@ -319,10 +316,10 @@ public class Controller_Script : MonoBehaviour
 		}
 		if (InGame_Script.LoadedFromMenu)
 		{
-			Ach_Script_H = (object)GameObject.Find("Controller").GetComponent(typeof(Ach_Script)) as Ach_Script;
-			Game_Controller_Script_H = (object)GameObject.Find("Controller").GetComponent(typeof(Game_Controller_Script)) as Game_Controller_Script;
+			Ach_Script_H = GameObject.Find("Controller").GetComponent(typeof(Ach_Script)) as Ach_Script;
+			Game_Controller_Script_H = GameObject.Find("Controller").GetComponent(typeof(Game_Controller_Script)) as Game_Controller_Script;
 		}
-		Missions_Script_H = (object)GameObject.Find("Ball").GetComponent(typeof(Missions_Script)) as Missions_Script;
+		Missions_Script_H = GameObject.Find("Ball").GetComponent(typeof(Missions_Script)) as Missions_Script;
 		// Per-level step between boost thresholds shrinks as CurrentOrbLevels[4] rises. Level 1
 		// gives 14/28/42 and level 5 gives 6/12/18. Any other value keeps the field defaults
 		// 14/28/42.
@@ -362,8 +359,8 @@ public class Controller_Script : MonoBehaviour
 		// story mode.
 		if (InGame_Script.Story_Mode == isTrue)
 		{
-			((Renderer)(object)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/EndlessLifebar_bg").GetComponent(typeof(Renderer)) as Renderer).enabled = false;
-			((Renderer)(object)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_middlegroup/healthbar_middle").GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/EndlessLifebar_bg").GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_middlegroup/healthbar_middle").GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 			float temp_float_2 = 1000f;
 			Vector3 temp_Vector3_2 = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_headmaingroup").transform.localPosition;
 			temp_Vector3_2.y = temp_float_2;
@@ -372,7 +369,7 @@ public class Controller_Script : MonoBehaviour
 		}
 		else
 		{
-			((Renderer)(object)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/StoryLifebar_bg").GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/StoryLifebar_bg").GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 			UnityEngine.Object.Destroy(((Component)Story_Healthbars).gameObject);
 			HUD_Crystal = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Crystal").transform;
 			int temp_int = 1000;
@@ -381,12 +378,12 @@ public class Controller_Script : MonoBehaviour
 			HUD_Crystal.localPosition = temp_Vector3_3;
 		}
 		blastPlane = ((Component)Mesh_T.Find("boostblast")).transform;
-		((Renderer)(object)((Component)blastPlane).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+		((Renderer)((Component)blastPlane).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 		int temp_int_1 = 1000;
 		Vector3 temp_Vector3_4 = Nito_Secondlife_Visual_T.localPosition;
 		temp_Vector3_4.y = temp_int_1;
 		Nito_Secondlife_Visual_T.localPosition = temp_Vector3_4;
-		Second_Wind_Anim = (object)((Component)HUD_SecondWind_T.Find("Second_Wind")).GetComponent("Animation") as Animation;
+		Second_Wind_Anim = ((Component)HUD_SecondWind_T.Find("Second_Wind")).GetComponent("Animation") as Animation;
 		SW_Activate_T = HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Activate");
 		SW_Skip_T = HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Skip");
 		SW_Bar_Group_T = ((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Bar_Main_Group/SW_Bar_Group")).transform;
@@ -434,8 +431,8 @@ public class Controller_Script : MonoBehaviour
 			}
 			if (Input.GetKey("f") || Input.touchCount == 5)
 			{
-				((Behaviour)((object)GameObject.Find("Debug_Info").GetComponent(typeof(framespersecond)) as framespersecond)).enabled = true;
-				((Behaviour)((object)GameObject.Find("Debug_Info").GetComponent(typeof(GUIText)) as GUIText)).enabled = true;
+				((Behaviour)(GameObject.Find("Debug_Info").GetComponent(typeof(framespersecond)) as framespersecond)).enabled = true;
+				((Behaviour)(GameObject.Find("Debug_Info").GetComponent(typeof(GUIText)) as GUIText)).enabled = true;
 			}
 		}
 		_this.Get_Clicks();
@@ -1135,9 +1132,9 @@ public class Controller_Script : MonoBehaviour
 				Vector3 temp_Vector3_4 = Mesh_T.Find("Death_laser").localPosition;
 				temp_Vector3_4.y = temp_int_4;
 				Mesh_T.Find("Death_laser").localPosition = temp_Vector3_4;
-				((Animation)(object)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation).Rewind("fall");
-				((Animation)(object)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation).Play("fall");
-				((Animation)(object)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation)["fall"].speed = 1f;
+				((Animation)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation).Rewind("fall");
+				((Animation)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation).Play("fall");
+				((Animation)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation)["fall"].speed = 1f;
 			}
 			// 1.5 s after the death camera starts, an extra life starts the revive chain.
 			// Otherwise the run ends at 2.5 s unless the second-wind prompt is still showing.
@@ -1170,7 +1167,7 @@ public class Controller_Script : MonoBehaviour
 			float laser_speed = 0.25f;
 			if (onceOnStop && !(Time.time - timeAfterStop <= 1.5f))
 			{
-				((Renderer)(object)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+				((Renderer)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
 				int temp_int_6 = -1;
 				Vector3 temp_Vector3_6 = ((Component)Mesh_T.Find("armor_anim")).transform.localPosition;
 				temp_Vector3_6.y = temp_int_6;
@@ -1413,7 +1410,7 @@ public class Controller_Script : MonoBehaviour
 			}
 			ButtonPos = HUD_Cam.WorldToScreenPoint(left_Button_T.position);
 			r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
-			if (r.Contains(Input.mousePosition) && Game_Controller_Script.OTUI[3] > 0 && ((Renderer)(object)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled)
+			if (r.Contains(Input.mousePosition) && Game_Controller_Script.OTUI[3] > 0 && ((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled)
 			{
 				// The extra-life button grants a second life and spends one OTUI[3]. It starts the
 				// 30 s timer in Second_life_update.
@@ -1423,7 +1420,7 @@ public class Controller_Script : MonoBehaviour
 				{
 					Game_Controller_Script_H.SaveData();
 				}
-				((Renderer)(object)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 				int temp_int = 0;
 				Vector3 temp_Vector3 = Nito_Secondlife_Visual_T.localPosition;
 				temp_Vector3.y = temp_int;
@@ -1448,7 +1445,7 @@ public class Controller_Script : MonoBehaviour
 				}
 			}
 			int j = 0;
-			for (; j < Extensions.get_length((System.Array)head_start_B); j++)
+			for (; j < head_start_B.Length; j++)
 			{
 				ButtonPos = HUD_Cam.WorldToScreenPoint(head_start_B[j].position);
 				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
@@ -1456,18 +1453,18 @@ public class Controller_Script : MonoBehaviour
 				{
 					if (Game_Controller_Script.OTUI[j] > 0)
 					{
-						MonoBehaviour.print(RuntimeServices.op_Addition("Head start ", (object)j));
-						((Renderer)(object)((Component)head_start_B[0]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+						MonoBehaviour.print("Head start " + j);
+						((Renderer)((Component)head_start_B[0]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 						int temp_int_1 = 1000;
 						Vector3 temp_Vector3_1 = head_start_B[0].localPosition;
 						temp_Vector3_1.x = temp_int_1;
 						head_start_B[0].localPosition = temp_Vector3_1;
-						((Renderer)(object)((Component)head_start_B[1]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+						((Renderer)((Component)head_start_B[1]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 						int temp_int_2 = 1000;
 						Vector3 temp_Vector3_2 = head_start_B[1].localPosition;
 						temp_Vector3_2.x = temp_int_2;
 						head_start_B[1].localPosition = temp_Vector3_2;
-						((Renderer)(object)((Component)head_start_B[2]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+						((Renderer)((Component)head_start_B[2]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 						int temp_int_3 = 1000;
 						Vector3 temp_Vector3_3 = head_start_B[2].localPosition;
 						temp_Vector3_3.x = temp_int_3;
@@ -1545,15 +1542,15 @@ public class Controller_Script : MonoBehaviour
 		{
 			if (!(Energy_Main_Script.CurrentEnergy >= 67))
 			{
-				((Renderer)(object)((Component)Story_Healthbars.FindChild("healthbar3")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)((Component)Story_Healthbars.FindChild("healthbar3")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 			}
 			if (!(Energy_Main_Script.CurrentEnergy >= 34))
 			{
-				((Renderer)(object)((Component)Story_Healthbars.FindChild("healthbar2")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)((Component)Story_Healthbars.FindChild("healthbar2")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 			}
 			if (!(Energy_Main_Script.CurrentEnergy >= 5))
 			{
-				((Renderer)(object)((Component)Story_Healthbars.FindChild("healthbar1")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)((Component)Story_Healthbars.FindChild("healthbar1")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 			}
 		}
 		if (!InAir)
@@ -1979,9 +1976,9 @@ public class Controller_Script : MonoBehaviour
 			streak_count = 0;
 			start_boost = false;
 			m = 0;
-			for (; m < Extensions.get_length((System.Array)head_start_B); m++)
+			for (; m < head_start_B.Length; m++)
 			{
-				((Renderer)(object)((Component)head_start_B[m]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)((Component)head_start_B[m]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 				int temp_int = 1000;
 				Vector3 temp_Vector3_1 = head_start_B[m].localPosition;
 				temp_Vector3_1.x = temp_int;
@@ -2057,15 +2054,15 @@ public class Controller_Script : MonoBehaviour
 	public virtual void SetHeadStarts()
 	{
 		int j = 0;
-		for (; j < Extensions.get_length((System.Array)head_start_B); j++)
+		for (; j < head_start_B.Length; j++)
 		{
 			if (Game_Controller_Script.OTUI[j] > 0)
 			{
-				((Renderer)(object)((Component)head_start_B[j]).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+				((Renderer)((Component)head_start_B[j]).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
 			}
 			else
 			{
-				((Renderer)(object)((Component)head_start_B[j]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)((Component)head_start_B[j]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 				int temp_int = 1000;
 				Vector3 temp_Vector3 = head_start_B[j].localPosition;
 				temp_Vector3.x = temp_int;
@@ -2114,7 +2111,7 @@ public class Controller_Script : MonoBehaviour
 		if (SecondLife_Status == 1)
 		{
 			SL_Activated = true;
-			Animation Armor_A = (Animation)(object)Mesh_T.Find("armor_anim").GetComponent(typeof(Animation)) as Animation;
+			Animation Armor_A = (Animation)Mesh_T.Find("armor_anim").GetComponent(typeof(Animation)) as Animation;
 			Armor_A.Play("fall");
 			Armor_A["fall"].speed = -1f;
 			if (!(Armor_A["fall"].normalizedTime >= 0.01f))
@@ -2146,7 +2143,7 @@ public class Controller_Script : MonoBehaviour
 				SecondLife_Status = 3;
 				Curr_Lerp_ISin_Val = 0;
 				Death_laser_T.localScale = new Vector3(5, 6, 0);
-				((Renderer)(object)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 				moveTime = Time.time;
 			}
 		}
@@ -2283,7 +2280,7 @@ public class Controller_Script : MonoBehaviour
 				{
 					Curr_Lerp_ISin_Val = 0;
 					moveTime = Time.time;
-					((Renderer)(object)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+					((Renderer)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
 					Mesh_T.Find("Death_laser").localScale = new Vector3(15, 15, 0);
 					int temp_int = 300;
 					Vector3 temp_Vector3_1 = Mesh_T.Find("Death_laser").localPosition;
@@ -2341,7 +2338,7 @@ public class Controller_Script : MonoBehaviour
 				temp_Vector3_5.y = temp_int;
 				Mesh_T.Find("armor_anim").localPosition = temp_Vector3_5;
 				Death_laser_T.localScale = new Vector3(5, 6, 0);
-				((Renderer)(object)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 				int temp_int_1 = 10;
 				Vector3 temp_Vector3_6 = Death_laser_T.localPosition;
 				temp_Vector3_6.y = temp_int_1;
@@ -2363,7 +2360,7 @@ public class Controller_Script : MonoBehaviour
 		{
 			if (Game_Controller_Script.OTUI[3] > 0)
 			{
-				((Renderer)(object)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+				((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
 			}
 			SecondLife_Status = 0;
 		}
@@ -2380,7 +2377,7 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	bool CheckPriceForSecondWind()
 	{
-		MonoBehaviour.print(RuntimeServices.op_Addition("Second_Wind_Used = ", (object)Second_Wind_Used));
+		MonoBehaviour.print("Second_Wind_Used = " + Second_Wind_Used);
 		bool priceAffordable;
 		if (Second_Wind_Used + 1 > InGame_Script.CurrentOrbLevels[3])
 		{
@@ -2390,11 +2387,11 @@ public class Controller_Script : MonoBehaviour
 		{
 			// For example, the third use, with Second_Wind_Used at 2, costs 4 hearts.
 			Req_Heart_Price = (int)Mathf.Pow(2f, (float)Second_Wind_Used);
-			MonoBehaviour.print(RuntimeServices.op_Addition("Req_Heart_Price = ", (object)Req_Heart_Price));
-			MonoBehaviour.print(RuntimeServices.op_Addition("Game_Controller_Script.HeartsLeft = ", (object)Game_Controller_Script.HeartsLeft));
+			MonoBehaviour.print("Req_Heart_Price = " + Req_Heart_Price);
+			MonoBehaviour.print("Game_Controller_Script.HeartsLeft = " + Game_Controller_Script.HeartsLeft);
 			if (Game_Controller_Script.HeartsLeft >= Req_Heart_Price)
 			{
-				((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Hearts_Req_Group/SW_Hearts_Req")).GetComponent(typeof(TextMesh)) as TextMesh).text = RuntimeServices.op_Addition(string.Empty, (object)Req_Heart_Price);
+				((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Hearts_Req_Group/SW_Hearts_Req")).GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + Req_Heart_Price;
 				priceAffordable = true;
 			}
 			else
@@ -2435,7 +2432,7 @@ public class Controller_Script : MonoBehaviour
 			j = 0;
 			for (; j < 12; j++)
 			{
-				((Renderer)(object)((Component)HUD_SecondWind_T.Find(RuntimeServices.op_Addition("Second_Wind/Object01_Part_", (object)(j + 1)))).GetComponent(typeof(Renderer)) as Renderer).material = Second_Wind_normal_Mat;
+				((Renderer)((Component)HUD_SecondWind_T.Find("Second_Wind/Object01_Part_" + (j + 1))).GetComponent(typeof(Renderer)) as Renderer).material = Second_Wind_normal_Mat;
 			}
 			if (_this.CheckPriceForSecondWind())
 			{
@@ -2443,41 +2440,41 @@ public class Controller_Script : MonoBehaviour
 				MonoBehaviour.print("this");
 				if (Localization.activeLanguage == 1)
 				{
-					((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Feed";
-					((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner3")).GetComponent(typeof(TextMesh)) as TextMesh).text = "to the magic stone\nto revive Nito";
-					((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_Saved_Group/SW_Saved")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Sauvé";
+					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Feed";
+					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner3")).GetComponent(typeof(TextMesh)) as TextMesh).text = "to the magic stone\nto revive Nito";
+					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_Saved_Group/SW_Saved")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Sauvé";
 					if (Req_Heart_Price == 1)
 					{
-						((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "heart";
+						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "heart";
 					}
 					else
 					{
-						((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "hearts";
+						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "hearts";
 					}
 				}
 				else if (Localization.activeLanguage == 2)
 				{
-					((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Feed";
-					((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner3")).GetComponent(typeof(TextMesh)) as TextMesh).text = "to the magic stone\nto revive Nito";
-					((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_Saved_Group/SW_Saved")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Salvo";
+					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Feed";
+					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner3")).GetComponent(typeof(TextMesh)) as TextMesh).text = "to the magic stone\nto revive Nito";
+					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_Saved_Group/SW_Saved")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Salvo";
 					if (Req_Heart_Price == 1)
 					{
-						((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "heart";
+						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "heart";
 					}
 					else
 					{
-						((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "hearts";
+						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "hearts";
 					}
 				}
 				else
 				{
 					if (Req_Heart_Price == 1)
 					{
-						((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "heart";
+						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "heart";
 					}
 					else
 					{
-						((TextMesh)(object)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "hearts";
+						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "hearts";
 					}
 				}
 				Second_Wind_Showing = true;
@@ -2540,7 +2537,7 @@ public class Controller_Script : MonoBehaviour
 		}
 		else if (Second_Wind_Status == 11)
 		{
-			((Renderer)(object)((Component)HUD_SecondWind_T.Find(RuntimeServices.op_Addition("Second_Wind/Object01_Part_", (object)(SW_Mat_Counter + 1)))).GetComponent(typeof(Renderer)) as Renderer).material = Second_Wind_cracks_Mat;
+			((Renderer)((Component)HUD_SecondWind_T.Find("Second_Wind/Object01_Part_" + (SW_Mat_Counter + 1))).GetComponent(typeof(Renderer)) as Renderer).material = Second_Wind_cracks_Mat;
 			SW_Mat_Counter++;
 			if (SW_Mat_Counter == 12)
 			{
@@ -2598,7 +2595,7 @@ public class Controller_Script : MonoBehaviour
 			Lerp_ISin_Val = 0;
 			blast_State = 2;
 			Powerups_Main_Script_H.Activate_Destroyer(true);
-			((Renderer)(object)((Component)blastPlane).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+			((Renderer)((Component)blastPlane).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
 		}
 		else if (blast_State == 2)
 		{
@@ -2613,7 +2610,7 @@ public class Controller_Script : MonoBehaviour
 		}
 		else if (blast_State == 3)
 		{
-			((Renderer)(object)((Component)blastPlane).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+			((Renderer)((Component)blastPlane).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 			Powerups_Main_Script_H.Activate_Destroyer(false);
 			blastPlane.localPosition = new Vector3(1.15f, 4.15f, 0f);
 			blastPlane.localScale = new Vector3(Speed, Speed, 1f);

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Current_Hearts_Script : MonoBehaviour
@@ -25,8 +24,8 @@ public class Current_Hearts_Script : MonoBehaviour
 		Heart_Charge_mat = shaderMeshObject.material;
 		Current_Hearts_Text = 
 			(TextMesh)transform.Find("Current_Hearts").GetComponent(typeof(TextMesh));
-		Current_Hearts_Text.text = RuntimeServices.op_Addition(string.Empty, 
-			Game_Controller_Script.HeartsLeft);
+		Current_Hearts_Text.text = string.Empty + 
+			Game_Controller_Script.HeartsLeft;
 		current_Hearts_Script.SetFrameInSpriteSheet(8, 8, 35, Heart_Charge_mat);
 		transform.parent = GameObject.Find("HUD_Main_Group").transform;
 		transform.localPosition = new Vector3(-85f, 30f, -25f);
@@ -124,7 +123,7 @@ public class Current_Hearts_Script : MonoBehaviour
 			heartFrame += Time.deltaTime * 14f;
 			if (heartFrame >= 63f)
 			{
-				Current_Hearts_Text.text = RuntimeServices.op_Addition(string.Empty, heartsUpdate);
+				Current_Hearts_Text.text = string.Empty + heartsUpdate;
 				heartFrame = 35f;
 				current_Hearts_Script.SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_Charge_mat);
 				Curr_Lerp_ISin_Val = 0f;

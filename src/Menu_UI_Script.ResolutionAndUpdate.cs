@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 public partial class Menu_UI_Script : MonoBehaviour
@@ -245,14 +244,14 @@ public partial class Menu_UI_Script : MonoBehaviour
 			int num3 = (int)(UnityEngine.Random.value * 10f % 3f);
 			if (Character_A.IsPlaying("idle"))
 			{
-				Character_A.CrossFade(Boo.Lang.Runtime.RuntimeServices.op_Addition("idle", num3 + 1), 0.5f);
+				Character_A.CrossFade("idle" + (num3 + 1), 0.5f);
 				if (num3 == 0)
 				{
-					Character_A[Boo.Lang.Runtime.RuntimeServices.op_Addition("idle", num3 + 1)].speed = 0.75f;
+					Character_A["idle" + (num3 + 1)].speed = 0.75f;
 				}
 				else
 				{
-					Character_A[Boo.Lang.Runtime.RuntimeServices.op_Addition("idle", num3 + 1)].speed = 0.5f;
+					Character_A["idle" + (num3 + 1)].speed = 0.5f;
 				}
 				// Queued after the variant so the character goes back to the base idle loop.
 				Character_A.CrossFadeQueued("idle", 0.5f);
@@ -427,7 +426,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 			// the frames finish.
 			if (!(heartFrame < 63f))
 			{
-				MM_HeartsLeft_TM.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, heartsUpdate);
+				MM_HeartsLeft_TM.text = string.Empty + heartsUpdate;
 				heartFrame = 35f;
 				menu_UI_Script.SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_mat);
 				Curr_Lerp_ISin_Val = 0f;

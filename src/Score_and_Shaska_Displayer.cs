@@ -1,9 +1,6 @@
-using Boo.Lang;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
-using Extensions = UnityScript.Lang.Extensions;
 
 
 [System.Serializable]

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Screen of lifetime totals and single-run records; works in-game when a "Ball" object exists,

@@ -1,5 +1,4 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -1089,7 +1088,7 @@ public class Tut_Script : MonoBehaviour
     private int GetLineBreaks(string inputString)
     {
         string resultString = inputString.Replace("\n", string.Empty);
-        return (UnityScript.Lang.Extensions.get_length(inputString)) - (UnityScript.Lang.Extensions.get_length(resultString));
+        return inputString.Length - resultString.Length;
     }
     
     /// <summary>
