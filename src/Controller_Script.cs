@@ -234,16 +234,16 @@ public class Controller_Script : MonoBehaviour
 		Ball_T = transform;
 		Rot_T = transform.Find("Ball_Rot_T");
 		Mesh_T = Rot_T.Find("Ball_Mesh");
-		ball_armor = ((Component)Mesh_T.Find("armor_anim")).transform;
-		Nito_Secondlife_Visual_T = ((Component)Mesh_T.Find("Second_life_visual")).transform;
+		ball_armor = Mesh_T.Find("armor_anim").transform;
+		Nito_Secondlife_Visual_T = Mesh_T.Find("Second_life_visual").transform;
 		HUD_Boost_T = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform;
-		HUD_Boost_Visual_R = (Renderer)((Component)HUD_Boost_T.Find("HUD_Boost_Visual")).GetComponent(typeof(Renderer)) as Renderer;
+		HUD_Boost_Visual_R = (Renderer)HUD_Boost_T.Find("HUD_Boost_Visual").GetComponent(typeof(Renderer));
 		HUD_Boost_Rotor_T = HUD_Boost_T.Find("HUD_Boost_Rotor");
 		CP_Anim_T = GameObject.Find("Health_CP").transform;
 		HUD_SecondWind_T = GameObject.Find("HUD_Main_Group/HUD_SecondWind").transform;
-		Character_A = (Animation)GameObject.Find("Ball/Ball_Rot_T/Ball_Mesh/Murphy_01").GetComponent(typeof(Animation)) as Animation;
-		Character_A_wings = (Animation)GameObject.Find("Ball/Ball_Rot_T/Ball_Mesh/wings_anim").GetComponent(typeof(Animation)) as Animation;
-		Gate_A = (Animation)GameObject.Find("Health_CP/healthcheckpoint").GetComponent(typeof(Animation)) as Animation;
+		Character_A = (Animation)GameObject.Find("Ball/Ball_Rot_T/Ball_Mesh/Murphy_01").GetComponent(typeof(Animation));
+		Character_A_wings = (Animation)GameObject.Find("Ball/Ball_Rot_T/Ball_Mesh/wings_anim").GetComponent(typeof(Animation));
+		Gate_A = (Animation)GameObject.Find("Health_CP/healthcheckpoint").GetComponent(typeof(Animation));
 		BlobShadowPlane_T = transform.Find("BlobShadowPlane");
 		BFC_T = GameObject.Find("Ball_Far_Collider").transform;
 		BNC_T = GameObject.Find("Ball_Near_Collider").transform;
@@ -252,14 +252,14 @@ public class Controller_Script : MonoBehaviour
 		CheckPoints_Main_Script_H = GetComponent(typeof(CheckPoints_Main_Script)) as CheckPoints_Main_Script;
 		Ball_T.position = CheckPoints_Main_Script_H.GetWSPointBasedOnDistance(CurrentDistanceOnPath);
 		Current_Walk_Speed = Starting_Walk_Speed;
-		HUD_Cam = (Camera)GameObject.Find("HUD_Camera").GetComponent(typeof(Camera)) as Camera;
+		HUD_Cam = (Camera)GameObject.Find("HUD_Camera").GetComponent(typeof(Camera));
 		PU_Clicked_Index = -1;
 		Powerups_Main_Script_H = GameObject.Find("Ball").GetComponent(typeof(Powerups_Main_Script)) as Powerups_Main_Script;
 		Character_A.Stop();
 		Character_A.Rewind("idle");
 		Character_A.Play("idle", PlayMode.StopAll);
 		Character_A["idle"].speed = 0.5f;
-		Camera_Follow_Script_H = ((Component)Camera.main).gameObject.GetComponent(typeof(Camera_Follow_Script)) as Camera_Follow_Script;
+		Camera_Follow_Script_H = Camera.main.gameObject.GetComponent(typeof(Camera_Follow_Script)) as Camera_Follow_Script;
 		TR_H = (GameObject.Find("Ball_Center").GetComponent(typeof(TrailRenderer))) as TrailRenderer;
 		Pause_Button_T = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Pause").transform;
 		left_Button_T = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_otui_left").transform;
@@ -281,27 +281,27 @@ public class Controller_Script : MonoBehaviour
 				temp_Vector3.y = temp_float;
 				head_start_B[i].localPosition = temp_Vector3;
 			}
-			((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+			((Renderer)left_Button_T.GetComponent(typeof(Renderer))).enabled = false;
 		}
 		// The extra-life button shows only outside story and tutorial, and only with stock in
 		// OTUI[3]. Get_Clicks spends from that same slot.
 		if (Game_Controller_Script.OTUI[3] > 0 && !InGame_Script.Tut_Mode && !InGame_Script.Story_Mode)
 		{
-			((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+			((Renderer)left_Button_T.GetComponent(typeof(Renderer))).enabled = true;
 		}
 		else
 		{
-			((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+			((Renderer)left_Button_T.GetComponent(typeof(Renderer))).enabled = false;
 		}
 		Flurry_once = true;
 		onceOnDeath = true;
 		onceOnStop = true;
 		InGame_Script.okToDie = false;
-		((Animation)((Component)((Component)Mesh_T.Find("Murphy_01")).transform).GetComponent(typeof(Animation)) as Animation).Rewind("death");
-		((Animation)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation).Rewind("fall");
+		((Animation)Mesh_T.Find("Murphy_01").transform.GetComponent(typeof(Animation))).Rewind("death");
+		((Animation)Mesh_T.Find("armor_anim").transform.GetComponent(typeof(Animation))).Rewind("fall");
 		slow_sprite = Time.time;
 		jump_location = jump_sprite_G.localPosition.z + 1.5f;
-		jump_sprite_rend = (Renderer)((Component)jump_sprite_G.FindChild("jump")).GetComponent(typeof(Renderer)) as Renderer;
+		jump_sprite_rend = (Renderer)jump_sprite_G.FindChild("jump").GetComponent(typeof(Renderer));
 		Powerups_Main_Script_H = GameObject.Find("Ball").GetComponent(typeof(Powerups_Main_Script)) as Powerups_Main_Script;
 		Score_and_Shaska_Displayer_H = GameObject.Find("Ball").GetComponent(typeof(Score_and_Shaska_Displayer)) as Score_and_Shaska_Displayer;
 		HUD_Group_T = GameObject.Find("HUD_Main_Group/HUD_Group").transform;
@@ -359,34 +359,34 @@ public class Controller_Script : MonoBehaviour
 		// story mode.
 		if (InGame_Script.Story_Mode == isTrue)
 		{
-			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/EndlessLifebar_bg").GetComponent(typeof(Renderer)) as Renderer).enabled = false;
-			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_middlegroup/healthbar_middle").GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/EndlessLifebar_bg").GetComponent(typeof(Renderer))).enabled = false;
+			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_middlegroup/healthbar_middle").GetComponent(typeof(Renderer))).enabled = false;
 			float temp_float_2 = 1000f;
 			Vector3 temp_Vector3_2 = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_headmaingroup").transform.localPosition;
 			temp_Vector3_2.y = temp_float_2;
 			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_headmaingroup").transform.localPosition = temp_Vector3_2;
-			UnityEngine.Object.Destroy(((Component)CP_Anim_T).gameObject);
+			UnityEngine.Object.Destroy(CP_Anim_T.gameObject);
 		}
 		else
 		{
-			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/StoryLifebar_bg").GetComponent(typeof(Renderer)) as Renderer).enabled = false;
-			UnityEngine.Object.Destroy(((Component)Story_Healthbars).gameObject);
+			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/StoryLifebar_bg").GetComponent(typeof(Renderer))).enabled = false;
+			UnityEngine.Object.Destroy(Story_Healthbars.gameObject);
 			HUD_Crystal = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Crystal").transform;
 			int temp_int = 1000;
 			Vector3 temp_Vector3_3 = HUD_Crystal.localPosition;
 			temp_Vector3_3.y = temp_int;
 			HUD_Crystal.localPosition = temp_Vector3_3;
 		}
-		blastPlane = ((Component)Mesh_T.Find("boostblast")).transform;
-		((Renderer)((Component)blastPlane).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+		blastPlane = Mesh_T.Find("boostblast").transform;
+		((Renderer)blastPlane.GetComponent(typeof(Renderer))).enabled = false;
 		int temp_int_1 = 1000;
 		Vector3 temp_Vector3_4 = Nito_Secondlife_Visual_T.localPosition;
 		temp_Vector3_4.y = temp_int_1;
 		Nito_Secondlife_Visual_T.localPosition = temp_Vector3_4;
-		Second_Wind_Anim = ((Component)HUD_SecondWind_T.Find("Second_Wind")).GetComponent("Animation") as Animation;
+		Second_Wind_Anim = HUD_SecondWind_T.Find("Second_Wind").GetComponent("Animation") as Animation;
 		SW_Activate_T = HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Activate");
 		SW_Skip_T = HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Skip");
-		SW_Bar_Group_T = ((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Bar_Main_Group/SW_Bar_Group")).transform;
+		SW_Bar_Group_T = HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Bar_Main_Group/SW_Bar_Group").transform;
 	}
 	[NonSerialized]
 	public static float Obs_Dist_Fector = 0.23f;
@@ -431,8 +431,8 @@ public class Controller_Script : MonoBehaviour
 			}
 			if (Input.GetKey("f") || Input.touchCount == 5)
 			{
-				((Behaviour)(GameObject.Find("Debug_Info").GetComponent(typeof(framespersecond)) as framespersecond)).enabled = true;
-				((Behaviour)(GameObject.Find("Debug_Info").GetComponent(typeof(GUIText)) as GUIText)).enabled = true;
+				(GameObject.Find("Debug_Info").GetComponent(typeof(framespersecond)) as framespersecond).enabled = true;
+				(GameObject.Find("Debug_Info").GetComponent(typeof(GUIText)) as GUIText).enabled = true;
 			}
 		}
 		_this.Get_Clicks();
@@ -766,9 +766,9 @@ public class Controller_Script : MonoBehaviour
 				{
 					CurrentForwardSpeed = 0;
 					int temp_int = 1000;
-					Vector3 temp_Vector3_1 = ((Component)Rot_T.FindChild("Ball_Mesh/Murphy_01")).transform.localPosition;
+					Vector3 temp_Vector3_1 = Rot_T.FindChild("Ball_Mesh/Murphy_01").transform.localPosition;
 					temp_Vector3_1.y = temp_int;
-					((Component)Rot_T.FindChild("Ball_Mesh/Murphy_01")).transform.localPosition = temp_Vector3_1;
+					Rot_T.FindChild("Ball_Mesh/Murphy_01").transform.localPosition = temp_Vector3_1;
 					return;
 				}
 			}
@@ -949,7 +949,7 @@ public class Controller_Script : MonoBehaviour
 			ContactPointY = hitInfo.point.y;
 			if (InGame_Script.GodMode == isTrue)
 			{
-				if (((UnityEngine.Object)hitInfo.collider).name == "PitCovers")
+				if (hitInfo.collider.name == "PitCovers")
 				{
 					Walking_On_Pit_Cover = true;
 				}
@@ -1132,9 +1132,9 @@ public class Controller_Script : MonoBehaviour
 				Vector3 temp_Vector3_4 = Mesh_T.Find("Death_laser").localPosition;
 				temp_Vector3_4.y = temp_int_4;
 				Mesh_T.Find("Death_laser").localPosition = temp_Vector3_4;
-				((Animation)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation).Rewind("fall");
-				((Animation)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation).Play("fall");
-				((Animation)((Component)((Component)Mesh_T.Find("armor_anim")).transform).GetComponent(typeof(Animation)) as Animation)["fall"].speed = 1f;
+				((Animation)Mesh_T.Find("armor_anim").transform.GetComponent(typeof(Animation))).Rewind("fall");
+				((Animation)Mesh_T.Find("armor_anim").transform.GetComponent(typeof(Animation))).Play("fall");
+				((Animation)Mesh_T.Find("armor_anim").transform.GetComponent(typeof(Animation)))["fall"].speed = 1f;
 			}
 			// 1.5 s after the death camera starts, an extra life starts the revive chain.
 			// Otherwise the run ends at 2.5 s unless the second-wind prompt is still showing.
@@ -1167,19 +1167,19 @@ public class Controller_Script : MonoBehaviour
 			float laser_speed = 0.25f;
 			if (onceOnStop && !(Time.time - timeAfterStop <= 1.5f))
 			{
-				((Renderer)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+				((Renderer)Mesh_T.Find("Death_laser/Death_laser_child").GetComponent(typeof(Renderer))).enabled = true;
 				int temp_int_6 = -1;
-				Vector3 temp_Vector3_6 = ((Component)Mesh_T.Find("armor_anim")).transform.localPosition;
+				Vector3 temp_Vector3_6 = Mesh_T.Find("armor_anim").transform.localPosition;
 				temp_Vector3_6.y = temp_int_6;
-				((Component)Mesh_T.Find("armor_anim")).transform.localPosition = temp_Vector3_6;
+				Mesh_T.Find("armor_anim").transform.localPosition = temp_Vector3_6;
 				int temp_int_7 = 1000;
-				Vector3 temp_Vector3_7 = ((Component)Mesh_T.Find("Murphy_01")).transform.localPosition;
+				Vector3 temp_Vector3_7 = Mesh_T.Find("Murphy_01").transform.localPosition;
 				temp_Vector3_7.y = temp_int_7;
-				((Component)Mesh_T.Find("Murphy_01")).transform.localPosition = temp_Vector3_7;
+				Mesh_T.Find("Murphy_01").transform.localPosition = temp_Vector3_7;
 				int temp_int_8 = 1000;
-				Vector3 temp_Vector3_8 = ((Component)Mesh_T.Find("wings_anim")).transform.localPosition;
+				Vector3 temp_Vector3_8 = Mesh_T.Find("wings_anim").transform.localPosition;
 				temp_Vector3_8.y = temp_int_8;
-				((Component)Mesh_T.Find("wings_anim")).transform.localPosition = temp_Vector3_8;
+				Mesh_T.Find("wings_anim").transform.localPosition = temp_Vector3_8;
 				GlideFlag = false;
 				onceOnStop = false;
 			}
@@ -1284,7 +1284,7 @@ public class Controller_Script : MonoBehaviour
 		bool isTrue = true;
 		if (InGame_Script.PitFallingStart == isTrue)
 		{
-			if (!(((Component)this).transform.position.x <= Death_Pit_Pos_X))
+			if (!(this.transform.position.x <= Death_Pit_Pos_X))
 			{
 				CurrentForwardSpeed = 0;
 			}
@@ -1400,7 +1400,7 @@ public class Controller_Script : MonoBehaviour
 			// move it to -200.
 			if (HUD_Group_T.localPosition.z == 0)
 			{
-				DeltaV2 = new Vector3((float)(Screen.width / 6), (float)(Screen.width / 6), 0f);
+				DeltaV2 = new Vector3(Screen.width / 6, Screen.width / 6, 0f);
 				ButtonPos = HUD_Cam.WorldToScreenPoint(Pause_Button_T.position);
 				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
 				if (r.Contains(Input.mousePosition))
@@ -1410,7 +1410,7 @@ public class Controller_Script : MonoBehaviour
 			}
 			ButtonPos = HUD_Cam.WorldToScreenPoint(left_Button_T.position);
 			r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
-			if (r.Contains(Input.mousePosition) && Game_Controller_Script.OTUI[3] > 0 && ((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled)
+			if (r.Contains(Input.mousePosition) && Game_Controller_Script.OTUI[3] > 0 && ((Renderer)left_Button_T.GetComponent(typeof(Renderer))).enabled)
 			{
 				// The extra-life button grants a second life and spends one OTUI[3]. It starts the
 				// 30 s timer in Second_life_update.
@@ -1420,7 +1420,7 @@ public class Controller_Script : MonoBehaviour
 				{
 					Game_Controller_Script_H.SaveData();
 				}
-				((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)left_Button_T.GetComponent(typeof(Renderer))).enabled = false;
 				int temp_int = 0;
 				Vector3 temp_Vector3 = Nito_Secondlife_Visual_T.localPosition;
 				temp_Vector3.y = temp_int;
@@ -1429,14 +1429,14 @@ public class Controller_Script : MonoBehaviour
 			}
 			if (Second_Wind_Showing)
 			{
-				DeltaV2 = new Vector3((float)(Screen.width / 4), (float)(Screen.width / 3), 0f);
+				DeltaV2 = new Vector3(Screen.width / 4, Screen.width / 3, 0f);
 				ButtonPos = HUD_Cam.WorldToScreenPoint(SW_Activate_T.position);
 				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
 				if (r.Contains(Input.mousePosition))
 				{
 					Second_Wind_Status = 10;
 				}
-				DeltaV2 = new Vector3((float)(Screen.width / 4), (float)(Screen.width / 7), 0f);
+				DeltaV2 = new Vector3(Screen.width / 4, Screen.width / 7, 0f);
 				ButtonPos = HUD_Cam.WorldToScreenPoint(SW_Skip_T.position);
 				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
 				if (r.Contains(Input.mousePosition))
@@ -1454,17 +1454,17 @@ public class Controller_Script : MonoBehaviour
 					if (Game_Controller_Script.OTUI[j] > 0)
 					{
 						MonoBehaviour.print("Head start " + j);
-						((Renderer)((Component)head_start_B[0]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+						((Renderer)head_start_B[0].GetComponent(typeof(Renderer))).enabled = false;
 						int temp_int_1 = 1000;
 						Vector3 temp_Vector3_1 = head_start_B[0].localPosition;
 						temp_Vector3_1.x = temp_int_1;
 						head_start_B[0].localPosition = temp_Vector3_1;
-						((Renderer)((Component)head_start_B[1]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+						((Renderer)head_start_B[1].GetComponent(typeof(Renderer))).enabled = false;
 						int temp_int_2 = 1000;
 						Vector3 temp_Vector3_2 = head_start_B[1].localPosition;
 						temp_Vector3_2.x = temp_int_2;
 						head_start_B[1].localPosition = temp_Vector3_2;
-						((Renderer)((Component)head_start_B[2]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+						((Renderer)head_start_B[2].GetComponent(typeof(Renderer))).enabled = false;
 						int temp_int_3 = 1000;
 						Vector3 temp_Vector3_3 = head_start_B[2].localPosition;
 						temp_Vector3_3.x = temp_int_3;
@@ -1542,15 +1542,15 @@ public class Controller_Script : MonoBehaviour
 		{
 			if (!(Energy_Main_Script.CurrentEnergy >= 67))
 			{
-				((Renderer)((Component)Story_Healthbars.FindChild("healthbar3")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)Story_Healthbars.FindChild("healthbar3").GetComponent(typeof(Renderer))).enabled = false;
 			}
 			if (!(Energy_Main_Script.CurrentEnergy >= 34))
 			{
-				((Renderer)((Component)Story_Healthbars.FindChild("healthbar2")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)Story_Healthbars.FindChild("healthbar2").GetComponent(typeof(Renderer))).enabled = false;
 			}
 			if (!(Energy_Main_Script.CurrentEnergy >= 5))
 			{
-				((Renderer)((Component)Story_Healthbars.FindChild("healthbar1")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)Story_Healthbars.FindChild("healthbar1").GetComponent(typeof(Renderer))).enabled = false;
 			}
 		}
 		if (!InAir)
@@ -1978,7 +1978,7 @@ public class Controller_Script : MonoBehaviour
 			m = 0;
 			for (; m < head_start_B.Length; m++)
 			{
-				((Renderer)((Component)head_start_B[m]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)head_start_B[m].GetComponent(typeof(Renderer))).enabled = false;
 				int temp_int = 1000;
 				Vector3 temp_Vector3_1 = head_start_B[m].localPosition;
 				temp_Vector3_1.x = temp_int;
@@ -2058,11 +2058,11 @@ public class Controller_Script : MonoBehaviour
 		{
 			if (Game_Controller_Script.OTUI[j] > 0)
 			{
-				((Renderer)((Component)head_start_B[j]).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+				((Renderer)head_start_B[j].GetComponent(typeof(Renderer))).enabled = true;
 			}
 			else
 			{
-				((Renderer)((Component)head_start_B[j]).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)head_start_B[j].GetComponent(typeof(Renderer))).enabled = false;
 				int temp_int = 1000;
 				Vector3 temp_Vector3 = head_start_B[j].localPosition;
 				temp_Vector3.x = temp_int;
@@ -2111,7 +2111,7 @@ public class Controller_Script : MonoBehaviour
 		if (SecondLife_Status == 1)
 		{
 			SL_Activated = true;
-			Animation Armor_A = (Animation)Mesh_T.Find("armor_anim").GetComponent(typeof(Animation)) as Animation;
+			Animation Armor_A = (Animation)Mesh_T.Find("armor_anim").GetComponent(typeof(Animation));
 			Armor_A.Play("fall");
 			Armor_A["fall"].speed = -1f;
 			if (!(Armor_A["fall"].normalizedTime >= 0.01f))
@@ -2143,7 +2143,7 @@ public class Controller_Script : MonoBehaviour
 				SecondLife_Status = 3;
 				Curr_Lerp_ISin_Val = 0;
 				Death_laser_T.localScale = new Vector3(5, 6, 0);
-				((Renderer)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)Mesh_T.Find("Death_laser/Death_laser_child").GetComponent(typeof(Renderer))).enabled = false;
 				moveTime = Time.time;
 			}
 		}
@@ -2280,7 +2280,7 @@ public class Controller_Script : MonoBehaviour
 				{
 					Curr_Lerp_ISin_Val = 0;
 					moveTime = Time.time;
-					((Renderer)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+					((Renderer)Mesh_T.Find("Death_laser/Death_laser_child").GetComponent(typeof(Renderer))).enabled = true;
 					Mesh_T.Find("Death_laser").localScale = new Vector3(15, 15, 0);
 					int temp_int = 300;
 					Vector3 temp_Vector3_1 = Mesh_T.Find("Death_laser").localPosition;
@@ -2338,7 +2338,7 @@ public class Controller_Script : MonoBehaviour
 				temp_Vector3_5.y = temp_int;
 				Mesh_T.Find("armor_anim").localPosition = temp_Vector3_5;
 				Death_laser_T.localScale = new Vector3(5, 6, 0);
-				((Renderer)((Component)Mesh_T.Find("Death_laser/Death_laser_child")).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+				((Renderer)Mesh_T.Find("Death_laser/Death_laser_child").GetComponent(typeof(Renderer))).enabled = false;
 				int temp_int_1 = 10;
 				Vector3 temp_Vector3_6 = Death_laser_T.localPosition;
 				temp_Vector3_6.y = temp_int_1;
@@ -2360,7 +2360,7 @@ public class Controller_Script : MonoBehaviour
 		{
 			if (Game_Controller_Script.OTUI[3] > 0)
 			{
-				((Renderer)((Component)left_Button_T).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+				((Renderer)left_Button_T.GetComponent(typeof(Renderer))).enabled = true;
 			}
 			SecondLife_Status = 0;
 		}
@@ -2386,12 +2386,12 @@ public class Controller_Script : MonoBehaviour
 		else
 		{
 			// For example, the third use, with Second_Wind_Used at 2, costs 4 hearts.
-			Req_Heart_Price = (int)Mathf.Pow(2f, (float)Second_Wind_Used);
+			Req_Heart_Price = (int)Mathf.Pow(2f, Second_Wind_Used);
 			MonoBehaviour.print("Req_Heart_Price = " + Req_Heart_Price);
 			MonoBehaviour.print("Game_Controller_Script.HeartsLeft = " + Game_Controller_Script.HeartsLeft);
 			if (Game_Controller_Script.HeartsLeft >= Req_Heart_Price)
 			{
-				((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Hearts_Req_Group/SW_Hearts_Req")).GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + Req_Heart_Price;
+				((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Hearts_Req_Group/SW_Hearts_Req").GetComponent(typeof(TextMesh))).text = string.Empty + Req_Heart_Price;
 				priceAffordable = true;
 			}
 			else
@@ -2412,9 +2412,9 @@ public class Controller_Script : MonoBehaviour
 		if (Second_Wind_Status == 1)
 		{
 			float temp_float = 0;
-			Vector3 temp_Vector3 = ((Component)Second_Wind_Anim).transform.localPosition;
+			Vector3 temp_Vector3 = Second_Wind_Anim.transform.localPosition;
 			temp_Vector3.x = temp_float;
-			((Component)Second_Wind_Anim).transform.localPosition = temp_Vector3;
+			Second_Wind_Anim.transform.localPosition = temp_Vector3;
 			int temp_int = 0;
 			Vector3 temp_Vector3_1 = HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition;
 			temp_Vector3_1.y = temp_int;
@@ -2432,7 +2432,7 @@ public class Controller_Script : MonoBehaviour
 			j = 0;
 			for (; j < 12; j++)
 			{
-				((Renderer)((Component)HUD_SecondWind_T.Find("Second_Wind/Object01_Part_" + (j + 1))).GetComponent(typeof(Renderer)) as Renderer).material = Second_Wind_normal_Mat;
+				((Renderer)HUD_SecondWind_T.Find("Second_Wind/Object01_Part_" + (j + 1)).GetComponent(typeof(Renderer))).material = Second_Wind_normal_Mat;
 			}
 			if (_this.CheckPriceForSecondWind())
 			{
@@ -2440,41 +2440,41 @@ public class Controller_Script : MonoBehaviour
 				MonoBehaviour.print("this");
 				if (Localization.activeLanguage == 1)
 				{
-					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Feed";
-					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner3")).GetComponent(typeof(TextMesh)) as TextMesh).text = "to the magic stone\nto revive Nito";
-					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_Saved_Group/SW_Saved")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Sauvé";
+					((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner1").GetComponent(typeof(TextMesh))).text = "Feed";
+					((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner3").GetComponent(typeof(TextMesh))).text = "to the magic stone\nto revive Nito";
+					((TextMesh)HUD_SecondWind_T.Find("SW_Saved_Group/SW_Saved").GetComponent(typeof(TextMesh))).text = "Sauvé";
 					if (Req_Heart_Price == 1)
 					{
-						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "heart";
+						((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2").GetComponent(typeof(TextMesh))).text = "heart";
 					}
 					else
 					{
-						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "hearts";
+						((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2").GetComponent(typeof(TextMesh))).text = "hearts";
 					}
 				}
 				else if (Localization.activeLanguage == 2)
 				{
-					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Feed";
-					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner3")).GetComponent(typeof(TextMesh)) as TextMesh).text = "to the magic stone\nto revive Nito";
-					((TextMesh)((Component)HUD_SecondWind_T.Find("SW_Saved_Group/SW_Saved")).GetComponent(typeof(TextMesh)) as TextMesh).text = "Salvo";
+					((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner1").GetComponent(typeof(TextMesh))).text = "Feed";
+					((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner3").GetComponent(typeof(TextMesh))).text = "to the magic stone\nto revive Nito";
+					((TextMesh)HUD_SecondWind_T.Find("SW_Saved_Group/SW_Saved").GetComponent(typeof(TextMesh))).text = "Salvo";
 					if (Req_Heart_Price == 1)
 					{
-						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "heart";
+						((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2").GetComponent(typeof(TextMesh))).text = "heart";
 					}
 					else
 					{
-						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "hearts";
+						((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2").GetComponent(typeof(TextMesh))).text = "hearts";
 					}
 				}
 				else
 				{
 					if (Req_Heart_Price == 1)
 					{
-						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "heart";
+						((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2").GetComponent(typeof(TextMesh))).text = "heart";
 					}
 					else
 					{
-						((TextMesh)((Component)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2")).GetComponent(typeof(TextMesh)) as TextMesh).text = "hearts";
+						((TextMesh)HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner/SW_Banner2").GetComponent(typeof(TextMesh))).text = "hearts";
 					}
 				}
 				Second_Wind_Showing = true;
@@ -2537,7 +2537,7 @@ public class Controller_Script : MonoBehaviour
 		}
 		else if (Second_Wind_Status == 11)
 		{
-			((Renderer)((Component)HUD_SecondWind_T.Find("Second_Wind/Object01_Part_" + (SW_Mat_Counter + 1))).GetComponent(typeof(Renderer)) as Renderer).material = Second_Wind_cracks_Mat;
+			((Renderer)HUD_SecondWind_T.Find("Second_Wind/Object01_Part_" + (SW_Mat_Counter + 1)).GetComponent(typeof(Renderer))).material = Second_Wind_cracks_Mat;
 			SW_Mat_Counter++;
 			if (SW_Mat_Counter == 12)
 			{
@@ -2552,9 +2552,9 @@ public class Controller_Script : MonoBehaviour
 			if (Second_Wind_Anim.IsPlaying("afterdestroy"))
 			{
 				float temp_float_5 = 1000f;
-				Vector3 temp_Vector3_9 = ((Component)Second_Wind_Anim).transform.localPosition;
+				Vector3 temp_Vector3_9 = Second_Wind_Anim.transform.localPosition;
 				temp_Vector3_9.x = temp_float_5;
-				((Component)Second_Wind_Anim).transform.localPosition = temp_Vector3_9;
+				Second_Wind_Anim.transform.localPosition = temp_Vector3_9;
 				Second_Wind_Time = Time.time;
 				Second_Wind_Status = 13;
 			}
@@ -2595,7 +2595,7 @@ public class Controller_Script : MonoBehaviour
 			Lerp_ISin_Val = 0;
 			blast_State = 2;
 			Powerups_Main_Script_H.Activate_Destroyer(true);
-			((Renderer)((Component)blastPlane).GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+			((Renderer)blastPlane.GetComponent(typeof(Renderer))).enabled = true;
 		}
 		else if (blast_State == 2)
 		{
@@ -2610,7 +2610,7 @@ public class Controller_Script : MonoBehaviour
 		}
 		else if (blast_State == 3)
 		{
-			((Renderer)((Component)blastPlane).GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+			((Renderer)blastPlane.GetComponent(typeof(Renderer))).enabled = false;
 			Powerups_Main_Script_H.Activate_Destroyer(false);
 			blastPlane.localPosition = new Vector3(1.15f, 4.15f, 0f);
 			blastPlane.localScale = new Vector3(Speed, Speed, 1f);

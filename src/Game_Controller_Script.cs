@@ -588,8 +588,8 @@ public class Game_Controller_Script : MonoBehaviour
 			
 		public void SetScreenResolution()
 		{
-				float resWidth = (float)Screen.width;
-				float resHeight = (float)Screen.height;
+				float resWidth = Screen.width;
+				float resHeight = Screen.height;
 				
 				float ratio = resWidth/resHeight;
 

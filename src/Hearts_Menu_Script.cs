@@ -233,7 +233,7 @@ public class Hearts_Menu_Script : MonoBehaviour
 		}
 		else
 		{
-			((TextMesh) ((TextMesh) GameObject.Find("MainMenu/MM_HeartsLeft").GetComponent(typeof(TextMesh)))).text = string.Empty + Game_Controller_Script.HeartsLeft;
+			((TextMesh)GameObject.Find("MainMenu/MM_HeartsLeft").GetComponent(typeof(TextMesh))).text = string.Empty + Game_Controller_Script.HeartsLeft;
 		}
 	}
 

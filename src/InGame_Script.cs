@@ -1168,7 +1168,7 @@ public class InGame_Script : MonoBehaviour
 					
 					t2.transform.localScale = new Vector3(Mathf.Lerp(t2.transform.localScale.x,2,Curr_Lerp_Val),t2.transform.localScale.y,t2.transform.localScale.z);
 					t2.transform.localScale = new Vector3(t2.transform.localScale.x,t2.transform.localScale.x,t2.transform.localScale.z);
-					mat2.SetColor("_Color", new Color(255,255,255,(1f-(float)Curr_Lerp_Val)));
+					mat2.SetColor("_Color", new Color(255,255,255,(1f- Curr_Lerp_Val)));
 					
 					t1.transform.localPosition = new Vector3(t1.transform.localPosition.x,Mathf.Lerp(13,22,Curr_Lerp_Val),t1.transform.localPosition.z);
 					mat1.SetColor("_Color", new Color(255,255,255,(1f-Curr_Lerp_Val)));
@@ -2800,9 +2800,9 @@ public class InGame_Script : MonoBehaviour
      float textureSizeY = 1.0f/numberOfFramesY ;
      
      //calculating the column, in which the current frame is present in.
-     float FrameX = ( (float)(FrameNumber -1) % (float)numberOfFramesX ) * textureSizeX;
+     float FrameX = ((FrameNumber - 1) % (float)numberOfFramesX ) * textureSizeX;
       //calculating the row, in which the current frame is present in.
-     float FrameY = Mathf.Floor ((float)((FrameNumber -1) / numberOfFramesX)) * textureSizeY + textureSizeY;
+     float FrameY = Mathf.Floor ((FrameNumber - 1) / numberOfFramesX) * textureSizeY + textureSizeY;
       /* Need to add the y value with the texture size y, because the origin of y axis is at the bottom of the sprite sheet. */
      
      Input_Mat.mainTextureScale = new Vector2 (textureSizeX,textureSizeY);

@@ -485,13 +485,13 @@ public partial class Menu_UI_Script : MonoBehaviour {
 	}
 	
   private void SetFrameInSpriteSheet (int numberOfFramesX, int numberOfFramesY, int FrameNumber, Material Input_Mat) {
-		float x = 1.0f/(float)numberOfFramesX;
-		float y = 1.0f/(float)numberOfFramesY;
+		float x = 1.0f/ numberOfFramesX;
+		float y = 1.0f/ numberOfFramesY;
 		// Frames are 1-based. With 4 columns, frame 6 is column 1 and row 1, so x offset is 0.25.
 		float X_Val = ((FrameNumber-1)%numberOfFramesX*x);
 		// Integer division picks the row. Adding one row height and then using 1 - Y_Val counts
 		// rows from the top of the texture, because UV y starts at the bottom.
-		float Y_Val = Mathf.Floor((float)((FrameNumber-1)/numberOfFramesX))*y + y;
+		float Y_Val = Mathf.Floor((FrameNumber - 1) / numberOfFramesX) *y + y;
 		Input_Mat.mainTextureScale = new Vector2(x,y);
 		Vector2 offset = Input_Mat.mainTextureOffset;
 		offset.x = X_Val;

@@ -410,7 +410,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 			Vector3 localScale2 = transform.localScale;
 			float num2 = (localScale2.y = x2);
 			Vector3 vector2 = (transform.localScale = localScale2);
-			if (!((double)Curr_Lerp_ISin_Val <= 1.3))
+			if (!(Curr_Lerp_ISin_Val <= 1.3))
 			{
 				HeartStatus = 2;
 				Curr_Lerp_ISin_Val = 0f;
@@ -449,7 +449,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 			menu_UI_Script.SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
 			// 1.54 is just under pi/2, so sin is close to 1 and the scale has settled near 1
 			// before the new count is saved.
-			if (!((double)Curr_Lerp_ISin_Val <= 1.54))
+			if (!(Curr_Lerp_ISin_Val <= 1.54))
 			{
 				HeartStatus = -1;
 				Curr_Lerp_ISin_Val = 0f;

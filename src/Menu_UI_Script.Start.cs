@@ -44,7 +44,7 @@ public partial class Menu_UI_Script : MonoBehaviour
         Menus_Group_T[1] = GameObject.Find("MainMenu").transform;
         // The main menu's world y is forced to 0 before its button positions are captured.
         var _vect = Menus_Group_T[1].transform.position;
-        _vect.y = (float)0;
+        _vect.y = 0;
         Menus_Group_T[1].transform.position = _vect;
         Menu_Buttons_Num[1] = 16;
         MM_Buttons_T = new Transform[Menu_Buttons_Num[1]];

@@ -79,7 +79,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 	public virtual void HeartTimer()
 	{
 		int curTime = Game_Controller_Script.HeartCharge;
-		int nextTime = ((Game_Controller_Script)this.Game_Controller_Script_H).ToSeconds(DateTime.Now);
+		int nextTime = Game_Controller_Script_H.ToSeconds(DateTime.Now);
 		int timeInterval = Game_Controller_Script.HeartsChargeTime;
 		int multiplier = 0;
 		// A zero interval would divide by zero below, so the timer is skipped entirely.
@@ -99,7 +99,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 					// seconds. Example: curTime 1000, nextTime 1250, interval 100 gives
 					// HeartCharge 1200, so 50 seconds count toward the next refill.
 					Game_Controller_Script.HeartCharge = nextTime - ((nextTime - curTime) % timeInterval);
-					((Game_Controller_Script)this.Game_Controller_Script_H).SaveData();
+					Game_Controller_Script_H.SaveData();
 				}
 			}
 			else { Game_Controller_Script.HeartCharge = nextTime - ((nextTime - curTime) % timeInterval); }

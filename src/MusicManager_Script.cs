@@ -31,9 +31,9 @@ public class MusicManager_Script:MonoBehaviour
 	
 	
 	public virtual void  Start (){
-		Object.DontDestroyOnLoad(((Component)this).gameObject);
+		Object.DontDestroyOnLoad(this.gameObject);
 		{
-			var musics = (IEnumerator) ((System.Array)(BG_Musics)).GetEnumerator();
+			var musics = BG_Musics.GetEnumerator();
 			while (musics.MoveNext()){
 				AudioSource stream = (AudioSource)musics.Current ;
 				stream.volume = 0;
@@ -47,11 +47,11 @@ public class MusicManager_Script:MonoBehaviour
 		if (Game_Controller_Script.MusicEnabled) {
 			BG_Musics[0].Play();
 		}
-		Game_Controller_Script_H = (Game_Controller_Script)(((Component)GameObject.Find("Controller").GetComponent(typeof(Game_Controller_Script))) as Game_Controller_Script) ;
+		Game_Controller_Script_H = GameObject.Find("Controller").GetComponent(typeof(Game_Controller_Script)) as Game_Controller_Script;
 	}
 	
 	public virtual void  MusicEnable (bool IsActive ){
-		AudioListener main_camera_audio = (AudioListener)(((Component)GameObject.Find("Main Camera").GetComponent(typeof(AudioListener))) as AudioListener) ;
+		AudioListener main_camera_audio = GameObject.Find("Main Camera").GetComponent(typeof(AudioListener)) as AudioListener;
 		if (IsActive){
 			AudioListener.volume = 1.0f;
 		} else {

@@ -21,11 +21,11 @@ public class PGP_Menu_Script:MonoBehaviour
 		ButtonsGUIStyle.active = ButtonsGUIStyleState;
 		ButtonsGUIStyle2 = new GUIStyle();
 		
-		Menu_UI_Script_H = (Menu_UI_Script)(((Component)GameObject.Find("Menu_UI_GO").GetComponent(typeof(Menu_UI_Script))) as Menu_UI_Script) ;
+		Menu_UI_Script_H = GameObject.Find("Menu_UI_GO").GetComponent(typeof(Menu_UI_Script)) as Menu_UI_Script;
 		Cam_cam = Camera.main;
-		Button_Tap_Sound_AS = (AudioSource)(((Component)GameObject.Find("Menu_UI_GO").GetComponent(typeof(AudioSource))) as AudioSource) ;
+		Button_Tap_Sound_AS = GameObject.Find("Menu_UI_GO").GetComponent(typeof(AudioSource)) as AudioSource;
 		
-		OK_Button_T = ((Component)this).transform.Find("OK_Button") ;
+		OK_Button_T = this.transform.Find("OK_Button") ;
 		
 	}
 	
@@ -48,15 +48,15 @@ public class PGP_Menu_Script:MonoBehaviour
 		pos.y = Screen.height - (pos.y);
 		// Pressing OK or Back clears the menu's flag before destroying this object, so the notice
 		// is not shown again.
-		if (GUI.Button(new Rect(pos.x-size.x*0.5f,pos.y-size.y*0.5f,size.x,size.y), (Texture)Transparent_Tex,(GUIStyle)ButtonsGUIStyle)) {
+		if (GUI.Button(new Rect(pos.x-size.x*0.5f,pos.y-size.y*0.5f,size.x,size.y), Transparent_Tex, ButtonsGUIStyle)) {
 			Menu_UI_Script_H.PGP_Flag = false;
 			play_tap_sound();
-			Object.Destroy(((Component)this).gameObject);
+			Object.Destroy(this.gameObject);
 		}
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Menu_UI_Script_H.PGP_Flag = false;
 			play_tap_sound();
-			Object.Destroy(((Component)this).gameObject);
+			Object.Destroy(this.gameObject);
 		}
 	}
 	
@@ -66,7 +66,7 @@ public class PGP_Menu_Script:MonoBehaviour
 		var result = default(Vector2);
 		// The on-screen size shrinks as field of view and camera distance grow; 600 is a fixed
 		// tuning factor.
-		scale = (float)(Screen.height)/Cam_cam.fieldOfView/((Cam_cam.transform.position-target.position).magnitude)*600;
+		scale = Screen.height / Cam_cam.fieldOfView/((Cam_cam.transform.position-target.position).magnitude)*600;
 		result.y = target.lossyScale.y*scale;
 		result.x = target.lossyScale.x*scale;
 		return result;

@@ -298,8 +298,8 @@ public class Powerups_Main_Script : MonoBehaviour {
             if (level < 0) level = 0;
             // Example: magnetism (i = 1) at level 3 reads index 2*3+1 = 7, giving 13 seconds and a
             // radius value of 1225.
-            PU_TotalTimes[i] = OrbsTimes[(int)((level * 3) + i)];
-            PU_Attribs[i] = OrbsAttribs[(int)((level * 3) + i)];
+            PU_TotalTimes[i] = OrbsTimes[(level * 3) + i];
+            PU_Attribs[i] = OrbsAttribs[(level * 3) + i];
         }
     }
 

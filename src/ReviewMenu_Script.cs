@@ -31,196 +31,196 @@ public class ReviewMenu_Script:MonoBehaviour
 		// The controller is only looked up when LoadedFromMenu is set, and every later use of
 		// Game_Controller_Script_H is guarded by the same flag.
 		if (InGame_Script.LoadedFromMenu) {
-			Game_Controller_Script_H = (Game_Controller_Script)(((Component)GameObject.Find("Controller").GetComponent(typeof(Game_Controller_Script))) as Game_Controller_Script) ;
+			Game_Controller_Script_H = GameObject.Find("Controller").GetComponent(typeof(Game_Controller_Script)) as Game_Controller_Script;
 		}
 		
 		if (GameObject.Find("Ball")) {
-			InGame_Script_H = (InGame_Script)(((Component)GameObject.Find("Ball").GetComponent(typeof(InGame_Script))) as InGame_Script) ;
-			Cam_cam = (Camera)(((Component)GameObject.Find("HUD_Camera").GetComponent(typeof(Camera))) as Camera) ;
-			SM_Script_H = (SoundManager_Script)(((Component)GameObject.Find("Sound_Manager").GetComponent(typeof(SoundManager_Script))) as SoundManager_Script) ;
+			InGame_Script_H = GameObject.Find("Ball").GetComponent(typeof(InGame_Script)) as InGame_Script;
+			Cam_cam = GameObject.Find("HUD_Camera").GetComponent(typeof(Camera)) as Camera;
+			SM_Script_H = GameObject.Find("Sound_Manager").GetComponent(typeof(SoundManager_Script)) as SoundManager_Script;
 		} else {
-			Menu_UI_Script_H = (Menu_UI_Script)(((Component)GameObject.Find("Menu_UI_GO").GetComponent(typeof(Menu_UI_Script))) as Menu_UI_Script) ;
+			Menu_UI_Script_H = GameObject.Find("Menu_UI_GO").GetComponent(typeof(Menu_UI_Script)) as Menu_UI_Script;
 			Cam_cam = Camera.main;
-			Button_Tap_Sound_AS = (AudioSource)(((Component)GameObject.Find("Menu_UI_GO").GetComponent(typeof(AudioSource))) as AudioSource) ;
+			Button_Tap_Sound_AS = GameObject.Find("Menu_UI_GO").GetComponent(typeof(AudioSource)) as AudioSource;
 		}
 		// Index order matters: 0 is Rate, 1 is Later, 2 is Never, and RM_GUI relies on that order.
 		RM_Buttons_T = new Transform[3];
-		RM_Buttons_T[0] = ((Component)this).transform.Find("Rate_Button") ;
-		RM_Buttons_T[1] = ((Component)this).transform.Find("Later_Button") ;
-		RM_Buttons_T[2] = ((Component)this).transform.Find("Never_Button") ;
+		RM_Buttons_T[0] = this.transform.Find("Rate_Button") ;
+		RM_Buttons_T[1] = this.transform.Find("Later_Button") ;
+		RM_Buttons_T[2] = this.transform.Find("Never_Button") ;
 		
 		// Language 1 gets French labels and language 2 Spanish; any other value keeps the layout
 		// built into the scene. For each language, the text and its brackets are moved to fit the
 		// word length, and the buttons are moved and resized to match.
 		if (Localization.activeLanguage == 1) {
 			
-			((TextMesh)((Component)((Component)this).transform.Find("Rate_Text/Text_1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "classer";
-			((TextMesh)((Component)((Component)this).transform.Find("Later_Text/Text_1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "ensuite";
-			((TextMesh)((Component)((Component)this).transform.Find("Never_Text/Text_1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "jamais";
-			((TextMesh)((Component)((Component)this).transform.Find("FreeOrbs_text")).GetComponent(typeof(TextMesh)) as TextMesh).text = "obtenir gratuitement \ndes 500 orbes de rêve";
+			((TextMesh)this.transform.Find("Rate_Text/Text_1").GetComponent(typeof(TextMesh))).text = "classer";
+			((TextMesh)this.transform.Find("Later_Text/Text_1").GetComponent(typeof(TextMesh))).text = "ensuite";
+			((TextMesh)this.transform.Find("Never_Text/Text_1").GetComponent(typeof(TextMesh))).text = "jamais";
+			((TextMesh)this.transform.Find("FreeOrbs_text").GetComponent(typeof(TextMesh))).text = "obtenir gratuitement \ndes 500 orbes de rêve";
 			
 			
 			
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Rate_Text/Text_1")).transform.localPosition;
+				var localPos = this.transform.Find("Rate_Text/Text_1").transform.localPosition;
 				localPos.x = -0.4f;
-				((Component)((Component)this).transform.Find("Rate_Text/Text_1")).transform.localPosition = localPos;
+				this.transform.Find("Rate_Text/Text_1").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Rate_Text/Text_braket_L")).transform.localPosition;
+				var localPos = this.transform.Find("Rate_Text/Text_braket_L").transform.localPosition;
 				localPos.x = -22.5f;
-				((Component)((Component)this).transform.Find("Rate_Text/Text_braket_L")).transform.localPosition = localPos;
+				this.transform.Find("Rate_Text/Text_braket_L").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Rate_Text/Text_braket_R")).transform.localPosition;
+				var localPos = this.transform.Find("Rate_Text/Text_braket_R").transform.localPosition;
 				localPos.x = 22.5f;
-				((Component)((Component)this).transform.Find("Rate_Text/Text_braket_R")).transform.localPosition = localPos;
+				this.transform.Find("Rate_Text/Text_braket_R").transform.localPosition = localPos;
 			}
 			
 			
 			
 			//Later
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Later_Text/Text_1")).transform.localPosition;
+				var localPos = this.transform.Find("Later_Text/Text_1").transform.localPosition;
 				localPos.x = -6.73f;
-				((Component)((Component)this).transform.Find("Later_Text/Text_1")).transform.localPosition = localPos;
+				this.transform.Find("Later_Text/Text_1").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Later_Text/Text_braket_L")).transform.localPosition;
+				var localPos = this.transform.Find("Later_Text/Text_braket_L").transform.localPosition;
 				localPos.x = -29.63f;
-				((Component)((Component)this).transform.Find("Later_Text/Text_braket_L")).transform.localPosition = localPos;
+				this.transform.Find("Later_Text/Text_braket_L").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Later_Text/Text_braket_R")).transform.localPosition;
+				var localPos = this.transform.Find("Later_Text/Text_braket_R").transform.localPosition;
 				localPos.x = 16.31f;
-				((Component)((Component)this).transform.Find("Later_Text/Text_braket_R")).transform.localPosition = localPos;
+				this.transform.Find("Later_Text/Text_braket_R").transform.localPosition = localPos;
 			}
 			
 			
 			
 			//Never
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Never_Text/Text_1")).transform.localPosition;
+				var localPos = this.transform.Find("Never_Text/Text_1").transform.localPosition;
 				localPos.x = 1.52f;
-				((Component)((Component)this).transform.Find("Never_Text/Text_1")).transform.localPosition = localPos;
+				this.transform.Find("Never_Text/Text_1").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Never_Text/Text_braket_L")).transform.localPosition;
+				var localPos = this.transform.Find("Never_Text/Text_braket_L").transform.localPosition;
 				localPos.x = -20.1f;
-				((Component)((Component)this).transform.Find("Never_Text/Text_braket_L")).transform.localPosition = localPos;
+				this.transform.Find("Never_Text/Text_braket_L").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Never_Text/Text_braket_R")).transform.localPosition;
+				var localPos = this.transform.Find("Never_Text/Text_braket_R").transform.localPosition;
 				localPos.x = 21;
-				((Component)((Component)this).transform.Find("Never_Text/Text_braket_R")).transform.localPosition = localPos;
+				this.transform.Find("Never_Text/Text_braket_R").transform.localPosition = localPos;
 			}
 			
 			//buttons position
 			{
 				// Each localPosition is copied, edited and written back, because Vector3 is a
 				// value type and its x cannot be set in place.
-				var localPos = ((Component)((Component)this).transform.Find("Rate_Button")).transform.localPosition;
+				var localPos = this.transform.Find("Rate_Button").transform.localPosition;
 				localPos.x = 1;
-				((Component)((Component)this).transform.Find("Rate_Button")).transform.localPosition = localPos;
+				this.transform.Find("Rate_Button").transform.localPosition = localPos;
 			}
-			((Component)((Component)this).transform.Find("Rate_Button")).transform.localScale = new Vector3(0.2f, 0.05f, 1);
+			this.transform.Find("Rate_Button").transform.localScale = new Vector3(0.2f, 0.05f, 1);
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Never_Button")).transform.localPosition;
+				var localPos = this.transform.Find("Never_Button").transform.localPosition;
 				localPos.x = 0;
-				((Component)((Component)this).transform.Find("Never_Button")).transform.localPosition = localPos;
+				this.transform.Find("Never_Button").transform.localPosition = localPos;
 			}
-			((Component)((Component)this).transform.Find("Never_Button")).transform.localScale = new Vector3(0.18f, 0.04f, 1);
+			this.transform.Find("Never_Button").transform.localScale = new Vector3(0.18f, 0.04f, 1);
 			
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Later_Button")).transform.localPosition;
+				var localPos = this.transform.Find("Later_Button").transform.localPosition;
 				localPos.x = -1.3f;
-				((Component)((Component)this).transform.Find("Later_Button")).transform.localPosition = localPos;
+				this.transform.Find("Later_Button").transform.localPosition = localPos;
 			}
-			((Component)((Component)this).transform.Find("Later_Button")).transform.localScale = new Vector3(0.2f, 0.06f, 1);
+			this.transform.Find("Later_Button").transform.localScale = new Vector3(0.2f, 0.06f, 1);
 		} else if (Localization.activeLanguage == 2) {
-			((TextMesh)((Component)((Component)this).transform.Find("Rate_Text/Text_1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "calificar";
-			((TextMesh)((Component)((Component)this).transform.Find("Later_Text/Text_1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "después";
-			((TextMesh)((Component)((Component)this).transform.Find("Never_Text/Text_1")).GetComponent(typeof(TextMesh)) as TextMesh).text = "jamás";
-			((TextMesh)((Component)((Component)this).transform.Find("FreeOrbs_text")).GetComponent(typeof(TextMesh)) as TextMesh).text = "obtener gratis 500 \norbes sueño";
+			((TextMesh)this.transform.Find("Rate_Text/Text_1").GetComponent(typeof(TextMesh))).text = "calificar";
+			((TextMesh)this.transform.Find("Later_Text/Text_1").GetComponent(typeof(TextMesh))).text = "después";
+			((TextMesh)this.transform.Find("Never_Text/Text_1").GetComponent(typeof(TextMesh))).text = "jamás";
+			((TextMesh)this.transform.Find("FreeOrbs_text").GetComponent(typeof(TextMesh))).text = "obtener gratis 500 \norbes sueño";
 			
 			
 			
 			//spanish
 			//rate_texts
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Rate_Text/Text_1")).transform.localPosition;
+				var localPos = this.transform.Find("Rate_Text/Text_1").transform.localPosition;
 				localPos.x = 5.05f;
-				((Component)((Component)this).transform.Find("Rate_Text/Text_1")).transform.localPosition = localPos;
+				this.transform.Find("Rate_Text/Text_1").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Rate_Text/Text_braket_L")).transform.localPosition;
+				var localPos = this.transform.Find("Rate_Text/Text_braket_L").transform.localPosition;
 				localPos.x = -21;
-				((Component)((Component)this).transform.Find("Rate_Text/Text_braket_L")).transform.localPosition = localPos;
+				this.transform.Find("Rate_Text/Text_braket_L").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Rate_Text/Text_braket_R")).transform.localPosition;
+				var localPos = this.transform.Find("Rate_Text/Text_braket_R").transform.localPosition;
 				localPos.x = 33.75f;
-				((Component)((Component)this).transform.Find("Rate_Text/Text_braket_R")).transform.localPosition = localPos;
+				this.transform.Find("Rate_Text/Text_braket_R").transform.localPosition = localPos;
 			}
 			
 			
 			
 			//Later
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Later_Text/Text_1")).transform.localPosition;
+				var localPos = this.transform.Find("Later_Text/Text_1").transform.localPosition;
 				localPos.x = 0;
-				((Component)((Component)this).transform.Find("Later_Text/Text_1")).transform.localPosition = localPos;
+				this.transform.Find("Later_Text/Text_1").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Later_Text/Text_braket_L")).transform.localPosition;
+				var localPos = this.transform.Find("Later_Text/Text_braket_L").transform.localPosition;
 				localPos.x = -21.82f;
-				((Component)((Component)this).transform.Find("Later_Text/Text_braket_L")).transform.localPosition = localPos;
+				this.transform.Find("Later_Text/Text_braket_L").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Later_Text/Text_braket_R")).transform.localPosition;
+				var localPos = this.transform.Find("Later_Text/Text_braket_R").transform.localPosition;
 				localPos.x = 22.5f;
-				((Component)((Component)this).transform.Find("Later_Text/Text_braket_R")).transform.localPosition = localPos;
+				this.transform.Find("Later_Text/Text_braket_R").transform.localPosition = localPos;
 			}
 			
 			
 			
 			//Never
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Never_Text/Text_1")).transform.localPosition;
+				var localPos = this.transform.Find("Never_Text/Text_1").transform.localPosition;
 				localPos.x = 0;
-				((Component)((Component)this).transform.Find("Never_Text/Text_1")).transform.localPosition = localPos;
+				this.transform.Find("Never_Text/Text_1").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Never_Text/Text_braket_L")).transform.localPosition;
+				var localPos = this.transform.Find("Never_Text/Text_braket_L").transform.localPosition;
 				localPos.x = -18.9f;
-				((Component)((Component)this).transform.Find("Never_Text/Text_braket_L")).transform.localPosition = localPos;
+				this.transform.Find("Never_Text/Text_braket_L").transform.localPosition = localPos;
 			}
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Never_Text/Text_braket_R")).transform.localPosition;
+				var localPos = this.transform.Find("Never_Text/Text_braket_R").transform.localPosition;
 				localPos.x = 19.7f;
-				((Component)((Component)this).transform.Find("Never_Text/Text_braket_R")).transform.localPosition = localPos;
+				this.transform.Find("Never_Text/Text_braket_R").transform.localPosition = localPos;
 			}
 			
 			//positions
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Rate_Button")).transform.localPosition;
+				var localPos = this.transform.Find("Rate_Button").transform.localPosition;
 				localPos.x = 1.25f;
-				((Component)((Component)this).transform.Find("Rate_Button")).transform.localPosition = localPos;
+				this.transform.Find("Rate_Button").transform.localPosition = localPos;
 			}
-			((Component)((Component)this).transform.Find("Rate_Button")).transform.localScale = new Vector3(0.2f, 0.05f, 1);
+			this.transform.Find("Rate_Button").transform.localScale = new Vector3(0.2f, 0.05f, 1);
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Never_Button")).transform.localPosition;
+				var localPos = this.transform.Find("Never_Button").transform.localPosition;
 				localPos.x = 0;
-				((Component)((Component)this).transform.Find("Never_Button")).transform.localPosition = localPos;
+				this.transform.Find("Never_Button").transform.localPosition = localPos;
 			}
-			((Component)((Component)this).transform.Find("Never_Button")).transform.localScale = new Vector3(0.18f, 0.04f, 1);
+			this.transform.Find("Never_Button").transform.localScale = new Vector3(0.18f, 0.04f, 1);
 			
 			{
-				var localPos = ((Component)((Component)this).transform.Find("Later_Button")).transform.localPosition;
+				var localPos = this.transform.Find("Later_Button").transform.localPosition;
 				localPos.x = -1.3f;
-				((Component)((Component)this).transform.Find("Later_Button")).transform.localPosition = localPos;
+				this.transform.Find("Later_Button").transform.localPosition = localPos;
 			}
-			((Component)((Component)this).transform.Find("Later_Button")).transform.localScale = new Vector3(0.2f, 0.06f, 1);
+			this.transform.Find("Later_Button").transform.localScale = new Vector3(0.2f, 0.06f, 1);
 		}
 	}
 	
@@ -242,7 +242,7 @@ public class ReviewMenu_Script:MonoBehaviour
 		size = WhatSize(RM_Buttons_T[0])*1.5f;
 		pos = Cam_cam.WorldToScreenPoint(RM_Buttons_T[0].position) ;
 		pos.y = Screen.height - (pos.y);
-		if (GUI.Button(new Rect(pos.x-size.x*0.5f,pos.y-size.y*0.5f,size.x,size.y), (Texture)Transparent_Tex,(GUIStyle)ButtonsGUIStyle)) {
+		if (GUI.Button(new Rect(pos.x-size.x*0.5f,pos.y-size.y*0.5f,size.x,size.y), Transparent_Tex, ButtonsGUIStyle)) {
 			if (GameObject.Find("Ball")) {
 				InGame_Script_H.RM_Flag = false;
 			} else {
@@ -256,17 +256,17 @@ public class ReviewMenu_Script:MonoBehaviour
 			if (InGame_Script.LoadedFromMenu) {
 				// The 500-orb reward, the stats reset and the save run only when the controller
 				// was looked up in Start.
-				Game_Controller_Script.Current_Currency += (int)(500);
+				Game_Controller_Script.Current_Currency += 500;
 				Game_Controller_Script_H.ResetStatsVariables(2);
 				Game_Controller_Script_H.SaveData();
 			}
-			Object.Destroy(((Component)this).gameObject);
+			Object.Destroy(this.gameObject);
 		}
 		
 		size = WhatSize(RM_Buttons_T[1])*1f;
 		pos = Cam_cam.WorldToScreenPoint(RM_Buttons_T[1].position) ;
 		pos.y = Screen.height - (pos.y);
-		if (GUI.Button(new Rect(pos.x-size.x*0.5f,pos.y-size.y*0.5f,size.x,size.y), (Texture)Transparent_Tex,(GUIStyle)ButtonsGUIStyle)) {
+		if (GUI.Button(new Rect(pos.x-size.x*0.5f,pos.y-size.y*0.5f,size.x,size.y), Transparent_Tex, ButtonsGUIStyle)) {
 			if (GameObject.Find("Ball")) {
 				InGame_Script_H.RM_Flag = false;
 			} else {
@@ -274,7 +274,7 @@ public class ReviewMenu_Script:MonoBehaviour
 			}
 			play_tap_sound();
 			
-			Object.Destroy(((Component)this).gameObject);
+			Object.Destroy(this.gameObject);
 		}
 		// Back uses GetKeyUp here, while the privacy notice uses GetKeyDown, so on this prompt it
 		// fires on release.
@@ -286,12 +286,12 @@ public class ReviewMenu_Script:MonoBehaviour
 			}
 			play_tap_sound();
 			
-			Object.Destroy(((Component)this).gameObject);
+			Object.Destroy(this.gameObject);
 		}
 		size = WhatSize(RM_Buttons_T[2])*1f;
 		pos = Cam_cam.WorldToScreenPoint(RM_Buttons_T[2].position) ;
 		pos.y = Screen.height - (pos.y);
-		if (GUI.Button(new Rect(pos.x-size.x*0.5f,pos.y-size.y*0.5f,size.x,size.y), (Texture)Transparent_Tex,(GUIStyle)ButtonsGUIStyle)) {
+		if (GUI.Button(new Rect(pos.x-size.x*0.5f,pos.y-size.y*0.5f,size.x,size.y), Transparent_Tex, ButtonsGUIStyle)) {
 			if (GameObject.Find("Ball")) {
 				InGame_Script_H.RM_Flag = false;
 			} else {
@@ -304,7 +304,7 @@ public class ReviewMenu_Script:MonoBehaviour
 				Game_Controller_Script_H.SaveData();
 			}
 			
-			Object.Destroy(((Component)this).gameObject);
+			Object.Destroy(this.gameObject);
 		}
 	}
 	
@@ -312,7 +312,7 @@ public class ReviewMenu_Script:MonoBehaviour
 		float scale;
 		
 		var result = default(Vector2);
-		scale = (float)(Screen.height)/Cam_cam.fieldOfView/((Cam_cam.transform.position-target.position).magnitude)*600;
+		scale = Screen.height / Cam_cam.fieldOfView/((Cam_cam.transform.position-target.position).magnitude)*600;
 		result.y = target.lossyScale.y*scale;
 		result.x = target.lossyScale.x*scale;
 		return result;

@@ -408,7 +408,7 @@ public class ShopPromo_Script : MonoBehaviour
         // The Shop hit area is enlarged by 1.5 times; Later uses its plain size.
         size = WhatSize(SPM_Buttons_T[0]) * 1.5f;
         screenPosition = Cam_cam.WorldToScreenPoint(SPM_Buttons_T[0].position);
-        screenPosition.y = (float) Screen.height - screenPosition.y;
+        screenPosition.y = Screen.height - screenPosition.y;
         if (GUI.Button(new Rect(screenPosition.x - size.x * 0.5f, screenPosition.y - size.y * 0.5f, size.x, size.y),
             Transparent_Tex, ButtonsGUIStyle))
         {
@@ -423,7 +423,7 @@ public class ShopPromo_Script : MonoBehaviour
         }
         size = WhatSize(SPM_Buttons_T[1]) * 1f;
         screenPosition = Cam_cam.WorldToScreenPoint(SPM_Buttons_T[1].position);
-        screenPosition.y = (float) Screen.height - screenPosition.y;
+        screenPosition.y = Screen.height - screenPosition.y;
         if (GUI.Button(new Rect(screenPosition.x - size.x * 0.5f, screenPosition.y - size.y * 0.5f, size.x, size.y),
             Transparent_Tex, ButtonsGUIStyle))
         {
@@ -444,7 +444,7 @@ public class ShopPromo_Script : MonoBehaviour
     {
         // Scales the object's world size to pixels by screen height, field of view and distance,
         // so the hit area shrinks as the camera moves away.
-        float scale = (float) Screen.height / Cam_cam.fieldOfView / 
+        float scale = Screen.height / Cam_cam.fieldOfView / 
         (Cam_cam.transform.position - target.position).magnitude * 600f;
         return new Vector2() {y = target.lossyScale.y * scale, 
         x = target.lossyScale.x * scale};

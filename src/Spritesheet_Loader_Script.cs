@@ -45,7 +45,7 @@ public class Spritesheet_Loader_Script : MonoBehaviour
         _Y_Size_of_one_Frame = 1f/Y_Frames;
         // Integer division picks the column. With a 3x3 grid, frame 4 gives (4-1)/3 = 1, an x
         // offset of 1/3.
-        _X_Offset = Mathf.Floor((float) ((FrameNumber - 1)/Y_Frames))*_X_Size_of_one_Frame;
+        _X_Offset = Mathf.Floor((FrameNumber - 1) / Y_Frames) *_X_Size_of_one_Frame;
         _Y_Offset = FrameNumber%Y_Frames*_Y_Size_of_one_Frame;
         Object_Mat.mainTextureScale = new Vector2(_X_Size_of_one_Frame,_Y_Size_of_one_Frame);
         Vector2 _Offset = Object_Mat.mainTextureOffset;

@@ -101,7 +101,7 @@ public class Tut_Script : MonoBehaviour
             if (InGame_Script.Story_Mode)
             {
                 ((Tut_Skip_Button)GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").GetComponent(typeof(Tut_Skip_Button))).enabled = false;
-                GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition = (((Vector3)GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition)).WithY(10000);
+                GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition = GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition.WithY(10000);
                 // Story mission 3 skips the tilting, energy, jump and dodge lessons. Stage 100
                 // waits 3 s and then jumps straight to the boost lesson (14).
                 if (Missions_Script.CurrentMission_CW == 3)
@@ -115,12 +115,12 @@ public class Tut_Script : MonoBehaviour
         {
             // Without tutorial mode the HUD group is hidden and destroyed. The method returns
             // before any lookups, so nothing below assumes this branch.
-            GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = (((Vector3)GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition)).WithX(10000);
+            GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition.WithX(10000);
             enabled = false;
             Destroy(GameObject.Find("HUD_Main_Group/Tut_Group"));
             return;
         }
-        GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition = (((Vector3)GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition)).WithY(10000);
+        GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition = GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition.WithY(10000);
         CheckPoints_Main_Script_H = ((CheckPoints_Main_Script) GameObject.Find("Ball").GetComponent(typeof(CheckPoints_Main_Script)));
         Controller_Script_H = ((Controller_Script) GameObject.Find("Ball").GetComponent(typeof(Controller_Script)));
         // Game_Controller_Script_H is only found when the scene came from the menu; otherwise it
@@ -131,7 +131,7 @@ public class Tut_Script : MonoBehaviour
         }
         // The Missions_Script lookup is guarded, so Missions_Script_H stays null on a Ball without
         // one. Story-mode completion calls at stages 13 and 21 rely on it being present.
-        if (((UnityEngine.Object) ((Missions_Script) GameObject.Find("Ball").GetComponent(typeof(Missions_Script)))))
+        if ((Missions_Script)GameObject.Find("Ball").GetComponent(typeof(Missions_Script)))
         {
             Missions_Script_H = ((Missions_Script) GameObject.Find("Ball").GetComponent(typeof(Missions_Script)));
         }
@@ -148,7 +148,7 @@ public class Tut_Script : MonoBehaviour
         TIR.localPosition = (TIR.localPosition).WithX(10000);
         Black_BG_T.localPosition = (Black_BG_T.localPosition).WithX(10000);
         E_Arrow_T.localPosition = (E_Arrow_T.localPosition).WithX(10000);
-        GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = (((Vector3)GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition)).WithX(0);
+        GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition.WithX(0);
         // Three discs for the dodge lesson are created up front at the origin. They are placed
         // later by InstantiateByNumber, and destroyed once stage 12 is passed.
         Disc_Handles = new Transform[3];
@@ -196,7 +196,7 @@ public class Tut_Script : MonoBehaviour
                 // so the screen goes fully black in roughly a third of a second.
                 RST += Time.deltaTime * 5f;
                 BBMA = Mathf.Sin(RST);
-                Black_BG_Mat.SetColor("_Color", (Color) new Color(0, 0, 0, BBMA));
+                Black_BG_Mat.SetColor("_Color", new Color(0, 0, 0, BBMA));
                 // The ball is moved only once the screen is fully black, so the jump back along
                 // the path is hidden. Alpha is then forced to exactly 1, because the last sine
                 // step can land slightly past the peak.
@@ -205,7 +205,7 @@ public class Tut_Script : MonoBehaviour
                     Restart_Stage = 2;
                     RST = 0;
                     ResetCharacterPos();
-                    Black_BG_Mat.SetColor("_Color", (Color) new Color(0, 0, 0, 1f));
+                    Black_BG_Mat.SetColor("_Color", new Color(0, 0, 0, 1f));
                 }
             }
             else
@@ -215,13 +215,13 @@ public class Tut_Script : MonoBehaviour
                     RST += Time.deltaTime * 5f;
                     // This mirrors the fade-out: alpha goes from 1 back to 0 over about 0.31 s.
                     BBMA = 1 - Mathf.Sin(RST);
-                    Black_BG_Mat.SetColor("_Color", (Color) new Color(0, 0, 0, BBMA));
+                    Black_BG_Mat.SetColor("_Color", new Color(0, 0, 0, BBMA));
                     if ((RST > (Mathf.PI / 2)))
                     {
                         Restart_Stage = 3;
                         RST = 0;
-                        Black_BG_Mat.SetColor("_Color", (Color) new Color(0, 0, 0, 0));
-                        Black_BG_T.localPosition = (((Vector3)Black_BG_T.localPosition)).WithX(10000);
+                        Black_BG_Mat.SetColor("_Color", new Color(0, 0, 0, 0));
+                        Black_BG_T.localPosition = Black_BG_T.localPosition.WithX(10000);
                         // After the fade the black quad is parked off screen and message 0 is
                         // shown for 1.2 s before the step starts again.
                         Tut_DisplayText(0, 20f, false);
@@ -276,9 +276,9 @@ public class Tut_Script : MonoBehaviour
                     {
                         // The skip button is only brought on screen outside story mode; Start
                         // parked it at y 10000.
-                        GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition = (((Vector3)GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition)).WithY(60);
+                        GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition = GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition.WithY(60);
                     }
-                    TIR.localPosition = (((Vector3)TIR.localPosition)).WithX(0);
+                    TIR.localPosition = TIR.localPosition.WithX(0);
                     ST = 0;
                 }
             }
@@ -295,8 +295,8 @@ public class Tut_Script : MonoBehaviour
                         ST += Time.deltaTime / InGame_Script.InGameTimeScale;
                         InGame_Script.InGameTimeScale = MinimumTimeScale;
                         Tut_DisplayText(2, 0, true);
-                        TIR.localPosition = (((Vector3)TIR.localPosition)).WithX(0f);
-                        TIR.localEulerAngles = (((Vector3)TIR.localEulerAngles)).WithZ(25f * Mathf.Sin(ST * 3f));
+                        TIR.localPosition = TIR.localPosition.WithX(0f);
+                        TIR.localEulerAngles = TIR.localEulerAngles.WithZ(25f * Mathf.Sin(ST * 3f));
                         // A tap dismisses the hint, restores normal speed and starts the tilt
                         // check. The tilt extremes are zeroed so that only tilting done from now
                         // on counts.
@@ -316,13 +316,13 @@ public class Tut_Script : MonoBehaviour
                     if (Tut_Stage == 3)
                     {
                         ST += Time.deltaTime / InGame_Script.InGameTimeScale;
-                        TIR.localEulerAngles = (((Vector3)TIR.localEulerAngles)).WithZ(25f * Mathf.Sin(ST * 3f));
+                        TIR.localEulerAngles = TIR.localEulerAngles.WithZ(25f * Mathf.Sin(ST * 3f));
                         // The step passes once the spread between the largest right and left tilt
                         // exceeds 30; for example, +18 and -14 gives 32. If the ball passes 2000
                         // units first, the step is restarted.
                         if ((Mathf.Abs(Max_Right_Tilting - Max_Left_Tilting) > 30f))
                         {
-                            TIR.localPosition = (((Vector3)TIR.localPosition)).WithX(10000);
+                            TIR.localPosition = TIR.localPosition.WithX(10000);
                             Instantiate_Tut_NiceWork_Group_H();
                             Tut_Stage = 4;
                         }
@@ -352,8 +352,8 @@ public class Tut_Script : MonoBehaviour
                                 ST += Time.deltaTime / InGame_Script.InGameTimeScale;
                                 // The energy arrow bobs diagonally around (50, 65) with an
                                 // amplitude of 5, moving opposite ways in x and y.
-                                E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithX(50 + Mathf.Sin(ST * 7f) * 5);
-                                E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithY(65 + Mathf.Sin(ST * 7f) * - 5);
+                                E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithX(50 + Mathf.Sin(ST * 7f) * 5);
+                                E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithY(65 + Mathf.Sin(ST * 7f) * - 5);
                                 InGame_Script.InGameTimeScale = MinimumTimeScale;
                                 if (!(InGame_Script.Story_Mode))
                                 {
@@ -387,12 +387,12 @@ public class Tut_Script : MonoBehaviour
                                         Tut_DisplayText(4, 40f, false);
                                     }
                                     ST += Time.deltaTime / InGame_Script.InGameTimeScale;
-                                    E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithX(50 + Mathf.Sin(ST * 7f) * 5);
-                                    E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithY(65 + Mathf.Sin(ST * 7f) * - 5);
+                                    E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithX(50 + Mathf.Sin(ST * 7f) * 5);
+                                    E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithY(65 + Mathf.Sin(ST * 7f) * - 5);
                                     if (Controller_Script.CurrentDistance > 3000)
                                     {
-                                        E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithX(10000);
-                                        E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithY(65);
+                                        E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithX(10000);
+                                        E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithY(65);
                                         Tut_DisplayText(- 1, 0, false);
                                         Tut_Stage = 7;
                                     }
@@ -509,9 +509,9 @@ public class Tut_Script : MonoBehaviour
                                                                 if (Controller_Script.CurrentDistanceOnPath > (Distance_Before_Obstacles + 650))
                                                                 {
                                                                     Tut_Stage = 13;
-                                                                    Destroy(((Transform) Disc_Handles[0]).gameObject);
-                                                                    Destroy(((Transform) Disc_Handles[1]).gameObject);
-                                                                    Destroy(((Transform) Disc_Handles[2]).gameObject);
+                                                                    Destroy(Disc_Handles[0].gameObject);
+                                                                    Destroy(Disc_Handles[1].gameObject);
+                                                                    Destroy(Disc_Handles[2].gameObject);
                                                                 }
                                                             }
                                                         }
@@ -557,8 +557,8 @@ public class Tut_Script : MonoBehaviour
                                                                         // (-50, -20), pointing at a different HUD spot than
                                                                         // in the energy lesson.
                                                                         E_Arrow_T.localEulerAngles = new Vector3(0, 0, 135);
-                                                                        E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithX(- 50 + Mathf.Sin(ST * 7f) * 5);
-                                                                        E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithY(- 20 + Mathf.Sin(ST * 7f) * 5);
+                                                                        E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithX(- 50 + Mathf.Sin(ST * 7f) * 5);
+                                                                        E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithY(- 20 + Mathf.Sin(ST * 7f) * 5);
                                                                         InGame_Script.InGameTimeScale = MinimumTimeScale;
                                                                         Tut_DisplayText(7, 40f, true);
                                                                         if (Input.GetMouseButtonDown(0))
@@ -583,8 +583,8 @@ public class Tut_Script : MonoBehaviour
                                                                             // as ST, while BoostOn is true.
                                                                             BoostTime += Time.deltaTime / InGame_Script.InGameTimeScale;
                                                                         }
-                                                                        E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithX(- 50 + Mathf.Sin(ST * 7f) * 5);
-                                                                        E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithY(- 20 + Mathf.Sin(ST * 7f) * 5);
+                                                                        E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithX(- 50 + Mathf.Sin(ST * 7f) * 5);
+                                                                        E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithY(- 20 + Mathf.Sin(ST * 7f) * 5);
                                                                         if (Controller_Script.CurrentDistance > 8800 || InGame_Script.Story_Mode && !(Controller_Script.CurrentDistance <= 2000))
                                                                         {
                                                                             // When the distance limit is reached, the step
@@ -595,7 +595,7 @@ public class Tut_Script : MonoBehaviour
                                                                                 Instantiate_Tut_NiceWork_Group_H();
                                                                                 Tut_Stage = 16;
                                                                                 Tut_DisplayText(- 1, 0, false);
-                                                                                E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithX(10000);
+                                                                                E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithX(10000);
                                                                                 ST = 0;
                                                                             }
                                                                             else
@@ -739,11 +739,11 @@ public class Tut_Script : MonoBehaviour
                                                                                                 if (Controller_Script.CurrentDistance > 12800 || InGame_Script.Story_Mode && !(Controller_Script.CurrentDistance <= 6500))
                                                                                                 {
                                                                                                     ((Tut_Skip_Button)GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").GetComponent(typeof(Tut_Skip_Button))).enabled = false;
-                                                                                                    GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition = (((Vector3)GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition)).WithY(10000f);
+                                                                                                    GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition = GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition.WithY(10000f);
                                                                                                     Tut_DisplayText(- 1, 0, false);
                                                                                                     for (i = 0; i < 40; i++)
                                                                                                     {
-                                                                                                        Destroy(((Transform) Coins_Handles[i]).gameObject);
+                                                                                                        Destroy(Coins_Handles[i].gameObject);
                                                                                                     }
                                                                                                     // Story mode completes the mission and stops at
                                                                                                     // stage 1000. Otherwise stages 25–27 play closing
@@ -802,7 +802,7 @@ public class Tut_Script : MonoBehaviour
                                                                                                                 Tut_Stage = 28;
                                                                                                                 Tut_DisplayText(- 1, 0, false);
                                                                                                                 ST = 0;
-                                                                                                                GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = (((Vector3)GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition)).WithX(10000);
+                                                                                                                GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition.WithX(10000);
                                                                                                                 // The script disables itself and destroys its own
                                                                                                                 // HUD group, so Update does not run again.
                                                                                                                 // TutMouseDown is cleared so that no tap stays
@@ -837,8 +837,8 @@ public class Tut_Script : MonoBehaviour
                                                                                                                 {
                                                                                                                     InGame_Script.InGameTimeScale = MinimumTimeScale;
                                                                                                                     Tut_DisplayText(13, 60f, true);
-                                                                                                                    TIR.localPosition = (((Vector3)TIR.localPosition)).WithX(10000);
-                                                                                                                    E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithX(10000);
+                                                                                                                    TIR.localPosition = TIR.localPosition.WithX(10000);
+                                                                                                                    E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithX(10000);
                                                                                                                     if (Input.GetMouseButtonDown(0))
                                                                                                                     {
                                                                                                                         InGame_Script.InGameTimeScale = 1f;
@@ -854,13 +854,13 @@ public class Tut_Script : MonoBehaviour
                                                                                                                         ST = 0;
                                                                                                                         // The black quad is moved on screen here but left at
                                                                                                                         // alpha 0.
-                                                                                                                        Black_BG_T.localPosition = (((Vector3)Black_BG_T.localPosition)).WithX(0);
-                                                                                                                        Black_BG_Mat.SetColor("_Color", (Color) new Color(0, 0, 0, 0));
+                                                                                                                        Black_BG_T.localPosition = Black_BG_T.localPosition.WithX(0);
+                                                                                                                        Black_BG_Mat.SetColor("_Color", new Color(0, 0, 0, 0));
                                                                                                                         RST = 0;
                                                                                                                         Energy_Main_Script.CurrentEnergy = 100f;
                                                                                                                         CollidedWithObstacles = true;
                                                                                                                         ((Animation) GameObject.Find("Ball/Ball_Rot_T/Ball_Mesh/Murphy_01").GetComponent(typeof(Animation))).CrossFade("run", 0.2f);
-                                                                                                                        GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = (((Vector3)GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition)).WithX(10000);
+                                                                                                                        GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition.WithX(10000);
                                                                                                                         enabled = false;
                                                                                                                         Destroy(GameObject.Find("HUD_Main_Group/Tut_Group"));
                                                                                                                         TutMouseDown = false;
@@ -930,7 +930,7 @@ public class Tut_Script : MonoBehaviour
         if (elementNumber == 0)
         {
             pos = object_H;
-            ((GameObject) pos.gameObject).SetActive(true);
+            pos.gameObject.SetActive(true);
             pos.up = hit.normal;
             pos.position = ObjectPos;
             // The rotation is cleared and then yawed by the negated path angle, so the object
@@ -944,7 +944,7 @@ public class Tut_Script : MonoBehaviour
             if (elementNumber == 8)
             {
                 pos = object_H;
-                ((GameObject) pos.gameObject).SetActive(true);
+                pos.gameObject.SetActive(true);
                 pos.up = hit.normal;
                 pos.position = ObjectPos;
                 pos.localEulerAngles = new Vector3(0, 0, 0);
@@ -963,19 +963,19 @@ public class Tut_Script : MonoBehaviour
     {
         Tut_DisplayText(- 1, 0, false);
         Restart_Stage = 1;
-        Black_BG_T.localPosition = (((Vector3)Black_BG_T.localPosition)).WithX(0);
-        Black_BG_Mat.SetColor("_Color", (Color) new Color(0, 0, 0, 0));
+        Black_BG_T.localPosition = Black_BG_T.localPosition.WithX(0);
+        Black_BG_Mat.SetColor("_Color", new Color(0, 0, 0, 0));
         RST = 0;
         // Energy is refilled to 100 so that the retried step does not fail for lack of energy.
         Energy_Main_Script.CurrentEnergy = 100f;
         InGame_Script.InGameTimeScale = 1f;
         ST = 0;
-        E_Arrow_T.localPosition = (((Vector3)E_Arrow_T.localPosition)).WithX(10000);
+        E_Arrow_T.localPosition = E_Arrow_T.localPosition.WithX(10000);
         // This re-arms the spawning in stages 11 and 17 for after the decrement.
         CollidedWithObstacles = true;
         if (Tut_Stage == 3)
         {
-            TIR.localPosition = (((Vector3)TIR.localPosition)).WithX(10000);
+            TIR.localPosition = TIR.localPosition.WithX(10000);
         }
         else
         {
@@ -1056,7 +1056,7 @@ public class Tut_Script : MonoBehaviour
         if (inputString == - 1)
         {
             Tut_Text_TM.text = string.Empty;
-            Tut_Text_Group_T.localPosition = (((Vector3)Tut_Text_Group_T.localPosition)).WithY(1000);
+            Tut_Text_Group_T.localPosition = Tut_Text_Group_T.localPosition.WithY(1000);
         }
         else
         {
@@ -1064,19 +1064,19 @@ public class Tut_Script : MonoBehaviour
             // The background height grows by a quarter per line break from a base of 0.7. For
             // example, 2 breaks gives 2/4 + 0.7 = 1.2.
             float lineBreaks = (GetLineBreaks(inputText)) / 4f + 0.7f;
-            Tut_Text_BG_Group_T.localScale = (((Vector3)Tut_Text_BG_Group_T.localScale)).WithY(lineBreaks);
-            Tut_Text_Group_T.localPosition = (((Vector3)Tut_Text_Group_T.localPosition)).WithY(textPosition);
+            Tut_Text_BG_Group_T.localScale = Tut_Text_BG_Group_T.localScale.WithY(lineBreaks);
+            Tut_Text_Group_T.localPosition = Tut_Text_Group_T.localPosition.WithY(textPosition);
             Tut_Text_TM.text = inputText;
             if (TTCEnable)
             {
                 // The prompt sits 30 below the box plus 40 per unit of extra height. At a scale of
                 // 1.2 it is at -30 - 0.5*40 = -50.
                 float TTCPosition = - 30 - (Tut_Text_BG_Group_T.localScale.y - 0.7f) * 40;
-                ((TextMesh) Tut_TTC_Text_TM).transform.localPosition = (((Vector3)((TextMesh) Tut_TTC_Text_TM).transform.localPosition)).WithY(TTCPosition);
+                Tut_TTC_Text_TM.transform.localPosition = Tut_TTC_Text_TM.transform.localPosition.WithY(TTCPosition);
             }
             else
             {
-                ((TextMesh) Tut_TTC_Text_TM).transform.localPosition = (((Vector3)((TextMesh) Tut_TTC_Text_TM).transform.localPosition)).WithY(1000);
+                Tut_TTC_Text_TM.transform.localPosition = Tut_TTC_Text_TM.transform.localPosition.WithY(1000);
             }
         }
     }
