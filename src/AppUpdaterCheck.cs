@@ -25,16 +25,16 @@ public class AppUpdaterCheck : MonoBehaviour
 		// The response is split on newline and read by fixed index from HtmlPading: line 5 holds
 		// the server version, 6 and 7 the message arguments, 8 is logged and 9 must equal the
 		// marker string or nothing is shown. A shorter response throws here.
-		if(webData.Split(new char[]{"\n"[0]})[HtmlPading + 4] != "kelro_the_greatest_ever")
+		if(webData.Split(new char[]{'\n'})[HtmlPading + 4] != "kelro_the_greatest_ever")
 		{
 			UnityEngine.Debug.Log("File Not Found!!!");
 			UnityEngine.Object.Destroy(this);
 			yield break;
 		}
-		UnityEngine.Debug.Log(webData.Split(new char[]{"\n"[0]})[HtmlPading + 3]);
-		if(VersionGreaterThan(Game_Controller_Script.instance.getGameVersion(), webData.Split(new char[]{"\n"[0]})[HtmlPading + 0]))
+		UnityEngine.Debug.Log(webData.Split(new char[]{'\n'})[HtmlPading + 3]);
+		if(VersionGreaterThan(Game_Controller_Script.instance.getGameVersion(), webData.Split(new char[]{'\n'})[HtmlPading + 0]))
 		{
-			videoPlayer.instance.GameUpdateMessage(webData.Split(new char[]{"\n"[0]})[HtmlPading + 1], webData.Split(new char[]{"\n"[0]})[HtmlPading + 2]);
+			videoPlayer.instance.GameUpdateMessage(webData.Split(new char[]{'\n'})[HtmlPading + 1], webData.Split(new char[]{'\n'})[HtmlPading + 2]);
 			UnityEngine.Debug.Log("NEW VERSION");
 		}
 		UnityEngine.Object.Destroy(this);
@@ -60,7 +60,7 @@ public class AppUpdaterCheck : MonoBehaviour
 	private float GetFloatVersion(string versionNumber)
 	{
 		int i = 0;
-		string[] number = versionNumber.Split(new char[]{"."[0]});
+		string[] number = versionNumber.Split(new char[]{'.'});
 		string retVal = string.Empty;
 		{
 			for (i = 0; number.Length > i; i++)

@@ -402,8 +402,8 @@ public class Game_Controller_Script : MonoBehaviour
 				{
 						string allData = (string)(Post_Msg[i]);
 						
-						mesType = allData.Split("|"[0])[0];
-						mes = allData.Split("|"[0])[1];
+						mesType = allData.Split('|')[0];
+						mes = allData.Split('|')[1];
 
 						if(mesType == "t")
 						{
@@ -451,8 +451,8 @@ public class Game_Controller_Script : MonoBehaviour
 						{
 								string allData = (string)(Post_Msg[i]);
 								
-								mesType = allData.Split("|"[0])[0];
-								mes = allData.Split("|"[0])[1];
+								mesType = allData.Split('|')[0];
+								mes = allData.Split('|')[1];
 
 								if(mesType == "t")
 								{
@@ -472,8 +472,8 @@ public class Game_Controller_Script : MonoBehaviour
 						{
 								string allData = (string)(Post_Msg[i]);
 								
-								mesType = allData.Split("|"[0])[0];
-								mes = allData.Split("|"[0])[1];
+								mesType = allData.Split('|')[0];
+								mes = allData.Split('|')[1];
 
 								if(mesType == "f")
 								{
@@ -1166,7 +1166,7 @@ public class Game_Controller_Script : MonoBehaviour
 				{
 						string tempData = Decrypt(PlayerPrefs.GetString("Stats"));
 						
-						string[] splitData = tempData.Split("|"[0]);
+						string[] splitData = tempData.Split('|');
 						Total_Score = int.Parse(splitData[0]);
 						Total_Mileage = int.Parse(splitData[1]);
 						Total_Currency = int.Parse(splitData[2]);
@@ -1271,7 +1271,7 @@ public class Game_Controller_Script : MonoBehaviour
 				{
 						string tempData = Decrypt(PlayerPrefs.GetString("Store"));
 						
-						string[] splitData = tempData.Split("|"[0]);
+						string[] splitData = tempData.Split('|');
 						
 						int counter = 0, counter1 = 0, length = 0;
 						bool gameUpgraded = false;
@@ -1445,7 +1445,7 @@ public class Game_Controller_Script : MonoBehaviour
 						
 						string[] splitData = new string[length];
 						
-						string[] saveData_Array = tempData_S.Split("|"[0]);
+						string[] saveData_Array = tempData_S.Split('|');
 
 						for(i=counter; i<length; i++)
 						{
@@ -1467,7 +1467,7 @@ public class Game_Controller_Script : MonoBehaviour
 						
 						counter=0;
 						length = Ach_Script.AchUnlockArray_A.Length;
-						splitData = tempData_A.Split("|"[0]);
+						splitData = tempData_A.Split('|');
 						
 						for(i=counter; i<length; i++)
 						{
@@ -1479,7 +1479,7 @@ public class Game_Controller_Script : MonoBehaviour
 						
 						counter=0;
 						length = Ach_Script.AchUnlockArray_M.Length;
-						splitData = tempData_M.Split("|"[0]);
+						splitData = tempData_M.Split('|');
 						
 						for(i=counter; i<length; i++)
 						{
@@ -1490,7 +1490,7 @@ public class Game_Controller_Script : MonoBehaviour
 						}
 						
 						length = Ach_Script.AchElementsDestroyerTotalsArray.Length;
-						splitData = tempData_Stats.Split("|"[0]);
+						splitData = tempData_Stats.Split('|');
 						
 						for(i=0; i<length; i++)
 								Ach_Script.AchElementsDestroyerTotalsArray[i] = int.Parse(splitData[i]);
@@ -1513,7 +1513,7 @@ public class Game_Controller_Script : MonoBehaviour
 				{
 						string tempData = Decrypt(PlayerPrefs.GetString("ServerValues"));
 						
-						string[] splitData = tempData.Split("|"[0]);
+						string[] splitData = tempData.Split('|');
 						
 						HeartsTimerStartLimit = int.Parse(splitData[0]);
 						TimeReward = int.Parse(splitData[1]);
@@ -1567,15 +1567,15 @@ public class Game_Controller_Script : MonoBehaviour
 				else
 				{
 						webData = www.text.ToString();
-						if(webData.Split("\n"[0])[webData.Split("\n"[0]).Length-3]!="casey_the_greatest_ever")
+						if(webData.Split('\n')[webData.Split('\n').Length-3]!="casey_the_greatest_ever")
 								Debug.Log("File Not Found!!!");
 						else
 						{
-								HeartsTimerStartLimit = int.Parse(webData.Split("\n"[0])[num_of_unique_ids+1]);
+								HeartsTimerStartLimit = int.Parse(webData.Split('\n')[num_of_unique_ids+1]);
 
-								TimeReward = int.Parse(webData.Split("\n"[0])[num_of_unique_ids+3]);
+								TimeReward = int.Parse(webData.Split('\n')[num_of_unique_ids+3]);
 							
-								HeartsChargeTime = int.Parse(webData.Split("\n"[0])[num_of_unique_ids+5]);
+								HeartsChargeTime = int.Parse(webData.Split('\n')[num_of_unique_ids+5]);
 							
 								SaveServerValues();
 						}

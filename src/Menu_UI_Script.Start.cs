@@ -346,9 +346,8 @@ public partial class Menu_UI_Script : MonoBehaviour
         {
             var encryptedStore = PlayerPrefs.GetString("Store");
             var decryptedStore = Decrypt(encryptedStore);
-            // "|"[0] passes the single char '|' to Split. If the decrypted text has no '|',
-            // _array[0] is the whole string.
-            var _array = decryptedStore.Split("|"[0]);
+            // If the decrypted text has no '|', _array[0] is the whole string.
+            var _array = decryptedStore.Split('|');
             store_str = _array[0];
             Debug.Log(" More Hearts Added old= " + store_str + " new= " + cur_store);
             // Bonus hearts are granted only when the stored store string equals cur_store. The
