@@ -276,9 +276,8 @@ public class Controller_Script : MonoBehaviour
 			i = 0;
 			for (; i < head_start_B.Length; i++)
 			{
-				float temp_float = 10000f;
 				Vector3 temp_Vector3 = head_start_B[i].localPosition;
-				temp_Vector3.y = temp_float;
+				temp_Vector3.y = 10000f;
 				head_start_B[i].localPosition = temp_Vector3;
 			}
 			((Renderer)left_Button_T.GetComponent(typeof(Renderer))).enabled = false;
@@ -309,9 +308,8 @@ public class Controller_Script : MonoBehaviour
 		Character_A_wings.Play("idle");
 		if (BoostUnavailable == isTrue)
 		{
-			float temp_float_1 = 10000f;
 			Vector3 temp_Vector3_1 = HUD_Boost_T.localPosition;
-			temp_Vector3_1.y = temp_float_1;
+			temp_Vector3_1.y = 10000f;
 			HUD_Boost_T.localPosition = temp_Vector3_1;
 		}
 		if (InGame_Script.LoadedFromMenu)
@@ -361,9 +359,8 @@ public class Controller_Script : MonoBehaviour
 		{
 			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/EndlessLifebar_bg").GetComponent(typeof(Renderer))).enabled = false;
 			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_middlegroup/healthbar_middle").GetComponent(typeof(Renderer))).enabled = false;
-			float temp_float_2 = 1000f;
 			Vector3 temp_Vector3_2 = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_headmaingroup").transform.localPosition;
-			temp_Vector3_2.y = temp_float_2;
+			temp_Vector3_2.y = 1000f;
 			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_headmaingroup").transform.localPosition = temp_Vector3_2;
 			UnityEngine.Object.Destroy(CP_Anim_T.gameObject);
 		}
@@ -372,16 +369,14 @@ public class Controller_Script : MonoBehaviour
 			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/StoryLifebar_bg").GetComponent(typeof(Renderer))).enabled = false;
 			UnityEngine.Object.Destroy(Story_Healthbars.gameObject);
 			HUD_Crystal = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Crystal").transform;
-			int temp_int = 1000;
 			Vector3 temp_Vector3_3 = HUD_Crystal.localPosition;
-			temp_Vector3_3.y = temp_int;
+			temp_Vector3_3.y = 1000;
 			HUD_Crystal.localPosition = temp_Vector3_3;
 		}
 		blastPlane = Mesh_T.Find("boostblast").transform;
 		((Renderer)blastPlane.GetComponent(typeof(Renderer))).enabled = false;
-		int temp_int_1 = 1000;
 		Vector3 temp_Vector3_4 = Nito_Secondlife_Visual_T.localPosition;
-		temp_Vector3_4.y = temp_int_1;
+		temp_Vector3_4.y = 1000;
 		Nito_Secondlife_Visual_T.localPosition = temp_Vector3_4;
 		Second_Wind_Anim = HUD_SecondWind_T.Find("Second_Wind").GetComponent("Animation") as Animation;
 		SW_Activate_T = HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Activate");
@@ -765,9 +760,8 @@ public class Controller_Script : MonoBehaviour
 				else if (Missions_Script.FTB_Status > 2)
 				{
 					CurrentForwardSpeed = 0;
-					int temp_int = 1000;
 					Vector3 temp_Vector3_1 = Rot_T.FindChild("Ball_Mesh/Murphy_01").transform.localPosition;
-					temp_Vector3_1.y = temp_int;
+					temp_Vector3_1.y = 1000;
 					Rot_T.FindChild("Ball_Mesh/Murphy_01").transform.localPosition = temp_Vector3_1;
 					return;
 				}
@@ -896,26 +890,22 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	void SetShadow()
 	{
-		float temp_float = ContactPointY + 0.7f;
 		Vector3 temp_Vector3 = BlobShadowPlane_T.position;
-		temp_Vector3.y = temp_float;
+		temp_Vector3.y = ContactPointY + 0.7f;
 		BlobShadowPlane_T.position = temp_Vector3;
 		BlobShadowPlane_T.up = hitInfo.normal;
-		float temp_float_1 = Rot_T.localEulerAngles.y;
 		Vector3 temp_Vector3_1 = BlobShadowPlane_T.localEulerAngles;
-		temp_Vector3_1.y = temp_float_1;
+		temp_Vector3_1.y = Rot_T.localEulerAngles.y;
 		BlobShadowPlane_T.localEulerAngles = temp_Vector3_1;
 		BFC_T.position = Ball_T.position;
 		BFC_T.localEulerAngles = BlobShadowPlane_T.localEulerAngles;
 		BNC_T.position = Ball_T.position;
 		BNC_T.localEulerAngles = BlobShadowPlane_T.localEulerAngles;
-		float temp_float_2 = CurrentForwardSpeed + 7f;
 		Vector3 temp_Vector3_2 = BNC_C.size;
-		temp_Vector3_2.x = temp_float_2;
+		temp_Vector3_2.x = CurrentForwardSpeed + 7f;
 		BNC_C.size = temp_Vector3_2;
-		float temp_float_3 = BNC_C.size.x / 2f;
 		Vector3 temp_Vector3_3 = BNC_C.center;
-		temp_Vector3_3.x = temp_float_3;
+		temp_Vector3_3.x = BNC_C.size.x / 2f;
 		BNC_C.center = temp_Vector3_3;
 	}
 	/// <summary>
@@ -933,9 +923,8 @@ public class Controller_Script : MonoBehaviour
 		Current_Mileage = CurrentDistance / 12f;
 		Missions_Script.CM_Mileage = Current_Mileage;
 		CurrentAngle = CheckPoints_Main_Script_H.CurrentAngle;
-		float temp_float = -CurrentAngle;
 		Vector3 temp_Vector3 = Rot_T.localEulerAngles;
-		temp_Vector3.y = temp_float;
+		temp_Vector3.y = -CurrentAngle;
 		Rot_T.localEulerAngles = temp_Vector3;
 		CurrentDirection = CheckPoints_Main_Script_H.CurrentDir;
 		Vector3 Desired_Horinzontal_Pos;
@@ -986,26 +975,22 @@ public class Controller_Script : MonoBehaviour
 		}
 		if (!InAir)
 		{
-			float temp_float_1 = ContactPointY + 0.6f;
 			Vector3 temp_Vector3_1 = Ball_T.position;
-			temp_Vector3_1.y = temp_float_1;
+			temp_Vector3_1.y = ContactPointY + 0.6f;
 			Ball_T.position = temp_Vector3_1;
 		}
 		else
 		{
 			_this.SetCurrentHeight();
-			float temp_float_2 = CurrentHeight;
 			Vector3 temp_Vector3_2 = Ball_T.position;
-			temp_Vector3_2.y = temp_float_2;
+			temp_Vector3_2.y = CurrentHeight;
 			Ball_T.position = temp_Vector3_2;
 		}
-		float temp_float_3 = Desired_Horinzontal_Pos.x;
 		Vector3 temp_Vector3_3 = Ball_T.position;
-		temp_Vector3_3.x = temp_float_3;
+		temp_Vector3_3.x = Desired_Horinzontal_Pos.x;
 		Ball_T.position = temp_Vector3_3;
-		float temp_float_4 = Desired_Horinzontal_Pos.z;
 		Vector3 temp_Vector3_4 = Ball_T.position;
-		temp_Vector3_4.z = temp_float_4;
+		temp_Vector3_4.z = Desired_Horinzontal_Pos.z;
 		Ball_T.position = temp_Vector3_4;
 		// Fallback: any drop below y = -200 starts the pit fall even if the probes missed it.
 		if (Ball_T.position.y < -200f)
@@ -1071,13 +1056,11 @@ public class Controller_Script : MonoBehaviour
 			SecondLife_Status = 3;
 			Camera_Follow_Script.Death_Cam_Status = 2;
 			moveTime = Time.time;
-			int temp_int = -200;
 			Vector3 temp_Vector3 = HUD_Group_T.localPosition;
-			temp_Vector3.z = temp_int;
+			temp_Vector3.z = -200;
 			HUD_Group_T.localPosition = temp_Vector3;
-			int temp_int_1 = 205;
 			Vector3 temp_Vector3_1 = HUD_HealthBar.localPosition;
-			temp_Vector3_1.z = temp_int_1;
+			temp_Vector3_1.z = 205;
 			HUD_HealthBar.localPosition = temp_Vector3_1;
 			Character_A.Play("death");
 			Character_A["death"].speed = 5f;
@@ -1094,13 +1077,11 @@ public class Controller_Script : MonoBehaviour
 		{
 			Character_A["death"].speed = 1f;
 			Character_A.Play("death");
-			int temp_int_2 = -200;
 			Vector3 temp_Vector3_2 = HUD_Group_T.localPosition;
-			temp_Vector3_2.z = temp_int_2;
+			temp_Vector3_2.z = -200;
 			HUD_Group_T.localPosition = temp_Vector3_2;
-			int temp_int_3 = 205;
 			Vector3 temp_Vector3_3 = HUD_HealthBar.localPosition;
-			temp_Vector3_3.z = temp_int_3;
+			temp_Vector3_3.z = 205;
 			HUD_HealthBar.localPosition = temp_Vector3_3;
 		}
 		GlideFlag = false;
@@ -1128,9 +1109,8 @@ public class Controller_Script : MonoBehaviour
 				timeAfterDeath = Time.time;
 				Camera_Follow_Script.Death_Cam_Status = 1;
 				onceOnDeath = false;
-				int temp_int_4 = 300;
 				Vector3 temp_Vector3_4 = Mesh_T.Find("Death_laser").localPosition;
-				temp_Vector3_4.y = temp_int_4;
+				temp_Vector3_4.y = 300;
 				Mesh_T.Find("Death_laser").localPosition = temp_Vector3_4;
 				((Animation)Mesh_T.Find("armor_anim").transform.GetComponent(typeof(Animation))).Rewind("fall");
 				((Animation)Mesh_T.Find("armor_anim").transform.GetComponent(typeof(Animation))).Play("fall");
@@ -1145,9 +1125,8 @@ public class Controller_Script : MonoBehaviour
 					SecondLife_Status = 1;
 					Camera_Follow_Script.Death_Cam_Status = 2;
 					moveTime = Time.time;
-					int temp_int_5 = 5;
 					Vector3 temp_Vector3_5 = HUD_HealthBar.localPosition;
-					temp_Vector3_5.z = temp_int_5;
+					temp_Vector3_5.z = 5;
 					HUD_HealthBar.localPosition = temp_Vector3_5;
 					MonoBehaviour.print("set hud to 0");
 				}
@@ -1168,34 +1147,28 @@ public class Controller_Script : MonoBehaviour
 			if (onceOnStop && !(Time.time - timeAfterStop <= 1.5f))
 			{
 				((Renderer)Mesh_T.Find("Death_laser/Death_laser_child").GetComponent(typeof(Renderer))).enabled = true;
-				int temp_int_6 = -1;
 				Vector3 temp_Vector3_6 = Mesh_T.Find("armor_anim").transform.localPosition;
-				temp_Vector3_6.y = temp_int_6;
+				temp_Vector3_6.y = -1;
 				Mesh_T.Find("armor_anim").transform.localPosition = temp_Vector3_6;
-				int temp_int_7 = 1000;
 				Vector3 temp_Vector3_7 = Mesh_T.Find("Murphy_01").transform.localPosition;
-				temp_Vector3_7.y = temp_int_7;
+				temp_Vector3_7.y = 1000;
 				Mesh_T.Find("Murphy_01").transform.localPosition = temp_Vector3_7;
-				int temp_int_8 = 1000;
 				Vector3 temp_Vector3_8 = Mesh_T.Find("wings_anim").transform.localPosition;
-				temp_Vector3_8.y = temp_int_8;
+				temp_Vector3_8.y = 1000;
 				Mesh_T.Find("wings_anim").transform.localPosition = temp_Vector3_8;
 				GlideFlag = false;
 				onceOnStop = false;
 			}
 			else if (!onceOnStop && !(Time.time - timeAfterStop >= 3))
 			{
-				float temp_float = Mathf.Lerp(Mesh_T.Find("Death_laser").localScale.y, 10f, Time.fixedDeltaTime * laser_speed);
 				Vector3 temp_Vector3_9 = Mesh_T.Find("Death_laser").localScale;
-				temp_Vector3_9.y = temp_float;
+				temp_Vector3_9.y = Mathf.Lerp(Mesh_T.Find("Death_laser").localScale.y, 10f, Time.fixedDeltaTime * laser_speed);
 				Mesh_T.Find("Death_laser").localScale = temp_Vector3_9;
-				float temp_float_1 = Mathf.Lerp(Mesh_T.Find("Death_laser").localScale.x, 10f, Time.fixedDeltaTime * laser_speed);
 				Vector3 temp_Vector3_10 = Mesh_T.Find("Death_laser").localScale;
-				temp_Vector3_10.x = temp_float_1;
+				temp_Vector3_10.x = Mathf.Lerp(Mesh_T.Find("Death_laser").localScale.x, 10f, Time.fixedDeltaTime * laser_speed);
 				Mesh_T.Find("Death_laser").localScale = temp_Vector3_10;
-				float temp_float_2 = Mathf.Lerp(Mesh_T.Find("Death_laser").localPosition.y, 300f, Time.fixedDeltaTime * laser_speed * (Time.time - timeAfterStop) * 0.5f);
 				Vector3 temp_Vector3_11 = Mesh_T.Find("Death_laser").localPosition;
-				temp_Vector3_11.y = temp_float_2;
+				temp_Vector3_11.y = Mathf.Lerp(Mesh_T.Find("Death_laser").localPosition.y, 300f, Time.fixedDeltaTime * laser_speed * (Time.time - timeAfterStop) * 0.5f);
 				Mesh_T.Find("Death_laser").localPosition = temp_Vector3_11;
 			}
 			return true;
@@ -1218,13 +1191,11 @@ public class Controller_Script : MonoBehaviour
 		else
 		{
 			CurrentHeight -= 40f * Time.fixedDeltaTime;
-			int temp_int = -200;
 			Vector3 temp_Vector3 = HUD_Group_T.localPosition;
-			temp_Vector3.z = temp_int;
+			temp_Vector3.z = -200;
 			HUD_Group_T.localPosition = temp_Vector3;
-			int temp_int_1 = 205;
 			Vector3 temp_Vector3_1 = HUD_HealthBar.localPosition;
-			temp_Vector3_1.z = temp_int_1;
+			temp_Vector3_1.z = 205;
 			HUD_HealthBar.localPosition = temp_Vector3_1;
 		}
 		// Landing clears the air, jump and glide flags together. FixedUpdate uses the next
@@ -1421,9 +1392,8 @@ public class Controller_Script : MonoBehaviour
 					Game_Controller_Script_H.SaveData();
 				}
 				((Renderer)left_Button_T.GetComponent(typeof(Renderer))).enabled = false;
-				int temp_int = 0;
 				Vector3 temp_Vector3 = Nito_Secondlife_Visual_T.localPosition;
-				temp_Vector3.y = temp_int;
+				temp_Vector3.y = 0;
 				Nito_Secondlife_Visual_T.localPosition = temp_Vector3;
 				SL_tick = Time.time;
 			}
@@ -1455,19 +1425,16 @@ public class Controller_Script : MonoBehaviour
 					{
 						MonoBehaviour.print("Head start " + j);
 						((Renderer)head_start_B[0].GetComponent(typeof(Renderer))).enabled = false;
-						int temp_int_1 = 1000;
 						Vector3 temp_Vector3_1 = head_start_B[0].localPosition;
-						temp_Vector3_1.x = temp_int_1;
+						temp_Vector3_1.x = 1000;
 						head_start_B[0].localPosition = temp_Vector3_1;
 						((Renderer)head_start_B[1].GetComponent(typeof(Renderer))).enabled = false;
-						int temp_int_2 = 1000;
 						Vector3 temp_Vector3_2 = head_start_B[1].localPosition;
-						temp_Vector3_2.x = temp_int_2;
+						temp_Vector3_2.x = 1000;
 						head_start_B[1].localPosition = temp_Vector3_2;
 						((Renderer)head_start_B[2].GetComponent(typeof(Renderer))).enabled = false;
-						int temp_int_3 = 1000;
 						Vector3 temp_Vector3_3 = head_start_B[2].localPosition;
-						temp_Vector3_3.x = temp_int_3;
+						temp_Vector3_3.x = 1000;
 						head_start_B[2].localPosition = temp_Vector3_3;
 						Game_Controller_Script.OTUI[j] -= 1;
 						if (InGame_Script.LoadedFromMenu)
@@ -1585,9 +1552,8 @@ public class Controller_Script : MonoBehaviour
 		Vector2 temp_Vector2 = Input_Mat.mainTextureOffset;
 		temp_Vector2.x = frameOffsetX;
 		Input_Mat.mainTextureOffset = temp_Vector2;
-		float temp_float = 1 - frameOffsetY;
 		Vector2 temp_Vector2_1 = Input_Mat.mainTextureOffset;
-		temp_Vector2_1.y = temp_float;
+		temp_Vector2_1.y = 1 - frameOffsetY;
 		Input_Mat.mainTextureOffset = temp_Vector2_1;
 	}
 	/// <summary>
@@ -1647,9 +1613,8 @@ public class Controller_Script : MonoBehaviour
 			DashFlag = true;
 			streak_count = level3_streak_count;
 			Camera_Follow_Script_H.WantedOrthoSize = 100f;
-			float temp_float = 100f;
 			Vector3 temp_Vector3 = HUD_Boost_Rotor_T.localPosition;
-			temp_Vector3.y = temp_float;
+			temp_Vector3.y = 100f;
 			HUD_Boost_Rotor_T.localPosition = temp_Vector3;
 			Energy_Main_Script.CurrentEnergy = 100;
 		}
@@ -1771,9 +1736,8 @@ public class Controller_Script : MonoBehaviour
 					boost_level = 1;
 					boost_jump_speed = 2;
 					boost_increment = 125;
-					float temp_float_1 = 0;
 					Vector3 temp_Vector3_1 = HUD_Boost_Rotor_T.localPosition;
-					temp_Vector3_1.y = temp_float_1;
+					temp_Vector3_1.y = 0;
 					HUD_Boost_Rotor_T.localPosition = temp_Vector3_1;
 					boost = true;
 					HBT.text = "1x";
@@ -1796,9 +1760,8 @@ public class Controller_Script : MonoBehaviour
 				DashFlag = false;
 				boost_increment = 0;
 				HUD_Boost_Visual_R.enabled = false;
-				float temp_float_2 = 100f;
 				Vector3 temp_Vector3_2 = HUD_Boost_Rotor_T.localPosition;
-				temp_Vector3_2.y = temp_float_2;
+				temp_Vector3_2.y = 100f;
 				HUD_Boost_Rotor_T.localPosition = temp_Vector3_2;
 				Wanted_HBRT_Rot = 0;
 				boost_level = 0;
@@ -1935,15 +1898,13 @@ public class Controller_Script : MonoBehaviour
 			_this.SetFrameInSpriteSheet_X(3, 5, jump_frame, jump_sprite_mat);
 			jump_frame++;
 		}
-		float temp_float = Mathf.Lerp(jump_sprite_G.localPosition.z, jump_location - CurrentForwardSpeed, CurrentForwardSpeed * 0.01f);
 		Vector3 temp_Vector3 = jump_sprite_G.localPosition;
-		temp_Vector3.z = temp_float;
+		temp_Vector3.z = Mathf.Lerp(jump_sprite_G.localPosition.z, jump_location - CurrentForwardSpeed, CurrentForwardSpeed * 0.01f);
 		jump_sprite_G.localPosition = temp_Vector3;
 		if (jump_frame > 15)
 		{
-			float temp_float_1 = jump_location;
 			Vector3 temp_Vector3_1 = jump_sprite_G.localPosition;
-			temp_Vector3_1.z = temp_float_1;
+			temp_Vector3_1.z = jump_location;
 			jump_sprite_G.localPosition = temp_Vector3_1;
 			jump_frame = 1;
 			jump_sprite_rend.enabled = false;
@@ -1958,9 +1919,8 @@ public class Controller_Script : MonoBehaviour
 		Fireworks_PS.enableEmission = true;
 		Fireworks_PS.Play();
 		Fireworks_PS.playbackSpeed = 1.5f;
-		float temp_float = CP_Anim_T.position.x + 3000;
 		Vector3 temp_Vector3 = CP_Anim_T.position;
-		temp_Vector3.x = temp_float;
+		temp_Vector3.x = CP_Anim_T.position.x + 3000;
 		CP_Anim_T.position = temp_Vector3;
 		Gate_A.Play("idle");
 		CP_Anim_Playing = false;
@@ -1979,9 +1939,8 @@ public class Controller_Script : MonoBehaviour
 			for (; m < head_start_B.Length; m++)
 			{
 				((Renderer)head_start_B[m].GetComponent(typeof(Renderer))).enabled = false;
-				int temp_int = 1000;
 				Vector3 temp_Vector3_1 = head_start_B[m].localPosition;
-				temp_Vector3_1.x = temp_int;
+				temp_Vector3_1.x = 1000;
 				head_start_B[m].localPosition = temp_Vector3_1;
 			}
 		}
@@ -2007,13 +1966,11 @@ public class Controller_Script : MonoBehaviour
 				ControlsDisabled = false;
 				Fireworks_PS.enableEmission = false;
 				Energy_Main_Script.CurrentEnergy = 100;
-				int temp_int = 0;
 				Vector3 temp_Vector3 = HUD_Group_T.localPosition;
-				temp_Vector3.z = temp_int;
+				temp_Vector3.z = 0;
 				HUD_Group_T.localPosition = temp_Vector3;
-				int temp_int_1 = 5;
 				Vector3 temp_Vector3_1 = HUD_HealthBar.localPosition;
-				temp_Vector3_1.z = temp_int_1;
+				temp_Vector3_1.z = 5;
 				HUD_HealthBar.localPosition = temp_Vector3_1;
 				if (Second_Wind_Status == 1000)
 				{
@@ -2033,9 +1990,8 @@ public class Controller_Script : MonoBehaviour
 		if (!(Time.time - SL_tick < 30f) && !SL_Activated)
 		{
 			Energy_Main_Script.Lives = 1;
-			int temp_int = 1000;
 			Vector3 temp_Vector3 = Nito_Secondlife_Visual_T.localPosition;
-			temp_Vector3.y = temp_int;
+			temp_Vector3.y = 1000;
 			Nito_Secondlife_Visual_T.localPosition = temp_Vector3;
 			SL_OTUI_Time = Time.time;
 			if (Game_Controller_Script.OTUI[3] > 0)
@@ -2045,9 +2001,8 @@ public class Controller_Script : MonoBehaviour
 		}
 		else
 		{
-			float temp_float = Nito_Secondlife_Visual_T.localEulerAngles.y + Time.fixedDeltaTime * 180;
 			Vector3 temp_Vector3_1 = Nito_Secondlife_Visual_T.localEulerAngles;
-			temp_Vector3_1.y = temp_float;
+			temp_Vector3_1.y = Nito_Secondlife_Visual_T.localEulerAngles.y + Time.fixedDeltaTime * 180;
 			Nito_Secondlife_Visual_T.localEulerAngles = temp_Vector3_1;
 		}
 	}
@@ -2063,9 +2018,8 @@ public class Controller_Script : MonoBehaviour
 			else
 			{
 				((Renderer)head_start_B[j].GetComponent(typeof(Renderer))).enabled = false;
-				int temp_int = 1000;
 				Vector3 temp_Vector3 = head_start_B[j].localPosition;
-				temp_Vector3.x = temp_int;
+				temp_Vector3.x = 1000;
 				head_start_B[j].localPosition = temp_Vector3;
 			}
 		}
@@ -2126,17 +2080,14 @@ public class Controller_Script : MonoBehaviour
 			Transform Death_laser_T = Mesh_T.Find("Death_laser");
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * Speed;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-			float temp_float = Mathf.Lerp(15f, 3f, Curr_Lerp_Val);
 			Vector3 temp_Vector3 = Death_laser_T.localScale;
-			temp_Vector3.y = temp_float;
+			temp_Vector3.y = Mathf.Lerp(15f, 3f, Curr_Lerp_Val);
 			Death_laser_T.localScale = temp_Vector3;
-			float temp_float_1 = Death_laser_T.localScale.y;
 			Vector3 temp_Vector3_1 = Death_laser_T.localScale;
-			temp_Vector3_1.x = temp_float_1;
+			temp_Vector3_1.x = Death_laser_T.localScale.y;
 			Death_laser_T.localScale = temp_Vector3_1;
-			float temp_float_2 = Mathf.Lerp(Death_laser_T.localPosition.y, 4f, Curr_Lerp_Val);
 			Vector3 temp_Vector3_2 = Death_laser_T.localPosition;
-			temp_Vector3_2.y = temp_float_2;
+			temp_Vector3_2.y = Mathf.Lerp(Death_laser_T.localPosition.y, 4f, Curr_Lerp_Val);
 			Death_laser_T.localPosition = temp_Vector3_2;
 			if (!(Curr_Lerp_ISin_Val <= 1.54f))
 			{
@@ -2156,24 +2107,20 @@ public class Controller_Script : MonoBehaviour
 				// This value is overwritten in state 5 before it is read.
 				moveTime = God_StartTime;
 				Curr_Lerp_ISin_Val = 0;
-				float temp_float = -1f;
 				Vector3 temp_Vector3 = Mesh_T.Find("armor_anim").localPosition;
-				temp_Vector3.y = temp_float;
+				temp_Vector3.y = -1f;
 				Mesh_T.Find("armor_anim").localPosition = temp_Vector3;
 			}
 			else
 			{
-				float temp_float_1 = -1f;
 				Vector3 temp_Vector3_1 = Mesh_T.Find("Murphy_01").localPosition;
-				temp_Vector3_1.y = temp_float_1;
+				temp_Vector3_1.y = -1f;
 				Mesh_T.Find("Murphy_01").localPosition = temp_Vector3_1;
-				int temp_int = 1000;
 				Vector3 temp_Vector3_2 = Mesh_T.Find("armor_anim").localPosition;
-				temp_Vector3_2.y = temp_int;
+				temp_Vector3_2.y = 1000;
 				Mesh_T.Find("armor_anim").localPosition = temp_Vector3_2;
-				float temp_float_2 = 0.8f;
 				Vector3 temp_Vector3_3 = Mesh_T.Find("wings_anim").localPosition;
-				temp_Vector3_3.y = temp_float_2;
+				temp_Vector3_3.y = 0.8f;
 				Mesh_T.Find("wings_anim").localPosition = temp_Vector3_3;
 				Character_A.CrossFade("run", 0.5f);
 				SecondLife_Status = 4;
@@ -2196,18 +2143,15 @@ public class Controller_Script : MonoBehaviour
 			Energy_Main_Script.Lives = 1;
 			onceOnDeath = true;
 			onceOnStop = true;
-			int temp_int = 0;
 			Vector3 temp_Vector3 = HUD_Group_T.localPosition;
-			temp_Vector3.z = temp_int;
+			temp_Vector3.z = 0;
 			HUD_Group_T.localPosition = temp_Vector3;
-			int temp_int_1 = 5;
 			Vector3 temp_Vector3_1 = HUD_HealthBar.localPosition;
-			temp_Vector3_1.z = temp_int_1;
+			temp_Vector3_1.z = 5;
 			HUD_HealthBar.localPosition = temp_Vector3_1;
 			ControlsDisabled = false;
-			float temp_float = 1000f;
 			Vector3 temp_Vector3_2 = Nito_Secondlife_Visual_T.localPosition;
-			temp_Vector3_2.y = temp_float;
+			temp_Vector3_2.y = 1000f;
 			Nito_Secondlife_Visual_T.localPosition = temp_Vector3_2;
 			// The 40 s wait in state 10 counts from here only for an extra-life revive. A
 			// second-wind revive keeps the time set elsewhere.
@@ -2237,9 +2181,8 @@ public class Controller_Script : MonoBehaviour
 			moveTime = Time.time;
 			nito_y = Ball_T.position.y;
 			InGame_Script.PitFallingStart = false;
-			int temp_int = 1000;
 			Vector3 temp_Vector3 = Mesh_T.Find("Murphy_01").localPosition;
-			temp_Vector3.y = temp_int;
+			temp_Vector3.y = 1000;
 			Mesh_T.Find("Murphy_01").localPosition = temp_Vector3;
 		}
 		else if (SecondLife_Status == 6)
@@ -2248,9 +2191,8 @@ public class Controller_Script : MonoBehaviour
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * Speed;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
 			Energy_Main_Script.CurrentEnergy = 100;
-			float temp_float = Mathf.Lerp(nito_y, 10f, Curr_Lerp_Val);
 			Vector3 temp_Vector3 = transform.position;
-			temp_Vector3.y = temp_float;
+			temp_Vector3.y = Mathf.Lerp(nito_y, 10f, Curr_Lerp_Val);
 			transform.position = temp_Vector3;
 			if (!(Curr_Lerp_ISin_Val <= 1.54f))
 			{
@@ -2272,9 +2214,8 @@ public class Controller_Script : MonoBehaviour
 				Curr_Lerp_ISin_Val = (Time.time - moveTime) * Speed;
 				Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
 				Energy_Main_Script.CurrentEnergy = 100;
-				float temp_float = Mathf.Lerp(nito_y, ContactPointY, Curr_Lerp_Val);
 				Vector3 temp_Vector3 = transform.position;
-				temp_Vector3.y = temp_float;
+				temp_Vector3.y = Mathf.Lerp(nito_y, ContactPointY, Curr_Lerp_Val);
 				transform.position = temp_Vector3;
 				if (!(Curr_Lerp_ISin_Val <= 1.54f))
 				{
@@ -2282,9 +2223,8 @@ public class Controller_Script : MonoBehaviour
 					moveTime = Time.time;
 					((Renderer)Mesh_T.Find("Death_laser/Death_laser_child").GetComponent(typeof(Renderer))).enabled = true;
 					Mesh_T.Find("Death_laser").localScale = new Vector3(15, 15, 0);
-					int temp_int = 300;
 					Vector3 temp_Vector3_1 = Mesh_T.Find("Death_laser").localPosition;
-					temp_Vector3_1.y = temp_int;
+					temp_Vector3_1.y = 300;
 					Mesh_T.Find("Death_laser").localPosition = temp_Vector3_1;
 					streak_count = 0;
 					run_increment = 0;
@@ -2311,37 +2251,30 @@ public class Controller_Script : MonoBehaviour
 			Transform Death_laser_T = Mesh_T.Find("Death_laser");
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * Speed;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-			float temp_float = Mathf.Lerp(15f, 3f, Curr_Lerp_Val);
 			Vector3 temp_Vector3 = Death_laser_T.localScale;
-			temp_Vector3.y = temp_float;
+			temp_Vector3.y = Mathf.Lerp(15f, 3f, Curr_Lerp_Val);
 			Death_laser_T.localScale = temp_Vector3;
-			float temp_float_1 = Death_laser_T.localScale.y;
 			Vector3 temp_Vector3_1 = Death_laser_T.localScale;
-			temp_Vector3_1.x = temp_float_1;
+			temp_Vector3_1.x = Death_laser_T.localScale.y;
 			Death_laser_T.localScale = temp_Vector3_1;
-			float temp_float_2 = Mathf.Lerp(Death_laser_T.localPosition.y, 4f, Curr_Lerp_Val);
 			Vector3 temp_Vector3_2 = Death_laser_T.localPosition;
-			temp_Vector3_2.y = temp_float_2;
+			temp_Vector3_2.y = Mathf.Lerp(Death_laser_T.localPosition.y, 4f, Curr_Lerp_Val);
 			Death_laser_T.localPosition = temp_Vector3_2;
 			if (!(Curr_Lerp_ISin_Val <= 1.54f))
 			{
-				float temp_float_3 = ContactPointY;
 				Vector3 temp_Vector3_3 = transform.position;
-				temp_Vector3_3.y = temp_float_3;
+				temp_Vector3_3.y = ContactPointY;
 				transform.position = temp_Vector3_3;
-				float temp_float_4 = -1f;
 				Vector3 temp_Vector3_4 = Mesh_T.Find("Murphy_01").localPosition;
-				temp_Vector3_4.y = temp_float_4;
+				temp_Vector3_4.y = -1f;
 				Mesh_T.Find("Murphy_01").localPosition = temp_Vector3_4;
-				int temp_int = 1000;
 				Vector3 temp_Vector3_5 = Mesh_T.Find("armor_anim").localPosition;
-				temp_Vector3_5.y = temp_int;
+				temp_Vector3_5.y = 1000;
 				Mesh_T.Find("armor_anim").localPosition = temp_Vector3_5;
 				Death_laser_T.localScale = new Vector3(5, 6, 0);
 				((Renderer)Mesh_T.Find("Death_laser/Death_laser_child").GetComponent(typeof(Renderer))).enabled = false;
-				int temp_int_1 = 10;
 				Vector3 temp_Vector3_6 = Death_laser_T.localPosition;
-				temp_Vector3_6.y = temp_int_1;
+				temp_Vector3_6.y = 10;
 				Death_laser_T.localPosition = temp_Vector3_6;
 				SecondLife_Status = 9;
 				Character_A.CrossFade("energy_full", 0.5f);
@@ -2411,21 +2344,17 @@ public class Controller_Script : MonoBehaviour
 		int j = 0;
 		if (Second_Wind_Status == 1)
 		{
-			float temp_float = 0;
 			Vector3 temp_Vector3 = Second_Wind_Anim.transform.localPosition;
-			temp_Vector3.x = temp_float;
+			temp_Vector3.x = 0;
 			Second_Wind_Anim.transform.localPosition = temp_Vector3;
-			int temp_int = 0;
 			Vector3 temp_Vector3_1 = HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition;
-			temp_Vector3_1.y = temp_int;
+			temp_Vector3_1.y = 0;
 			HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition = temp_Vector3_1;
-			float temp_float_1 = 1000f;
 			Vector3 temp_Vector3_2 = HUD_SecondWind_T.Find("SW_Saved_Group").localPosition;
-			temp_Vector3_2.y = temp_float_1;
+			temp_Vector3_2.y = 1000f;
 			HUD_SecondWind_T.Find("SW_Saved_Group").localPosition = temp_Vector3_2;
-			float temp_float_2 = 1f;
 			Vector3 temp_Vector3_3 = SW_Bar_Group_T.localScale;
-			temp_Vector3_3.x = temp_float_2;
+			temp_Vector3_3.x = 1f;
 			SW_Bar_Group_T.localScale = temp_Vector3_3;
 			Second_Wind_Anim.Rewind("destroy");
 			Second_Wind_Anim.Play("idle");
@@ -2478,9 +2407,8 @@ public class Controller_Script : MonoBehaviour
 					}
 				}
 				Second_Wind_Showing = true;
-				int temp_int_1 = 0;
 				Vector3 temp_Vector3_4 = HUD_SecondWind_T.localPosition;
-				temp_Vector3_4.y = temp_int_1;
+				temp_Vector3_4.y = 0;
 				HUD_SecondWind_T.localPosition = temp_Vector3_4;
 				Second_Wind_Time = Time.time;
 				Second_Wind_Status = 2;
@@ -2494,16 +2422,14 @@ public class Controller_Script : MonoBehaviour
 		else if (Second_Wind_Status == 2)
 		{
 			// The bar shrinks from full to empty over 4.5 s; at 2.25 s it is half.
-			float temp_float_3 = 1f - (Time.time - Second_Wind_Time) / Second_Wind_Bar_Total_Time;
 			Vector3 temp_Vector3_5 = SW_Bar_Group_T.localScale;
-			temp_Vector3_5.x = temp_float_3;
+			temp_Vector3_5.x = 1f - (Time.time - Second_Wind_Time) / Second_Wind_Bar_Total_Time;
 			SW_Bar_Group_T.localScale = temp_Vector3_5;
 			if (!(Time.time - Second_Wind_Time <= Second_Wind_Bar_Total_Time))
 			{
 				Second_Wind_Showing = false;
-				int temp_int_2 = -500;
 				Vector3 temp_Vector3_6 = HUD_SecondWind_T.localPosition;
-				temp_Vector3_6.y = temp_int_2;
+				temp_Vector3_6.y = -500;
 				HUD_SecondWind_T.localPosition = temp_Vector3_6;
 				Current_Hearts_Script.DestroyIt = true;
 				Second_Wind_Status = 1000;
@@ -2518,13 +2444,11 @@ public class Controller_Script : MonoBehaviour
 			Second_Wind_Used++;
 			SW_Mat_Counter = 0;
 			Second_Wind_Time = Time.time;
-			float temp_float_4 = 1000f;
 			Vector3 temp_Vector3_7 = HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition;
-			temp_Vector3_7.y = temp_float_4;
+			temp_Vector3_7.y = 1000f;
 			HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition = temp_Vector3_7;
-			int temp_int_3 = 0;
 			Vector3 temp_Vector3_8 = HUD_SecondWind_T.Find("SW_Saved_Group").localPosition;
-			temp_Vector3_8.y = temp_int_3;
+			temp_Vector3_8.y = 0;
 			HUD_SecondWind_T.Find("SW_Saved_Group").localPosition = temp_Vector3_8;
 			Game_Controller_Script.HeartsUpdate = Game_Controller_Script.HeartsUpdate - Req_Heart_Price;
 			// The heart balance is clamped so it never goes below zero.
@@ -2551,9 +2475,8 @@ public class Controller_Script : MonoBehaviour
 		{
 			if (Second_Wind_Anim.IsPlaying("afterdestroy"))
 			{
-				float temp_float_5 = 1000f;
 				Vector3 temp_Vector3_9 = Second_Wind_Anim.transform.localPosition;
-				temp_Vector3_9.x = temp_float_5;
+				temp_Vector3_9.x = 1000f;
 				Second_Wind_Anim.transform.localPosition = temp_Vector3_9;
 				Second_Wind_Time = Time.time;
 				Second_Wind_Status = 13;
@@ -2564,9 +2487,8 @@ public class Controller_Script : MonoBehaviour
 			if (!(Time.time - Second_Wind_Time <= 1.5f))
 			{
 				Second_Wind_Showing = false;
-				int temp_int_4 = -500;
 				Vector3 temp_Vector3_10 = HUD_SecondWind_T.localPosition;
-				temp_Vector3_10.y = temp_int_4;
+				temp_Vector3_10.y = -500;
 				HUD_SecondWind_T.localPosition = temp_Vector3_10;
 				Second_Wind_Status = 1000;
 			}
@@ -2574,9 +2496,8 @@ public class Controller_Script : MonoBehaviour
 		else if (Second_Wind_Status == 100)
 		{
 			Second_Wind_Showing = false;
-			int temp_int_5 = -500;
 			Vector3 temp_Vector3_11 = HUD_SecondWind_T.localPosition;
-			temp_Vector3_11.y = temp_int_5;
+			temp_Vector3_11.y = -500;
 			HUD_SecondWind_T.localPosition = temp_Vector3_11;
 			Current_Hearts_Script.DestroyIt = true;
 			Second_Wind_Status = 1000;
