@@ -206,7 +206,6 @@ public class Controller_Script : MonoBehaviour
 	public virtual void Start()
 	{
 		bool isTrue = true;
-		Controller_Script _this = this;
 		InAir = false;
 		ControlsDisabled = false;
 		BoostNotUsed = true;
@@ -351,7 +350,7 @@ public class Controller_Script : MonoBehaviour
 			level2_streak_count = 6 + level1_streak_count;
 			level3_streak_count = 6 + level2_streak_count;
 		}
-		_this.SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
+		SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
 		Story_Healthbars = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_story_middlegroup").transform;
 		// Story mode destroys the checkpoint gate object. play_CP_anim is only called outside
 		// story mode.
@@ -400,7 +399,6 @@ public class Controller_Script : MonoBehaviour
 	public virtual void Update()
 	{
 		bool isTrue = true;
-		Controller_Script _this = this;
 		Collection_Update();
 		if (InGame_Script.GamePaused == isTrue)
 		{
@@ -430,7 +428,7 @@ public class Controller_Script : MonoBehaviour
 				(GameObject.Find("Debug_Info").GetComponent(typeof(GUIText)) as GUIText).enabled = true;
 			}
 		}
-		_this.Get_Clicks();
+		Get_Clicks();
 		if (InGame_Script.Tut_Mode == isTrue && Tut_Script.Tut_Stage == 15)
 		{
 			Tut_Script.BoostOn = DashFlag;
@@ -667,14 +665,13 @@ public class Controller_Script : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		bool isTrue = true;
-		Controller_Script _this = this;
 		if (InGame_Script.GamePaused == isTrue)
 		{
 			return;
 		}
 		if (play_land)
 		{
-			_this.play_sprite();
+			play_sprite();
 		}
 		if (God_OnTime != -1)
 		{
@@ -682,19 +679,19 @@ public class Controller_Script : MonoBehaviour
 		}
 		if (!InGame_Script.Story_Mode)
 		{
-			_this.play_CP_anim();
+			play_CP_anim();
 			// Lives above 1 means an extra life is held, which Second_life_update times out.
 			if (Second_Wind_Status > 0)
 			{
-				_this.Second_Wind_Shashka();
+				Second_Wind_Shashka();
 			}
 			if (Energy_Main_Script.Lives > 1)
 			{
-				_this.Second_life_update();
+				Second_life_update();
 			}
 			if (SecondLife_Status > 0)
 			{
-				_this.second_life_shashka();
+				second_life_shashka();
 				// Any revive state other than the 10 cooldown takes over the whole step.
 				if (SecondLife_Status != 10)
 				{
@@ -748,7 +745,7 @@ public class Controller_Script : MonoBehaviour
 		temp_Vector3.z = temp;
 		HUD_Boost_Rotor_T.localEulerAngles = temp_Vector3;
 		// Story endings can override the speed just set.
-		_this.SetForwardSpeed();
+		SetForwardSpeed();
 		if (InGame_Script.Story_Mode && Missions_Script.FTB_Status > 0)
 		{
 			if (Missions_Script_H.CheckPostEndingType())
@@ -775,7 +772,7 @@ public class Controller_Script : MonoBehaviour
 			}
 		}
 		SetTransform();
-		_this.SetShadow();
+		SetShadow();
 		if (ControlsDisabled == isTrue)
 		{
 			return;
@@ -916,8 +913,7 @@ public class Controller_Script : MonoBehaviour
 	public virtual void SetTransform()
 	{
 		bool isTrue = true;
-		Controller_Script _this = this;
-		float Wanted_LR_Movement = _this.GetLeftRight_Input();
+		float Wanted_LR_Movement = GetLeftRight_Input();
 		CurrentDistanceOnPath = CheckPoints_Main_Script_H.SetNextMidPointandRotation(CurrentDistanceOnPath, CurrentForwardSpeed);
 		CurrentDistance = CurrentDistanceOnPath + PatchesRandomizer.PreviousTotalDistance;
 		Current_Mileage = CurrentDistance / 12f;
@@ -928,7 +924,7 @@ public class Controller_Script : MonoBehaviour
 		Rot_T.localEulerAngles = temp_Vector3;
 		CurrentDirection = CheckPoints_Main_Script_H.CurrentDir;
 		Vector3 Desired_Horinzontal_Pos;
-		Desired_Horinzontal_Pos = _this.Calculate_Horizontal_Pos(Wanted_LR_Movement);
+		Desired_Horinzontal_Pos = Calculate_Horizontal_Pos(Wanted_LR_Movement);
 		bool hit = false;
 		// Casts from 20 above to 100 below the target point against layer mask 512, which is layer
 		// 9 only.
@@ -960,7 +956,7 @@ public class Controller_Script : MonoBehaviour
 					// A walk-off with no jump becomes a pit fall only if a second probe 5 units
 					// along z also misses. The probe is shifted the way the player is steering.
 					// This probe overwrites hitInfo.
-					if (_this.ReConfirmPitFalling(Desired_Horinzontal_Pos, Wanted_LR_Movement) == isTrue)
+					if (ReConfirmPitFalling(Desired_Horinzontal_Pos, Wanted_LR_Movement) == isTrue)
 					{
 						if (!InGame_Script.PitFallingStart)
 						{
@@ -981,7 +977,7 @@ public class Controller_Script : MonoBehaviour
 		}
 		else
 		{
-			_this.SetCurrentHeight();
+			SetCurrentHeight();
 			Vector3 temp_Vector3_2 = Ball_T.position;
 			temp_Vector3_2.y = CurrentHeight;
 			Ball_T.position = temp_Vector3_2;
@@ -1181,8 +1177,7 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	void SetCurrentHeight()
 	{
-		Controller_Script _this = this;
-		CurrentUpwardVelocity -= Time.fixedDeltaTime * _this.GetAccel();
+		CurrentUpwardVelocity -= Time.fixedDeltaTime * GetAccel();
 		CurrentUpwardVelocity = Mathf.Clamp(CurrentUpwardVelocity, -Jump_Push, Jump_Push);
 		if (!InGame_Script.PitFallingStart)
 		{
@@ -1319,9 +1314,8 @@ public class Controller_Script : MonoBehaviour
 	Vector3 Calculate_Horizontal_Pos(float LR_M)
 	{
 		bool isTrue = true;
-		Controller_Script _this = this;
 		Vector2 Dir_Horizontal;
-		Dir_Horizontal = _this.RotateY0Vector2(new Vector2(CurrentDirection.x, CurrentDirection.z), 90f);
+		Dir_Horizontal = RotateY0Vector2(new Vector2(CurrentDirection.x, CurrentDirection.z), 90f);
 		Dir_Horizontal.Normalize();
 		// The offset eases toward 40 per unit of input, at a rate scaled by forward speed, so
 		// steering stops when the ball stops. It is clamped to ±20, or ±19 in world 2.
@@ -1603,7 +1597,6 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	public virtual void Orb_Collection_Update()
 	{
-		Controller_Script _this = this;
 		// Until the first checkpoint clears start_boost, every frame forces a level-3 dash and
 		// full energy.
 		if (start_boost)
@@ -1622,7 +1615,7 @@ public class Controller_Script : MonoBehaviour
 		{
 			if (play_coins && !died)
 			{
-				_this.play_coins_splash();
+				play_coins_splash();
 			}
 			// A head start holds a level-3 dash with god mode until mileage passes the bought
 			// distance. For example, 500 is about 6000 path units at 12 units per mileage.
@@ -1650,7 +1643,7 @@ public class Controller_Script : MonoBehaviour
 					run_increment = 130f;
 				}
 				streak_count = 0;
-				_this.SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
+				SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
 			}
 			else
 			{
@@ -1658,7 +1651,7 @@ public class Controller_Script : MonoBehaviour
 				float temp_1 = 0;
 				if (streak_count == 0)
 				{
-					_this.SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
+					SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
 				}
 				if (streak_count < level1_streak_count)
 				{
@@ -1673,15 +1666,15 @@ public class Controller_Script : MonoBehaviour
 					}
 					if (!(temp / temp_1 * 100 >= 10))
 					{
-						_this.SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
+						SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
 					}
 					if (!(temp / temp_1 * 100 >= 33) && !(temp / temp_1 * 100 <= 10))
 					{
-						_this.SetFrameInSpriteSheet_X(8, 8, 2, Boost_Charge_mat);
+						SetFrameInSpriteSheet_X(8, 8, 2, Boost_Charge_mat);
 					}
 					else if (!(temp / temp_1 * 100 >= 66) && !(temp / temp_1 * 100 <= 33))
 					{
-						_this.SetFrameInSpriteSheet_X(8, 8, 3, Boost_Charge_mat);
+						SetFrameInSpriteSheet_X(8, 8, 3, Boost_Charge_mat);
 					}
 					else if (!(temp / temp_1 * 100 >= 100) && !(temp / temp_1 * 100 <= 80))
 					{
@@ -1773,11 +1766,11 @@ public class Controller_Script : MonoBehaviour
 			// it back to 1 when it finishes.
 			if (!(boost_frame < 4))
 			{
-				_this.play_boost_charge();
+				play_boost_charge();
 			}
 			if (blast_State != 0)
 			{
-				_this.BoostBlast();
+				BoostBlast();
 			}
 		}
 	}
@@ -1787,15 +1780,14 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	void play_boost_charge()
 	{
-		Controller_Script _this = this;
-		_this.SetFrameInSpriteSheet_X(8, 8, (int)boost_frame, Boost_Charge_mat);
+		SetFrameInSpriteSheet_X(8, 8, (int)boost_frame, Boost_Charge_mat);
 		if (!(boost_frame >= 35))
 		{
 			boost_frame += Time.deltaTime * 30;
 		}
 		if (!(boost_frame < 34))
 		{
-			_this.SetFrameInSpriteSheet_X(8, 8, 34, Boost_Charge_mat);
+			SetFrameInSpriteSheet_X(8, 8, 34, Boost_Charge_mat);
 			boost_frame = 1;
 		}
 	}
@@ -1891,11 +1883,10 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	void play_sprite()
 	{
-		Controller_Script _this = this;
 		if (!(Time.time - slow_sprite <= 0.05f))
 		{
 			slow_sprite = Time.time;
-			_this.SetFrameInSpriteSheet_X(3, 5, jump_frame, jump_sprite_mat);
+			SetFrameInSpriteSheet_X(3, 5, jump_frame, jump_sprite_mat);
 			jump_frame++;
 		}
 		Vector3 temp_Vector3 = jump_sprite_G.localPosition;
@@ -2030,10 +2021,9 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	void play_CP_anim()
 	{
-		Controller_Script _this = this;
 		if (!(Rot_T.position.x < CP_Anim_T.position.x - 900))
 		{
-			_this.SetFrameInSpriteSheet_X(8, 1, (int)CP_anim_frame, CP_anim);
+			SetFrameInSpriteSheet_X(8, 1, (int)CP_anim_frame, CP_anim);
 			CP_anim_frame += Time.fixedDeltaTime * 12f;
 			if (!(CP_anim_frame <= 9f))
 			{
@@ -2058,7 +2048,6 @@ public class Controller_Script : MonoBehaviour
 	void second_life_shashka()
 	{
 		bool isTrue = true;
-		Controller_Script _this = this;
 		float Speed = 2;
 		// State 1 plays the armor "fall" clip backwards and advances once it is back near its
 		// start.
@@ -2236,8 +2225,8 @@ public class Controller_Script : MonoBehaviour
 			else
 			{
 				float Wanted_LR_Movement = 0;
-				Wanted_LR_Movement = _this.GetLeftRight_Input();
-				Vector3 Desired_Horinzontal_Pos = _this.Calculate_Horizontal_Pos(Wanted_LR_Movement);
+				Wanted_LR_Movement = GetLeftRight_Input();
+				Vector3 Desired_Horinzontal_Pos = Calculate_Horizontal_Pos(Wanted_LR_Movement);
 				RaycastHit groundInfo = new RaycastHit();
 				Groundhit = Physics.Linecast(Desired_Horinzontal_Pos + new Vector3(0, 30, 0), Desired_Horinzontal_Pos + new Vector3(0, -200, 0), out groundInfo, 512);
 				if (Groundhit)
@@ -2340,7 +2329,6 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	void Second_Wind_Shashka()
 	{
-		Controller_Script _this = this;
 		int j = 0;
 		if (Second_Wind_Status == 1)
 		{
@@ -2363,7 +2351,7 @@ public class Controller_Script : MonoBehaviour
 			{
 				((Renderer)HUD_SecondWind_T.Find("Second_Wind/Object01_Part_" + (j + 1)).GetComponent(typeof(Renderer))).material = Second_Wind_normal_Mat;
 			}
-			if (_this.CheckPriceForSecondWind())
+			if (CheckPriceForSecondWind())
 			{
 				UnityEngine.Object.Instantiate(Current_Hearts_Group);
 				MonoBehaviour.print("this");

@@ -18,7 +18,6 @@ public class Current_Hearts_Script : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		Current_Hearts_Script current_Hearts_Script = this;
 		var shaderMeshObject = 
 			(Renderer)transform.Find("Current_Hearts_Icon").GetComponent(typeof(Renderer));
 		Heart_Charge_mat = shaderMeshObject.material;
@@ -26,7 +25,7 @@ public class Current_Hearts_Script : MonoBehaviour
 			(TextMesh)transform.Find("Current_Hearts").GetComponent(typeof(TextMesh));
 		Current_Hearts_Text.text = string.Empty + 
 			Game_Controller_Script.HeartsLeft;
-		current_Hearts_Script.SetFrameInSpriteSheet(8, 8, 35, Heart_Charge_mat);
+		SetFrameInSpriteSheet(8, 8, 35, Heart_Charge_mat);
 		transform.parent = GameObject.Find("HUD_Main_Group").transform;
 		transform.localPosition = new Vector3(-85f, 30f, -25f);
 		transform.localEulerAngles = new Vector3(0f, 0f, 0f);
@@ -35,7 +34,6 @@ public class Current_Hearts_Script : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		Current_Hearts_Script current_Hearts_Script = this;
 		// The flags are static, so every instance shares them; clearing both stops the next script
 		// from destroying itself at once.
 		if (DestroyIt)
@@ -51,7 +49,7 @@ public class Current_Hearts_Script : MonoBehaviour
 		}
 		if (ChangeIt)
 		{
-			current_Hearts_Script.updateHearts();
+			updateHearts();
 		}
 	}
 	
@@ -79,7 +77,6 @@ public class Current_Hearts_Script : MonoBehaviour
 	
 	private void updateHearts()
 	{
-		Current_Hearts_Script current_Hearts_Script = this;
 		int num = Game_Controller_Script.HeartsLeft;
 		int heartsUpdate = Game_Controller_Script.HeartsUpdate;
 		Transform transform = this.transform.Find("Current_Hearts_Icon");
@@ -119,13 +116,13 @@ public class Current_Hearts_Script : MonoBehaviour
 		{
 			// Frame is truncated to int, so at 14 frames per second the fill steps through frames
 			// 35 to 62 in about two seconds.
-			current_Hearts_Script.SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_Charge_mat);
+			SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_Charge_mat);
 			heartFrame += Time.deltaTime * 14f;
 			if (heartFrame >= 63f)
 			{
 				Current_Hearts_Text.text = string.Empty + heartsUpdate;
 				heartFrame = 35f;
-				current_Hearts_Script.SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_Charge_mat);
+				SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_Charge_mat);
 				Curr_Lerp_ISin_Val = 0f;
 				moveTime = Time.time;
 				HeartStatus = 3;
@@ -143,7 +140,7 @@ public class Current_Hearts_Script : MonoBehaviour
 			Vector3 localScale4 = transform.localScale;
 			localScale4.y = x2;
 			transform.localScale = localScale4;
-			current_Hearts_Script.SetFrameInSpriteSheet(8, 8, 64, Heart_Charge_mat);
+			SetFrameInSpriteSheet(8, 8, 64, Heart_Charge_mat);
 			// 1.54 is just under pi/2, where the sine reaches 1 and the lerp lands on the target.
 			if (Curr_Lerp_ISin_Val > 1.54f)
 			{

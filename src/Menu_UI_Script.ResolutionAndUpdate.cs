@@ -167,7 +167,6 @@ public partial class Menu_UI_Script : MonoBehaviour
 	public virtual void Update()
 	{
 		bool flag = true;
-		Menu_UI_Script menu_UI_Script = this;
 		// Only the menu states 0 and 10 run the menu. During the other states StartTime is kept at
 		// the current time, so transition timing starts when loading ends.
 		if (Game_Controller_Script.Loading_Screen_Status != 0 && Game_Controller_Script.Loading_Screen_Status != 10)
@@ -180,7 +179,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 		{
 			if (CurrentMenu == 1)
 			{
-				menu_UI_Script.MainMenu_Update();
+				MainMenu_Update();
 				if (Game_Controller_Script.HeartsLeft != Game_Controller_Script.HeartsUpdate)
 				{
 					// A target above 999 lives moves the counter and its heart 1000 units up, off
@@ -208,11 +207,11 @@ public partial class Menu_UI_Script : MonoBehaviour
 			}
 			else if (CurrentMenu == 3)
 			{
-				menu_UI_Script.ZoneSelect_Update();
+				ZoneSelect_Update();
 			}
 			else if (CurrentMenu == 4)
 			{
-				menu_UI_Script.ChaptersSelect_Update();
+				ChaptersSelect_Update();
 			}
 		}
 		else if (MenuStatus == 1)
@@ -224,13 +223,13 @@ public partial class Menu_UI_Script : MonoBehaviour
 		}
 		else if (MenuStatus == 2)
 		{
-			menu_UI_Script.ShrinkCurrentButtons();
+			ShrinkCurrentButtons();
 		}
 		else if (MenuStatus != 3)
 		{
 			if (MenuStatus == 4)
 			{
-				menu_UI_Script.GrowNewButtons();
+				GrowNewButtons();
 			}
 		}
 		// An idle variant plays every 15 seconds, but not on zone select.
@@ -385,7 +384,6 @@ public partial class Menu_UI_Script : MonoBehaviour
 	/// </summary>
 	private void updateHearts()
 	{
-		Menu_UI_Script menu_UI_Script = this;
 		int heartsLeft = Game_Controller_Script.HeartsLeft;
 		int heartsUpdate = Game_Controller_Script.HeartsUpdate;
 		Transform transform = MM_Buttons_T[9].Find("MM_Heart");
@@ -419,7 +417,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 		}
 		else if (HeartStatus == 2)
 		{
-			menu_UI_Script.SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_mat);
+			SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_mat);
 			heartFrame += Time.deltaTime * 14f;
 			// About 4.5 seconds at 14 frames per second, counted from the current frame. The count
 			// restarts at 35 so the next run skips the first frames. The label changes only after
@@ -428,7 +426,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 			{
 				MM_HeartsLeft_TM.text = string.Empty + heartsUpdate;
 				heartFrame = 35f;
-				menu_UI_Script.SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_mat);
+				SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_mat);
 				Curr_Lerp_ISin_Val = 0f;
 				moveTime = Time.time;
 				HeartStatus = 3;
@@ -446,7 +444,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 			Vector3 localScale4 = transform.localScale;
 			float num4 = (localScale4.y = x4);
 			Vector3 vector4 = (transform.localScale = localScale4);
-			menu_UI_Script.SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
+			SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
 			// 1.54 is just under pi/2, so sin is close to 1 and the scale has settled near 1
 			// before the new count is saved.
 			if (!(Curr_Lerp_ISin_Val <= 1.54))

@@ -307,7 +307,6 @@ public class Shop_Script : MonoBehaviour
         float powerupsLowerBound = 10.2f;
         float utilitiesLowerBound = 7.5f;
         float heartsLowerBound = 7.4f;
-        Shop_Script shopScript = this;
         GameObject controller = GameObject.Find("Controller");
         Game_Controller_Script_H = controller.GetComponent(typeof(Game_Controller_Script)) as Game_Controller_Script;
         Ach_Script_H = controller.GetComponent(typeof(Ach_Script)) as Ach_Script;
@@ -711,7 +710,7 @@ public class Shop_Script : MonoBehaviour
         Object.Destroy(freeItemTemplate);
         Shop_top = Shop_Item_T[0].position.y;
         SM_Info_MRs = new MeshRenderer[4 * tab2_start];
-        shopScript.SmUpdatePrize();
+        SmUpdatePrize();
         // The scroll lower bounds are recomputed from tab sizes, overriding the literals set
         // earlier. Tab 1: 7 + 3 = 10, tab 2: 5 + 3 = 8, tab 3: 16 + 7 = 23, tab 4: 2 + 3 = 5, tab
         // 5: 6 + 3 = 9, tab 6: 41 - 36 + 3 = 8. Costumes get extra room because that tab is the
@@ -770,8 +769,8 @@ public class Shop_Script : MonoBehaviour
             PaidGameBonus();
         }
         StartTime = Time.time;
-        shopScript.change_mesh();
-        shopScript.change_tex();
+        change_mesh();
+        change_tex();
         Tab_open = true;
         pos = SM_Item_Group_T.position;
         pos.y = Upper_storebonds;
@@ -793,7 +792,7 @@ public class Shop_Script : MonoBehaviour
         initial_tab();
         // SM_Init fills the buy flags. It needs the rows, prices and costume renderers built
         // above, so it must stay after them.
-        shopScript.SM_Init();
+        SM_Init();
         // In the main menu the shop object is built and then hidden until the menu opens it.
         if (!inside_menu)
         {
@@ -804,7 +803,7 @@ public class Shop_Script : MonoBehaviour
         SM_Busy_Rot_Group = SM_Buttons_T[16].Find("SM_Busy_Rot_Group");
         Orb_Busy_Text = SM_Buttons_T[16].Find("SM_Busy_Text").GetComponent(typeof(TextMesh)) as TextMesh;
         Orb_Busy_Text_T = SM_Buttons_T[16].Find("SM_Busy_Text");
-        shopScript.setButtonLocalization();
+        setButtonLocalization();
     }
 
     private void setButtonLocalization()
@@ -856,7 +855,6 @@ public class Shop_Script : MonoBehaviour
 
     public virtual void Update()
     {
-        Shop_Script shopScript = this;
         // While a store request is pending, only the spinner and its result message animate. Shop
         // input and scrolling stay frozen, and OnGUI also skips buttons.
         if (IAP_Script.busy)
@@ -869,7 +867,7 @@ public class Shop_Script : MonoBehaviour
             Orb_Rot_Ring.localEulerAngles = angles;
             if (IAP_Script.MtdState != 0)
             {
-                shopScript.displayIapMsgUpdate();
+                displayIapMsgUpdate();
             }
             // A non-empty product id means the store reported a finished purchase. applyIAP clears
             // it once it is handled.
@@ -881,7 +879,7 @@ public class Shop_Script : MonoBehaviour
         }
         else
         {
-            shopScript.ShopMenu_Update();
+            ShopMenu_Update();
             if (IAP_Script.iapUpdateReady)
             {
                 UpdateIapInfo();
@@ -895,7 +893,6 @@ public class Shop_Script : MonoBehaviour
     /// </summary>
     public virtual void applyIAP(string ID)
     {
-        Shop_Script shopScript = this;
         int index = 0;
         while (index < storelist.Length)
         {
@@ -918,7 +915,7 @@ public class Shop_Script : MonoBehaviour
             else
             {
                 Debug.Log("Currency Added");
-                shopScript.AddCurrency(index - 1);
+                AddCurrency(index - 1);
             }
             IAP_Script.pID = string.Empty;
             Game_Controller_Script_H.SaveData();
@@ -931,7 +928,7 @@ public class Shop_Script : MonoBehaviour
                 FlurryCommon.logEvent("uniquePayingUser", false);
                 Game_Controller_Script.ShopOpendOnce = true;
             }
-            shopScript.displayIapMsg(0);
+            displayIapMsg(0);
             break;
         }
     }
@@ -1009,7 +1006,6 @@ public class Shop_Script : MonoBehaviour
 
     public virtual void initial_tab()
     {
-        Shop_Script shopScript = this;
         preUpdateIapInfo();
         // Product data is requested once. After the store is ready, cached prices are applied
         // directly.
@@ -1028,7 +1024,7 @@ public class Shop_Script : MonoBehaviour
         {
             Tab_Number = initial_menu;
             Tab_open = false;
-            shopScript.Deselect_Item();
+            Deselect_Item();
             Vector3 pos = SM_Item_Group_T.localPosition;
             pos.y = 45f;
             SM_Item_Group_T.localPosition = pos;
@@ -1135,16 +1131,15 @@ public class Shop_Script : MonoBehaviour
 
     private void ShopMenu_Update()
     {
-        Shop_Script shopScript = this;
         int index = 0;
         // Runs every frame outside store requests: scrolling and tabs first, then the preview,
         // flash, buy or max swap, level bars and escape key.
         Vector3 pos;
         if (!UTBM_Flag)
         {
-            shopScript.storeUpdate();
+            storeUpdate();
         }
-        shopScript.SM_Update_Required();
+        SM_Update_Required();
         if (confirmation_play_state > 0)
         {
             play_Confirmation();
@@ -1292,7 +1287,7 @@ public class Shop_Script : MonoBehaviour
             play_tap_sound();
             if (!Tab_open)
             {
-                shopScript.Deselect_Item();
+                Deselect_Item();
                 Tab_open = true;
                 tab_state = 1;
                 // Pointing the selection at the last row keeps the clamp and lookups valid while
@@ -1322,8 +1317,8 @@ public class Shop_Script : MonoBehaviour
                 {
                     // The worn costume is re-applied before leaving, because previewing items in
                     // the shop changes the model's meshes and textures.
-                    shopScript.change_mesh();
-                    shopScript.change_tex();
+                    change_mesh();
+                    change_tex();
                     Menu_UI_Script.NextMenu = 1;
                     Menu_UI_Script.MenuStatus = 1;
                 }
@@ -1343,7 +1338,6 @@ public class Shop_Script : MonoBehaviour
 
     public virtual void ShopMenu_GUI()
     {
-        Shop_Script shopScript = this;
         Vector3 screenPos = default(Vector3);
         Vector2 size = default(Vector2);
         Vector3 pos;
@@ -1367,7 +1361,7 @@ public class Shop_Script : MonoBehaviour
                 pos = SM_Item_Group_T.position;
                 pos.y = Upper_storebonds;
                 SM_Item_Group_T.position = pos;
-                shopScript.Deselect_Item();
+                Deselect_Item();
                 UTBM_Flag = false;
             }
             size = WhatSize(SM_Msg_No_T);
@@ -1392,7 +1386,7 @@ public class Shop_Script : MonoBehaviour
                 play_tap_sound();
                 if (!Tab_open)
                 {
-                    shopScript.Deselect_Item();
+                    Deselect_Item();
                     Tab_open = true;
                     tab_state = 1;
                     Curr_Item_Sel_int = SM_NumItems;
@@ -1415,8 +1409,8 @@ public class Shop_Script : MonoBehaviour
                     }
                     else
                     {
-                        shopScript.change_mesh();
-                        shopScript.change_tex();
+                        change_mesh();
+                        change_tex();
                         Menu_UI_Script.NextMenu = 1;
                         Menu_UI_Script.MenuStatus = 1;
                     }
@@ -1429,7 +1423,7 @@ public class Shop_Script : MonoBehaviour
             {
                 play_tap_sound();
                 // 50 is the code SendIAPRequest treats as "restore purchases".
-                shopScript.SendIAPRequest(50);
+                SendIAPRequest(50);
             }
             if (inside_menu)
             {
@@ -1474,13 +1468,13 @@ public class Shop_Script : MonoBehaviour
                     // pack 1).
                     if (Curr_Item_Sel_int - 1 < tab5_start || Curr_Item_Sel_int > tab6_start)
                     {
-                        shopScript.BuyItemFromCurrency(Curr_Item_Sel_int - 1);
+                        BuyItemFromCurrency(Curr_Item_Sel_int - 1);
                         Game_Controller_Script_H.SaveData();
                         FlurryCommon.logEvent("In game currency used ", false);
                     }
                     else
                     {
-                        shopScript.SendIAPRequest(Curr_Item_Sel_int - (tab5_start + 1));
+                        SendIAPRequest(Curr_Item_Sel_int - (tab5_start + 1));
                     }
                 }
             }
@@ -1494,7 +1488,7 @@ public class Shop_Script : MonoBehaviour
                 pos = SM_Item_Group_T.position;
                 pos.y = Upper_storebonds;
                 SM_Item_Group_T.position = pos;
-                shopScript.Deselect_Item();
+                Deselect_Item();
                 Tab_open = false;
                 tab_state = 1;
             }
@@ -1508,7 +1502,7 @@ public class Shop_Script : MonoBehaviour
                 pos = SM_Item_Group_T.position;
                 pos.y = Upper_storebonds;
                 SM_Item_Group_T.position = pos;
-                shopScript.Deselect_Item();
+                Deselect_Item();
                 Tab_open = false;
                 tab_state = 1;
             }
@@ -1522,7 +1516,7 @@ public class Shop_Script : MonoBehaviour
                 pos = SM_Item_Group_T.position;
                 pos.y = Upper_storebonds;
                 SM_Item_Group_T.position = pos;
-                shopScript.Deselect_Item();
+                Deselect_Item();
                 Tab_open = false;
                 tab_state = 1;
             }
@@ -1536,7 +1530,7 @@ public class Shop_Script : MonoBehaviour
                 pos = SM_Item_Group_T.position;
                 pos.y = Upper_storebonds;
                 SM_Item_Group_T.position = pos;
-                shopScript.Deselect_Item();
+                Deselect_Item();
                 Tab_open = false;
                 tab_state = 1;
             }
@@ -1550,7 +1544,7 @@ public class Shop_Script : MonoBehaviour
                 pos = SM_Item_Group_T.position;
                 pos.y = Upper_storebonds;
                 SM_Item_Group_T.position = pos;
-                shopScript.Deselect_Item();
+                Deselect_Item();
                 Tab_open = false;
                 tab_state = 1;
             }
@@ -1564,7 +1558,7 @@ public class Shop_Script : MonoBehaviour
                 pos = SM_Item_Group_T.position;
                 pos.y = Upper_storebonds;
                 SM_Item_Group_T.position = pos;
-                shopScript.Deselect_Item();
+                Deselect_Item();
                 Tab_open = false;
                 tab_state = 1;
             }
@@ -1597,7 +1591,6 @@ public class Shop_Script : MonoBehaviour
     /// </summary>
     private void SM_Init()
     {
-        Shop_Script shopScript = this;
         int i;
         Vector3 pos;
         update_tab_count();
@@ -1739,9 +1732,9 @@ public class Shop_Script : MonoBehaviour
                 IsItemBuyable[i] = true;
             }
         }
-        shopScript.SM_Update_Currency();
-        shopScript.SM_Update_Required();
-        shopScript.ShopMenu_Update();
+        SM_Update_Currency();
+        SM_Update_Required();
+        ShopMenu_Update();
         Game_Controller_Script_H.SaveData();
     }
 
@@ -1825,7 +1818,6 @@ public class Shop_Script : MonoBehaviour
 
     private void SM_Update_Required()
     {
-        Shop_Script shopScript = this;
         // Nothing is selected yet, so there is nothing to preview.
         if (Curr_Item_Sel_int < 0)
         {
@@ -1840,22 +1832,22 @@ public class Shop_Script : MonoBehaviour
             // Below level 4 the costume textures are refreshed.
             if (Game_Controller_Script.CurrentOrbLevels[Curr_Item_Sel_int - 1] < 4)
             {
-                shopScript.change_tex();
+                change_tex();
             }
             buyRenderer.material = SM_Buy_mat;
-            shopScript.change_mesh();
+            change_mesh();
         }
         else if (Curr_Item_Sel_int < tab3_start + 1)
         {
-            shopScript.change_tex();
-            shopScript.change_mesh();
+            change_tex();
+            change_mesh();
             buyRenderer.material = SM_Buy_mat;
         }
         else if (Curr_Item_Sel_int < tab4_start + 1)
         {
             int costumeIndex = Curr_Item_Sel_int - (tab3_start + 1);
-            shopScript.change_tex();
-            shopScript.change_mesh();
+            change_tex();
+            change_mesh();
             if (costumeIndex < fullBodyArmor_count)
             {
                 for (index = 0; index < helmet_count - 1; index++)
@@ -1959,8 +1951,8 @@ public class Shop_Script : MonoBehaviour
             }
             else
             {
-                shopScript.change_tex();
-                shopScript.change_mesh();
+                change_tex();
+                change_mesh();
             }
             // This test uses the costume index after the helmet branch may have subtracted
             // fullBodyArmor_count, so its bounds (10 ≤ x < 13) are checked against the shifted
@@ -2047,20 +2039,19 @@ public class Shop_Script : MonoBehaviour
         }
         else
         {
-            shopScript.change_tex();
-            shopScript.change_mesh();
+            change_tex();
+            change_mesh();
         }
         if (Curr_Item_Sel_int > tab6_start)
         {
             buyRenderer.material = SM_Buy_mat;
-            shopScript.change_tex();
-            shopScript.change_mesh();
+            change_tex();
+            change_mesh();
         }
     }
 
     public virtual void storeUpdate()
     {
-        Shop_Script shopScript = this;
         Vector3 mousePos = default(Vector3);
         Vector3 currentMousePos = default(Vector3);
         Vector3 pos;
@@ -2139,7 +2130,7 @@ public class Shop_Script : MonoBehaviour
                     {
                         if (Shop_Item_T[i].Find("Line_" + i) == hitTransform)
                         {
-                            shopScript.Select_Item(i);
+                            Select_Item(i);
                             LS_JustStarted = false;
                             LS_FirstTimeMouseDown = false;
                         }
@@ -2155,11 +2146,11 @@ public class Shop_Script : MonoBehaviour
         }
         if (tab_state > 0)
         {
-            shopScript.Open_Tab();
+            Open_Tab();
         }
         if (sel_state > 0)
         {
-            shopScript.Arrange_items();
+            Arrange_items();
         }
     }
 
@@ -2170,7 +2161,6 @@ public class Shop_Script : MonoBehaviour
     /// </summary>
     private void Open_Tab()
     {
-        Shop_Script shopScript = this;
         int restoreTab = 5;
         float tabSpeed = 3f;
         Vector3 pos;
@@ -2180,7 +2170,7 @@ public class Shop_Script : MonoBehaviour
         {
             if (tab_state == 1)
             {
-                shopScript.setButtonLocalization();
+                setButtonLocalization();
                 update_tab_count();
                 tab_state = 2;
                 tab_sin_Val = 0f;
@@ -2266,7 +2256,7 @@ public class Shop_Script : MonoBehaviour
             {
                 IAP_Script.instance.requestProductData();
             }
-            shopScript.setButtonLocalization();
+            setButtonLocalization();
             tab_state = 2;
             tab_sin_Val = 0f;
             tab_time = Time.time;
@@ -2347,9 +2337,8 @@ public class Shop_Script : MonoBehaviour
     /// </summary>
     private void Select_Item(int itemNumber)
     {
-        Shop_Script shopScript = this;
         hold = itemNumber;
-        shopScript.Deselect_Item();
+        Deselect_Item();
     }
 
     /// <summary>
@@ -2718,7 +2707,6 @@ public class Shop_Script : MonoBehaviour
 
     private void BuyItemFromCurrency(int itemNumber)
     {
-        Shop_Script shopScript = this;
         print("You bought this = " + itemNumber);
         if (itemNumber < tab2_start)
         {
@@ -2784,11 +2772,11 @@ public class Shop_Script : MonoBehaviour
                 // The localized power-up text is laid out in blocks of 6 per item, unlike the
                 // price table's 7. Item 1 at level 2 reads index 2 + 6 = 8.
                 descText.text = descText.text + "\n" + Localization.Shop_Item_PU_Desc[orbLevel + 6 * itemNumber];
-                shopScript.SmUpdatePrize();
+                SmUpdatePrize();
             }
             else
             {
-                shopScript.DisplayUnableToBuyMessage();
+                DisplayUnableToBuyMessage();
             }
         }
         else if (itemNumber < tab3_start)
@@ -2835,7 +2823,7 @@ public class Shop_Script : MonoBehaviour
             }
             else
             {
-                shopScript.DisplayUnableToBuyMessage();
+                DisplayUnableToBuyMessage();
             }
         }
         else if (itemNumber < tab4_start)
@@ -2868,7 +2856,7 @@ public class Shop_Script : MonoBehaviour
                     }
                     else
                     {
-                        shopScript.DisplayUnableToBuyMessage();
+                        DisplayUnableToBuyMessage();
                     }
                 }
                 else if (Game_Controller_Script.bodyTexture != itemNumber + 1 && Game_Controller_Script.costumes_buy_list[itemNumber + 13])
@@ -2881,7 +2869,7 @@ public class Shop_Script : MonoBehaviour
                 }
                 else
                 {
-                    shopScript.Deselect_Item();
+                    Deselect_Item();
                     Game_Controller_Script.Chest_Plate = 0;
                     Game_Controller_Script.Chadi = 0;
                     Game_Controller_Script.bodyTexture = 0;
@@ -2891,8 +2879,8 @@ public class Shop_Script : MonoBehaviour
                     Game_Controller_Script.Helmet = Game_Controller_Script.bodyTexture + 7;
                     confirmation_play_state = 1;
                 }
-                shopScript.change_tex();
-                shopScript.change_mesh();
+                change_tex();
+                change_mesh();
             }
             else if (itemNumber < fullBodyArmor_count + 7)
             {
@@ -2929,7 +2917,7 @@ public class Shop_Script : MonoBehaviour
                         }
                         else
                         {
-                            shopScript.DisplayUnableToBuyMessage();
+                            DisplayUnableToBuyMessage();
                         }
                     }
                     else if (Game_Controller_Script.Helmet != itemNumber && Game_Controller_Script.costumes_buy_list[itemNumber])
@@ -2939,12 +2927,12 @@ public class Shop_Script : MonoBehaviour
                     }
                     else
                     {
-                        shopScript.Deselect_Item();
+                        Deselect_Item();
                         confirmation_play_state = 1;
                         Game_Controller_Script.Helmet = Game_Controller_Script.bodyTexture + 7;
-                        shopScript.change_tex();
+                        change_tex();
                     }
-                    shopScript.change_mesh();
+                    change_mesh();
                 }
                 else
                 {
@@ -2957,7 +2945,7 @@ public class Shop_Script : MonoBehaviour
                             // and shows helmet mesh 4, which carries the texture helmets. The real
                             // code is written right after.
                             Game_Controller_Script.Helmet = 4;
-                            shopScript.change_mesh();
+                            change_mesh();
                             Game_Controller_Script.costumes_buy_list[itemNumber] = true;
                             Game_Controller_Script.Current_Currency -= PriceInCurrency_costume[itemNumber + 3];
                             confirmation_play_state = 1;
@@ -2980,7 +2968,7 @@ public class Shop_Script : MonoBehaviour
                         }
                         else
                         {
-                            shopScript.DisplayUnableToBuyMessage();
+                            DisplayUnableToBuyMessage();
                         }
                     }
                     else if (Game_Controller_Script.Helmet != itemNumber && Game_Controller_Script.costumes_buy_list[itemNumber])
@@ -2989,16 +2977,16 @@ public class Shop_Script : MonoBehaviour
                         // the mesh before storing the texture helmet's own code.
                         Game_Controller_Script.Helmet = 4;
                         confirmation_play_state = 1;
-                        shopScript.change_mesh();
+                        change_mesh();
                         Game_Controller_Script.Helmet = itemNumber;
                     }
                     else
                     {
-                        shopScript.Deselect_Item();
+                        Deselect_Item();
                         confirmation_play_state = 1;
                         Game_Controller_Script.Helmet = Game_Controller_Script.bodyTexture + 7;
                     }
-                    shopScript.change_tex();
+                    change_tex();
                 }
             }
             else if (itemNumber < 10 + fullBodyArmor_count)
@@ -3033,7 +3021,7 @@ public class Shop_Script : MonoBehaviour
                     }
                     else
                     {
-                        shopScript.DisplayUnableToBuyMessage();
+                        DisplayUnableToBuyMessage();
                     }
                 }
                 else if (Game_Controller_Script.Chest_Plate != itemNumber - 6 && Game_Controller_Script.costumes_buy_list[itemNumber])
@@ -3046,7 +3034,7 @@ public class Shop_Script : MonoBehaviour
                 else
                 {
                     confirmation_play_state = 1;
-                    shopScript.Deselect_Item();
+                    Deselect_Item();
                     if (Game_Controller_Script.bodyTexture == 0)
                     {
                         Game_Controller_Script.Chest_Plate = 0;
@@ -3058,8 +3046,8 @@ public class Shop_Script : MonoBehaviour
                         Game_Controller_Script.Chest_Plate = Game_Controller_Script.bodyTexture + 3;
                     }
                 }
-                shopScript.change_tex();
-                shopScript.change_mesh();
+                change_tex();
+                change_mesh();
             }
             else if (itemNumber < chadi_count + chest_plate_count + helmet_count + fullBodyArmor_count)
             {
@@ -3093,7 +3081,7 @@ public class Shop_Script : MonoBehaviour
                     }
                     else
                     {
-                        shopScript.DisplayUnableToBuyMessage();
+                        DisplayUnableToBuyMessage();
                     }
                 }
                 else if (Game_Controller_Script.Chadi != itemNumber - 9 && Game_Controller_Script.costumes_buy_list[itemNumber])
@@ -3115,11 +3103,11 @@ public class Shop_Script : MonoBehaviour
                         // its code, bodyTexture + 3.
                         Game_Controller_Script.Chadi = Game_Controller_Script.bodyTexture + 3;
                     }
-                    shopScript.Deselect_Item();
+                    Deselect_Item();
                     confirmation_play_state = 1;
                     print("Un-Equipt chadi " + (itemNumber - 9));
                 }
-                shopScript.change_tex();
+                change_tex();
             }
         }
         else if (itemNumber < tab5_start)
@@ -3144,7 +3132,7 @@ public class Shop_Script : MonoBehaviour
             }
             else
             {
-                shopScript.DisplayUnableToBuyMessage();
+                DisplayUnableToBuyMessage();
             }
         }
         else if (itemNumber >= tab6_start)
@@ -3193,12 +3181,12 @@ public class Shop_Script : MonoBehaviour
             }
             else
             {
-                shopScript.DisplayUnableToBuyMessage();
+                DisplayUnableToBuyMessage();
             }
         }
         // SM_Init runs after every outcome, including a failed purchase. It recomputes both flag
         // arrays, refreshes the orb total and saves.
-        shopScript.SM_Init();
+        SM_Init();
     }
 
     private void change_tex()
@@ -3328,15 +3316,13 @@ public class Shop_Script : MonoBehaviour
     /// </summary>
     private void AddCurrency(int currencyPackNumber)
     {
-        Shop_Script shopScript = this;
         Game_Controller_Script.Current_Currency += CurrencyGainValue[currencyPackNumber];
         confirmation_play_state = 1;
-        shopScript.SM_Init();
+        SM_Init();
     }
 
     private void SendIAPRequest(int currencyPackNumber)
     {
-        Shop_Script shopScript = this;
         Vector3 pos;
         // Until product data has loaded, the tap re-requests it and shows message 3 instead of
         // buying. The editor skips this wait.
@@ -3347,7 +3333,7 @@ public class Shop_Script : MonoBehaviour
             pos = SM_Buttons_T[16].localPosition;
             pos.x = 8.5f;
             SM_Buttons_T[16].localPosition = pos;
-            shopScript.displayIapMsg(3);
+            displayIapMsg(3);
             return;
         }
         Debug.Log("currencyPackNumber " + currencyPackNumber);
