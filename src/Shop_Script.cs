@@ -275,7 +275,7 @@ public class Shop_Script : MonoBehaviour
 
     private int arr_index;
 
-    private float temp;
+    private float arrange_target_y;
 
     private GameObject temp_GO;
 
@@ -2360,7 +2360,7 @@ public class Shop_Script : MonoBehaviour
             {
                 arr_index = arrange_from;
                 // Store_Item_Gap is -15, so the target is the previous row's y minus 15.
-                temp = Shop_Item_T[arr_index - 1].localPosition.y + Store_Item_Gap;
+                arrange_target_y = Shop_Item_T[arr_index - 1].localPosition.y + Store_Item_Gap;
                 sel_state = 3;
             }
             else if (hold > Selected_Item)
@@ -2378,7 +2378,7 @@ public class Shop_Script : MonoBehaviour
                 if (Selected_Item >= 0)
                 {
                     arr_index = Selected_Item + 1;
-                    temp = Shop_Item_T[Selected_Item].localPosition.y + Store_Item_Gap;
+                    arrange_target_y = Shop_Item_T[Selected_Item].localPosition.y + Store_Item_Gap;
                     arrange_to = hold;
                     sel_state = 3;
                 }
@@ -2389,7 +2389,7 @@ public class Shop_Script : MonoBehaviour
                     // animation.
                     if (hold != SM_NumItems - 1)
                     {
-                        temp = Shop_Item_T[arr_index].localPosition.y + Store_Item_Gap;
+                        arrange_target_y = Shop_Item_T[arr_index].localPosition.y + Store_Item_Gap;
                         sel_state = 2;
                     }
                     else
@@ -2413,14 +2413,14 @@ public class Shop_Script : MonoBehaviour
                 }
                 arr_index = hold + 1;
                 (Shop_Item_T[hold].Find("Line_" + hold).GetComponent("MeshRenderer") as MeshRenderer).enabled = false;
-                temp = Shop_Item_T[arr_index].localPosition.y + Store_Item_Gap;
+                arrange_target_y = Shop_Item_T[arr_index].localPosition.y + Store_Item_Gap;
                 arrange_to = Selected_Item;
                 sel_state = 2;
             }
             else if (hold == Selected_Item)
             {
                 arr_index = arrange_from;
-                temp = Shop_Item_T[arr_index - 1].localPosition.y + Store_Item_Gap;
+                arrange_target_y = Shop_Item_T[arr_index - 1].localPosition.y + Store_Item_Gap;
                 Selected_Item = -1;
                 hold = -1;
                 sel_state = 3;
@@ -2431,7 +2431,7 @@ public class Shop_Script : MonoBehaviour
             pos = Shop_Item_T[arr_index].localPosition;
             // Each frame the moving row eases 30 × deltaTime of the way to its target, and the
             // rows below it are re-stacked one gap apart.
-            pos.y = Mathf.Lerp(Shop_Item_T[arr_index].localPosition.y, temp, Time.deltaTime * 30f);
+            pos.y = Mathf.Lerp(Shop_Item_T[arr_index].localPosition.y, arrange_target_y, Time.deltaTime * 30f);
             Shop_Item_T[arr_index].localPosition = pos;
             for (index = arr_index + 1; index <= arrange_to; index++)
             {
@@ -2441,10 +2441,10 @@ public class Shop_Script : MonoBehaviour
             }
             // The row is snapped once it is within 0.02 of the target. Moving down means y falls,
             // so the test is "not above target + 0.02".
-            if (!(Shop_Item_T[arr_index].localPosition.y > temp + 0.02f))
+            if (!(Shop_Item_T[arr_index].localPosition.y > arrange_target_y + 0.02f))
             {
                 pos = Shop_Item_T[arr_index].localPosition;
-                pos.y = temp;
+                pos.y = arrange_target_y;
                 Shop_Item_T[arr_index].localPosition = pos;
                 for (index = arr_index + 1; index <= arrange_to; index++)
                 {
@@ -2466,7 +2466,7 @@ public class Shop_Script : MonoBehaviour
         if (sel_state == 3)
         {
             pos = Shop_Item_T[arr_index].localPosition;
-            pos.y = Mathf.Lerp(Shop_Item_T[arr_index].localPosition.y, temp, Time.deltaTime * 30f);
+            pos.y = Mathf.Lerp(Shop_Item_T[arr_index].localPosition.y, arrange_target_y, Time.deltaTime * 30f);
             Shop_Item_T[arr_index].localPosition = pos;
             for (index = arr_index + 1; index <= arrange_to; index++)
             {
@@ -2475,10 +2475,10 @@ public class Shop_Script : MonoBehaviour
                 Shop_Item_T[index].localPosition = pos;
             }
             // This mirrors state 2 for upward moves: done once y is no longer below target - 0.02.
-            if (!(Shop_Item_T[arr_index].localPosition.y < temp - 0.02f))
+            if (!(Shop_Item_T[arr_index].localPosition.y < arrange_target_y - 0.02f))
             {
                 pos = Shop_Item_T[arr_index].localPosition;
-                pos.y = temp;
+                pos.y = arrange_target_y;
                 Shop_Item_T[arr_index].localPosition = pos;
                 for (index = arr_index + 1; index <= arrange_to; index++)
                 {
