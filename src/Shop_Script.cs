@@ -2052,7 +2052,6 @@ public class Shop_Script : MonoBehaviour
 
     public virtual void storeUpdate()
     {
-        Vector3 mousePos = default(Vector3);
         Vector3 currentMousePos = default(Vector3);
         Vector3 pos;
         if (Input.GetMouseButton(0))
@@ -2068,15 +2067,13 @@ public class Shop_Script : MonoBehaviour
             if (!LS_FirstTimeMouseDown)
             {
                 LS_StartAngle = SM_Item_Group_T.position.y;
-                mousePos = Input.mousePosition;
-                LS_StartMousePosition = mousePos;
+                LS_StartMousePosition = Input.mousePosition;
                 LS_StartMousePosition.z = 0f;
                 LS_Dragged = false;
             }
             else
             {
-                mousePos = Input.mousePosition;
-                currentMousePos = mousePos;
+                currentMousePos = Input.mousePosition;
                 currentMousePos.z = 0f;
                 // Movement over 16 px on either axis counts as a drag, not a tap. The list then
                 // follows 6.75 world units per full screen height of finger travel.
