@@ -235,11 +235,11 @@ public class Shop_Script : MonoBehaviour
 
     private Vector3 LS_StartMousePosition;
 
-    private float LS_StartAngle;
+    private float LS_StartY;
 
     private bool LS_Dragged;
 
-    private float WantedRotationAngle;
+    private float WantedListY;
 
     private bool LS_JustStarted;
 
@@ -2066,7 +2066,7 @@ public class Shop_Script : MonoBehaviour
             // frames measure the drag from here.
             if (!LS_FirstTimeMouseDown)
             {
-                LS_StartAngle = SM_Item_Group_T.position.y;
+                LS_StartY = SM_Item_Group_T.position.y;
                 LS_StartMousePosition = Input.mousePosition;
                 LS_StartMousePosition.z = 0f;
                 LS_Dragged = false;
@@ -2081,9 +2081,9 @@ public class Shop_Script : MonoBehaviour
                 {
                     Shop_Buy_Disable = true;
                     LS_Dragged = true;
-                    WantedRotationAngle = LS_StartAngle - (LS_StartMousePosition.y - currentMousePos.y) * 6.75f / Screen.height;
+                    WantedListY = LS_StartY - (LS_StartMousePosition.y - currentMousePos.y) * 6.75f / Screen.height;
                     pos = SM_Item_Group_T.position;
-                    pos.y = Mathf.Lerp(SM_Item_Group_T.position.y, WantedRotationAngle, Time.deltaTime * 15f);
+                    pos.y = Mathf.Lerp(SM_Item_Group_T.position.y, WantedListY, Time.deltaTime * 15f);
                     SM_Item_Group_T.position = pos;
                 }
             }
@@ -2106,9 +2106,9 @@ public class Shop_Script : MonoBehaviour
             {
                 // Only the released position is clamped to the tab's bounds, so dragging can
                 // overshoot and then eases back.
-                WantedRotationAngle = Mathf.Clamp(WantedRotationAngle, Upper_storebonds, Lower_storebonds);
+                WantedListY = Mathf.Clamp(WantedListY, Upper_storebonds, Lower_storebonds);
                 pos = SM_Item_Group_T.position;
-                pos.y = Mathf.Lerp(SM_Item_Group_T.position.y, WantedRotationAngle, Time.deltaTime * 6f);
+                pos.y = Mathf.Lerp(SM_Item_Group_T.position.y, WantedListY, Time.deltaTime * 6f);
                 SM_Item_Group_T.position = pos;
             }
             else if (LS_FirstTimeMouseDown)
