@@ -3447,12 +3447,12 @@ public class Shop_Script : MonoBehaviour
         }
     }
 
-    public virtual void play_animation(string str)
+    public virtual void play_animation(string clipName)
     {
         // The action clip plays at half speed, and idle is queued to follow it, also at half
         // speed.
-        Character_A.CrossFade(str, 0.5f);
-        Character_A[str].speed = 0.5f;
+        Character_A.CrossFade(clipName, 0.5f);
+        Character_A[clipName].speed = 0.5f;
         Character_A.CrossFadeQueued("idle", 0.5f);
         Character_A["idle"].speed = 0.5f;
     }
