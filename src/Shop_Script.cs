@@ -235,11 +235,11 @@ public class Shop_Script : MonoBehaviour
 
     private Vector3 LS_StartMousePosition;
 
-    private float LS_StartAngle;
+    private float LS_StartY;
 
     private bool LS_Dragged;
 
-    private float WantedRotationAngle;
+    private float WantedListY;
 
     private bool LS_JustStarted;
 
@@ -275,7 +275,7 @@ public class Shop_Script : MonoBehaviour
 
     private int arr_index;
 
-    private float temp;
+    private float arrange_target_y;
 
     private GameObject temp_GO;
 
@@ -2052,7 +2052,6 @@ public class Shop_Script : MonoBehaviour
 
     public virtual void storeUpdate()
     {
-        Vector3 mousePos = default(Vector3);
         Vector3 currentMousePos = default(Vector3);
         Vector3 pos;
         if (Input.GetMouseButton(0))
@@ -2067,16 +2066,14 @@ public class Shop_Script : MonoBehaviour
             // frames measure the drag from here.
             if (!LS_FirstTimeMouseDown)
             {
-                LS_StartAngle = SM_Item_Group_T.position.y;
-                mousePos = Input.mousePosition;
-                LS_StartMousePosition = mousePos;
+                LS_StartY = SM_Item_Group_T.position.y;
+                LS_StartMousePosition = Input.mousePosition;
                 LS_StartMousePosition.z = 0f;
                 LS_Dragged = false;
             }
             else
             {
-                mousePos = Input.mousePosition;
-                currentMousePos = mousePos;
+                currentMousePos = Input.mousePosition;
                 currentMousePos.z = 0f;
                 // Movement over 16 px on either axis counts as a drag, not a tap. The list then
                 // follows 6.75 world units per full screen height of finger travel.
@@ -2084,9 +2081,9 @@ public class Shop_Script : MonoBehaviour
                 {
                     Shop_Buy_Disable = true;
                     LS_Dragged = true;
-                    WantedRotationAngle = LS_StartAngle - (LS_StartMousePosition.y - currentMousePos.y) * 6.75f / Screen.height;
+                    WantedListY = LS_StartY - (LS_StartMousePosition.y - currentMousePos.y) * 6.75f / Screen.height;
                     pos = SM_Item_Group_T.position;
-                    pos.y = Mathf.Lerp(SM_Item_Group_T.position.y, WantedRotationAngle, Time.deltaTime * 15f);
+                    pos.y = Mathf.Lerp(SM_Item_Group_T.position.y, WantedListY, Time.deltaTime * 15f);
                     SM_Item_Group_T.position = pos;
                 }
             }
@@ -2109,9 +2106,9 @@ public class Shop_Script : MonoBehaviour
             {
                 // Only the released position is clamped to the tab's bounds, so dragging can
                 // overshoot and then eases back.
-                WantedRotationAngle = Mathf.Clamp(WantedRotationAngle, Upper_storebonds, Lower_storebonds);
+                WantedListY = Mathf.Clamp(WantedListY, Upper_storebonds, Lower_storebonds);
                 pos = SM_Item_Group_T.position;
-                pos.y = Mathf.Lerp(SM_Item_Group_T.position.y, WantedRotationAngle, Time.deltaTime * 6f);
+                pos.y = Mathf.Lerp(SM_Item_Group_T.position.y, WantedListY, Time.deltaTime * 6f);
                 SM_Item_Group_T.position = pos;
             }
             else if (LS_FirstTimeMouseDown)
@@ -2360,7 +2357,7 @@ public class Shop_Script : MonoBehaviour
             {
                 arr_index = arrange_from;
                 // Store_Item_Gap is -15, so the target is the previous row's y minus 15.
-                temp = Shop_Item_T[arr_index - 1].localPosition.y + Store_Item_Gap;
+                arrange_target_y = Shop_Item_T[arr_index - 1].localPosition.y + Store_Item_Gap;
                 sel_state = 3;
             }
             else if (hold > Selected_Item)
@@ -2378,7 +2375,7 @@ public class Shop_Script : MonoBehaviour
                 if (Selected_Item >= 0)
                 {
                     arr_index = Selected_Item + 1;
-                    temp = Shop_Item_T[Selected_Item].localPosition.y + Store_Item_Gap;
+                    arrange_target_y = Shop_Item_T[Selected_Item].localPosition.y + Store_Item_Gap;
                     arrange_to = hold;
                     sel_state = 3;
                 }
@@ -2389,7 +2386,7 @@ public class Shop_Script : MonoBehaviour
                     // animation.
                     if (hold != SM_NumItems - 1)
                     {
-                        temp = Shop_Item_T[arr_index].localPosition.y + Store_Item_Gap;
+                        arrange_target_y = Shop_Item_T[arr_index].localPosition.y + Store_Item_Gap;
                         sel_state = 2;
                     }
                     else
@@ -2413,14 +2410,14 @@ public class Shop_Script : MonoBehaviour
                 }
                 arr_index = hold + 1;
                 (Shop_Item_T[hold].Find("Line_" + hold).GetComponent("MeshRenderer") as MeshRenderer).enabled = false;
-                temp = Shop_Item_T[arr_index].localPosition.y + Store_Item_Gap;
+                arrange_target_y = Shop_Item_T[arr_index].localPosition.y + Store_Item_Gap;
                 arrange_to = Selected_Item;
                 sel_state = 2;
             }
             else if (hold == Selected_Item)
             {
                 arr_index = arrange_from;
-                temp = Shop_Item_T[arr_index - 1].localPosition.y + Store_Item_Gap;
+                arrange_target_y = Shop_Item_T[arr_index - 1].localPosition.y + Store_Item_Gap;
                 Selected_Item = -1;
                 hold = -1;
                 sel_state = 3;
@@ -2431,7 +2428,7 @@ public class Shop_Script : MonoBehaviour
             pos = Shop_Item_T[arr_index].localPosition;
             // Each frame the moving row eases 30 × deltaTime of the way to its target, and the
             // rows below it are re-stacked one gap apart.
-            pos.y = Mathf.Lerp(Shop_Item_T[arr_index].localPosition.y, temp, Time.deltaTime * 30f);
+            pos.y = Mathf.Lerp(Shop_Item_T[arr_index].localPosition.y, arrange_target_y, Time.deltaTime * 30f);
             Shop_Item_T[arr_index].localPosition = pos;
             for (index = arr_index + 1; index <= arrange_to; index++)
             {
@@ -2441,10 +2438,10 @@ public class Shop_Script : MonoBehaviour
             }
             // The row is snapped once it is within 0.02 of the target. Moving down means y falls,
             // so the test is "not above target + 0.02".
-            if (!(Shop_Item_T[arr_index].localPosition.y > temp + 0.02f))
+            if (!(Shop_Item_T[arr_index].localPosition.y > arrange_target_y + 0.02f))
             {
                 pos = Shop_Item_T[arr_index].localPosition;
-                pos.y = temp;
+                pos.y = arrange_target_y;
                 Shop_Item_T[arr_index].localPosition = pos;
                 for (index = arr_index + 1; index <= arrange_to; index++)
                 {
@@ -2466,7 +2463,7 @@ public class Shop_Script : MonoBehaviour
         if (sel_state == 3)
         {
             pos = Shop_Item_T[arr_index].localPosition;
-            pos.y = Mathf.Lerp(Shop_Item_T[arr_index].localPosition.y, temp, Time.deltaTime * 30f);
+            pos.y = Mathf.Lerp(Shop_Item_T[arr_index].localPosition.y, arrange_target_y, Time.deltaTime * 30f);
             Shop_Item_T[arr_index].localPosition = pos;
             for (index = arr_index + 1; index <= arrange_to; index++)
             {
@@ -2475,10 +2472,10 @@ public class Shop_Script : MonoBehaviour
                 Shop_Item_T[index].localPosition = pos;
             }
             // This mirrors state 2 for upward moves: done once y is no longer below target - 0.02.
-            if (!(Shop_Item_T[arr_index].localPosition.y < temp - 0.02f))
+            if (!(Shop_Item_T[arr_index].localPosition.y < arrange_target_y - 0.02f))
             {
                 pos = Shop_Item_T[arr_index].localPosition;
-                pos.y = temp;
+                pos.y = arrange_target_y;
                 Shop_Item_T[arr_index].localPosition = pos;
                 for (index = arr_index + 1; index <= arrange_to; index++)
                 {
@@ -3450,12 +3447,12 @@ public class Shop_Script : MonoBehaviour
         }
     }
 
-    public virtual void play_animation(string str)
+    public virtual void play_animation(string clipName)
     {
         // The action clip plays at half speed, and idle is queued to follow it, also at half
         // speed.
-        Character_A.CrossFade(str, 0.5f);
-        Character_A[str].speed = 0.5f;
+        Character_A.CrossFade(clipName, 0.5f);
+        Character_A[clipName].speed = 0.5f;
         Character_A.CrossFadeQueued("idle", 0.5f);
         Character_A["idle"].speed = 0.5f;
     }
