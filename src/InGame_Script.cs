@@ -1471,34 +1471,34 @@ public class InGame_Script : MonoBehaviour
 			string score = ((GameObject.Find("HUD_Main_Group/DeathMenu/DM_Elements/DM_Score_Group/DM_Score_Text").GetComponent("TextMesh")) as TextMesh).text;
 			if (LoadedFromMenu==true) 
 			{
-				string[] temp=new string[3];
+				string[] postTexts=new string[3];
 				if (Ach_Script.ObjectivesCompletedInThisGame.Length >= 1)
 				{
 					if(Ach_Script.ObjectivesCompletedInThisGame.Length == 1)
 					{
-						temp[0]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";
-						temp[1]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";
-						temp[2]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";	
+						postTexts[0]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";
+						postTexts[1]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";
+						postTexts[2]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";	
 					}
 					else
 					{
-						temp[0]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";
-						temp[1]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";
-						temp[2]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";	
+						postTexts[0]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";
+						postTexts[1]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";
+						postTexts[2]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";	
 					}					
 				} 
 				else
 				{
 					
-					temp[0]="I Scored " + score + "\nin Dream Chaser";
-					temp[1]="Mon score sur Dream Chaser\nest de " + score + " .";
-					temp[2]="Yo Puntaje"+score+"\nen Dream Chaser";	
+					postTexts[0]="I Scored " + score + "\nin Dream Chaser";
+					postTexts[1]="Mon score sur Dream Chaser\nest de " + score + " .";
+					postTexts[2]="Yo Puntaje"+score+"\nen Dream Chaser";	
 
 					
 				}
 				// The post text is chosen by Localization.activeLanguage and must be 0, 1 or 2 to
 				// index the three-entry array.
-				textFieldString=temp[Localization.activeLanguage];	
+				textFieldString=postTexts[Localization.activeLanguage];	
 				
 				
 			}
