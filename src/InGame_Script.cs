@@ -1920,7 +1920,7 @@ public class InGame_Script : MonoBehaviour
 		if(HM_Flag == true || ClickingEnabled == false || CM_Flag == true)
 			return;
 
-		Vector3 vec3 = new Vector3();
+		Vector3 screenPos = new Vector3();
 		Vector2 size = new Vector2();
 		
 		Rect r = new Rect();
@@ -1950,8 +1950,8 @@ public class InGame_Script : MonoBehaviour
 					// Hit areas grow with screen height. At 640 pixels high, the resume box (2,
 					// 4.5) is 320 by about 142 pixels.
 					size = new Vector3(Screen.height/PM_BSizes[i].x,Screen.height/PM_BSizes[i].y,0);
-					vec3 = HUD_Cam.WorldToScreenPoint(PM_Clickables[i].position);
-					r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+					screenPos = HUD_Cam.WorldToScreenPoint(PM_Clickables[i].position);
+					r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 					if (r.Contains(Input.mousePosition))
 					{
@@ -1966,8 +1966,8 @@ public class InGame_Script : MonoBehaviour
 			else if(PM_Clicked_Index != -1)
 			{
 				size = new Vector3(Screen.height/PM_BSizes[PM_Clicked_Index].x,Screen.height/PM_BSizes[PM_Clicked_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(PM_Clickables[PM_Clicked_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(PM_Clickables[PM_Clicked_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 				if (r.Contains(Input.mousePosition))
 				{
@@ -1988,8 +1988,8 @@ public class InGame_Script : MonoBehaviour
 			if(PM_Clicked_Index != -1)
 			{
 				size = new Vector3(Screen.height/PM_BSizes[PM_Clicked_Index].x,Screen.height/PM_BSizes[PM_Clicked_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(PM_Clickables[PM_Clicked_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(PM_Clickables[PM_Clicked_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 				
 				// A click only happens if the finger is lifted inside the button it started on.
 				// Lifting anywhere else cancels it.
@@ -2009,7 +2009,7 @@ public class InGame_Script : MonoBehaviour
 		if(STM_Flag == true || HM_Flag == true || RM_Flag == true || SM_Flag == true || SPM_Flag == true || ClickingEnabled == false)
 			return;
 		
-		Vector3 vec3 = new Vector3();
+		Vector3 screenPos = new Vector3();
 		Vector2 size = new Vector2();
 		
 		Rect r;
@@ -2027,8 +2027,8 @@ public class InGame_Script : MonoBehaviour
 				for(i = 0; i < 13; i++)
 				{
 					size = new Vector3(Screen.height/DM_BSizes[i].x,Screen.height/DM_BSizes[i].y,0);
-					vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[i].position);
-					r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+					screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[i].position);
+					r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 					if (r.Contains(Input.mousePosition))
 					{
@@ -2043,8 +2043,8 @@ public class InGame_Script : MonoBehaviour
 			else if(DM_Clicked_Index != -1)
 			{
 				size = new Vector3(Screen.height/DM_BSizes[DM_Clicked_Index].x,Screen.height/DM_BSizes[DM_Clicked_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 				if (r.Contains(Input.mousePosition))
 				{
@@ -2062,8 +2062,8 @@ public class InGame_Script : MonoBehaviour
 			if(DM_Clicked_Index != -1)
 			{
 				size = new Vector3(Screen.height/DM_BSizes[DM_Clicked_Index].x,Screen.height/DM_BSizes[DM_Clicked_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 				
 				if (r.Contains(Input.mousePosition))
 					DM_ProcessClicks(DM_Clicked_Index);
@@ -2533,7 +2533,7 @@ public class InGame_Script : MonoBehaviour
 		if(STM_Flag == true || HM_Flag == true)
 			return;
 
-		Vector3 vec3 = new Vector3();
+		Vector3 screenPos = new Vector3();
 		Vector2 size = new Vector2();
 		
 		Rect r;
@@ -2546,8 +2546,8 @@ public class InGame_Script : MonoBehaviour
 				for(i = 13; i < 15; i++)
 				{
 					size = new Vector3(Screen.height/DM_BSizes[i].x,Screen.height/DM_BSizes[i].y,0);
-					vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[i].position);
-					r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+					screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[i].position);
+					r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 					if (r.Contains(Input.mousePosition))
 					{
@@ -2561,8 +2561,8 @@ public class InGame_Script : MonoBehaviour
 			else if(DM_Clicked_Post_Index != -1)
 			{
 				size = new Vector3(Screen.height/DM_BSizes[DM_Clicked_Post_Index].x,Screen.height/DM_BSizes[DM_Clicked_Post_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Post_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Post_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 				if (r.Contains(Input.mousePosition))
 				{
@@ -2580,8 +2580,8 @@ public class InGame_Script : MonoBehaviour
 			if(DM_Clicked_Post_Index != -1)
 			{
 				size = new Vector3(Screen.height/DM_BSizes[DM_Clicked_Post_Index].x,Screen.height/DM_BSizes[DM_Clicked_Post_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Post_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Post_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 				
 				if (r.Contains(Input.mousePosition))
 					DM_ProcessPostClicks(DM_Clicked_Post_Index);
