@@ -678,8 +678,8 @@ public class InGame_Script : MonoBehaviour
 		// Gives the aspect-ratio offset that the HUD is spread by, with 3:2 (1.5) as the neutral
 		// point where the offset is 0. For 16:9, w/h is about 1.778, so the offset is (1.185 - 1)
 		// * 5 ≈ 0.93. For 4:3, w/h is 1.333, so the offset is about -0.56.
-		float val = w/h;
-		float ratio = val/(1.5f);
+		float aspect = w/h;
+		float ratio = aspect/(1.5f);
 		ratio -= 1;
 		ratio *= 5;
 		
@@ -711,7 +711,7 @@ public class InGame_Script : MonoBehaviour
 		// Below 1.4 (4:3-like screens) the offset is negative, so the health bar and the two large
 		// pause buttons get narrower by the same offset. Wider screens get their stored scale
 		// back.
-		if(val < 1.4f)
+		if(aspect < 1.4f)
 		{
 			tempval = itemsPosInit[4].x + ratio*1;
 			templocal =  GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localScale;
@@ -779,7 +779,7 @@ public class InGame_Script : MonoBehaviour
 		
 		if(Story_Mode)
 		{
-			if(val < 1.3f)
+			if(aspect < 1.3f)
 			{
 				if(GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1"))
 				{
@@ -2240,13 +2240,13 @@ public class InGame_Script : MonoBehaviour
 	{
 		float x = 0;
 		float y = 0;
-		float value = 1;
+		float xSign = 1;
 		// Landscape-left flips the sign of the x axis, so tilting the same way moves the menu the
 		// same way in both landscape orientations.
 		if(Screen.orientation == ScreenOrientation.LandscapeLeft)
-			value = -1;
+			xSign = -1;
 		else
-			value = 1;
+			xSign = 1;
 		
 		if(Application.isEditor)
 		{
@@ -2255,7 +2255,7 @@ public class InGame_Script : MonoBehaviour
 		}
 		else
 		{
-            x = (value) * Input.acceleration.x * 5;
+            x = (xSign) * Input.acceleration.x * 5;
             y = Input.acceleration.y * 5;
         }
         
@@ -2645,7 +2645,7 @@ public class InGame_Script : MonoBehaviour
 	/// </summary>
 	public void HeartTimer()
 	{
-		int CurrTime = Game_Controller_Script.HeartCharge;
+		int ChargeStart = Game_Controller_Script.HeartCharge;
 		int ClockTime = Game_Controller_Script.instance.ToSeconds(DateTime.Now);
 		int ChargeTime = Game_Controller_Script.HeartsChargeTime;
 		int Hearts_Gotten = 0;
@@ -2662,12 +2662,12 @@ public class InGame_Script : MonoBehaviour
 				// from landing in the middle of a menu animation.
 				if(DeathStatus >= 4 || PauseStatus == 3)
 				{
-					if(ClockTime - CurrTime>= ChargeTime )
+					if(ClockTime - ChargeStart>= ChargeTime )
 					{
 						// Grants TimeReward hearts for each full ChargeTime period that has
-						// passed, using integer division. With CurrTime 1000, ClockTime 1250,
+						// passed, using integer division. With ChargeStart 1000, ClockTime 1250,
 						// ChargeTime 100 and TimeReward 1, the player gets 2 hearts.
-						Hearts_Gotten = Game_Controller_Script.TimeReward * ((ClockTime - CurrTime) / ChargeTime);
+						Hearts_Gotten = Game_Controller_Script.TimeReward * ((ClockTime - ChargeStart) / ChargeTime);
 						Game_Controller_Script.HeartsUpdate += Hearts_Gotten;
 						
 						// Caps the pending count at HeartsTimerStartLimit, so a long absence can
@@ -2678,7 +2678,7 @@ public class InGame_Script : MonoBehaviour
 						// Moves the charge start forward by whole periods only, so time already
 						// spent on a partial period is kept. In the same example, HeartCharge
 						// becomes 1250 - 50 = 1200, and the next heart comes 50 seconds later.
-						Game_Controller_Script.HeartCharge = ClockTime - ((ClockTime - CurrTime) % ChargeTime);
+						Game_Controller_Script.HeartCharge = ClockTime - ((ClockTime - ChargeStart) % ChargeTime);
 						
 						if(LoadedFromMenu)
 							Game_Controller_Script_H.SaveData();
@@ -2692,7 +2692,7 @@ public class InGame_Script : MonoBehaviour
 				// At or above the limit, the charge start keeps sliding forward with the clock.
 				// Time spent while full therefore never builds up into a burst of hearts once a
 				// heart is used.
-				Game_Controller_Script.HeartCharge = ClockTime - ((ClockTime - CurrTime) % ChargeTime);
+				Game_Controller_Script.HeartCharge = ClockTime - ((ClockTime - ChargeStart) % ChargeTime);
 			}
 		}
 			
