@@ -1223,8 +1223,7 @@ public class InGame_Script : MonoBehaviour
 			PauseOrDeathFlag = 1;
 			DM_T.localPosition = new Vector3(0f, DM_T.localPosition.y, DM_T.localPosition.z);
 			DM_Elements_T.localPosition = new Vector3(0f, DM_Elements_T.localPosition.y, DM_Elements_T.localPosition.z);
-			float DM_Post_Group_Up = 1000;
-			DM_Post_Group_T.localPosition = new Vector3(DM_Post_Group_T.localPosition.x, DM_Post_Group_Up, DM_Post_Group_T.localPosition.z);
+			DM_Post_Group_T.localPosition = new Vector3(DM_Post_Group_T.localPosition.x, 1000f, DM_Post_Group_T.localPosition.z);
 			
 			if(LoadedFromMenu)
 				Ach_Num = Ach_Script.ObjectivesCompletedInThisGame.Length;
@@ -1369,16 +1368,13 @@ public class InGame_Script : MonoBehaviour
 				// reward and ends the tally.
 				if(Ach_Item_done < Ach_Num - 1)
 				{
-					float temp = -100;
-					Ach_Elements_ToReward.transform.localPosition = new Vector3(Ach_Elements_ToReward.transform.localPosition.x,Ach_Elements_ToReward.transform.localPosition.y,temp);
-					float tempv = Mathf.Lerp(DM_Buttons_T[15].localPosition.y,(Tro_Item_Group_Y - 23),Time.deltaTime * speedmove / MenuSpeedFactor);
+					Ach_Elements_ToReward.transform.localPosition = new Vector3(Ach_Elements_ToReward.transform.localPosition.x,Ach_Elements_ToReward.transform.localPosition.y,-100);
 				
-					DM_Buttons_T[15].localPosition = new Vector3(DM_Buttons_T[15].localPosition.x,tempv,DM_Buttons_T[15].localPosition.z);
+					DM_Buttons_T[15].localPosition = new Vector3(DM_Buttons_T[15].localPosition.x,Mathf.Lerp(DM_Buttons_T[15].localPosition.y,(Tro_Item_Group_Y - 23),Time.deltaTime * speedmove / MenuSpeedFactor),DM_Buttons_T[15].localPosition.z);
 					if(Ach_Item_done + 3 <= Ach_Num - 1)
 					{
 						Transform Ach_elements_ToReward_next = DM_Buttons_T[15].FindChild("Ach_Item_"+(Ach_Item_done + 3));
-						float valu = Mathf.Lerp(Ach_elements_ToReward_next.transform.localPosition.x,0,Time.deltaTime * speedmove / MenuSpeedFactor);
-						Ach_elements_ToReward_next.transform.localPosition = new Vector3(valu,Ach_elements_ToReward_next.transform.localPosition.y,Ach_elements_ToReward_next.transform.localPosition.z);
+						Ach_elements_ToReward_next.transform.localPosition = new Vector3(Mathf.Lerp(Ach_elements_ToReward_next.transform.localPosition.x,0,Time.deltaTime * speedmove / MenuSpeedFactor),Ach_elements_ToReward_next.transform.localPosition.y,Ach_elements_ToReward_next.transform.localPosition.z);
 					}
 					
 					(Multiplier_Obj.GetComponent("TextMesh") as TextMesh).text = "x" + (PreviousMultiplier+1);
@@ -1702,9 +1698,8 @@ public class InGame_Script : MonoBehaviour
 	public void SetupDeathMenu(int menuType)
 	{
 		int i;
-		float down = 1000;
 		Vector3 hudPos = GameObject.Find("HUD_Main_Group/HUD_Group").transform.localPosition;
-		hudPos.y = down;
+		hudPos.y = 1000;
 		GameObject.Find("HUD_Main_Group/HUD_Group").transform.localPosition = hudPos;
 		GameOver = true;
 		
@@ -2151,13 +2146,10 @@ public class InGame_Script : MonoBehaviour
 		}
 		else if(buttonIndex == 4)
 		{
-			float temp;
-			Vector2 v2 = new Vector2();
-			temp = 0;
 			// The share panel's title texture is shifted by half its height to show the second
 			// service's image, with 0 used for the first.
-			v2 = ((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset;
-			v2.y = temp;
+			Vector2 v2 = ((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset;
+			v2.y = 0;
 			((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset = v2;
 			DeathStatus = 5;
 			post = 0;
@@ -2165,11 +2157,8 @@ public class InGame_Script : MonoBehaviour
 		}
 		else if(buttonIndex == 5)
 		{
-			float temp;
-			Vector2 v2 = new Vector2();
-			temp = 0.5f;
-			v2 = ((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset;
-			v2.y = temp;
+			Vector2 v2 = ((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset;
+			v2.y = 0.5f;
 			((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset = v2;
 			DeathStatus = 5;
 			post = 1;
