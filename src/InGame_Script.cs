@@ -1135,10 +1135,10 @@ public class InGame_Script : MonoBehaviour
 			}
 			
 			{
-				GameObject t2 = DM_Clickables[9].Find("DM_Failed_Heart_fade").gameObject;
-				GameObject t1 = DM_Clickables[9].Find("DM_Failed_one").gameObject;
-				Material mat2 = (t2.GetComponent(typeof(Renderer)) as Renderer).material;
-				Material mat1 = (t1.GetComponent(typeof(Renderer)) as Renderer).material;
+				GameObject heartFade = DM_Clickables[9].Find("DM_Failed_Heart_fade").gameObject;
+				GameObject failedOne = DM_Clickables[9].Find("DM_Failed_one").gameObject;
+				Material heartFadeMat = (heartFade.GetComponent(typeof(Renderer)) as Renderer).material;
+				Material failedOneMat = (failedOne.GetComponent(typeof(Renderer)) as Renderer).material;
 							
 				if(HeartMinusStatus == 0)
 				{
@@ -1157,8 +1157,8 @@ public class InGame_Script : MonoBehaviour
 						Curr_Lerp_ISin_Val = 0;
 						moveTime = Time.time;
 						
-						(t1.GetComponent(typeof(Renderer)) as Renderer).enabled = true;
-						(t2.GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+						(failedOne.GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+						(heartFade.GetComponent(typeof(Renderer)) as Renderer).enabled = true;
 					}
 				}
 				else if(HeartMinusStatus == 2)
@@ -1166,12 +1166,12 @@ public class InGame_Script : MonoBehaviour
 					Curr_Lerp_ISin_Val = (Time.time - moveTime) * 1 / MenuSpeedFactor;
 					Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
 					
-					t2.transform.localScale = new Vector3(Mathf.Lerp(t2.transform.localScale.x,2,Curr_Lerp_Val),t2.transform.localScale.y,t2.transform.localScale.z);
-					t2.transform.localScale = new Vector3(t2.transform.localScale.x,t2.transform.localScale.x,t2.transform.localScale.z);
-					mat2.SetColor("_Color", new Color(255,255,255,(1f- Curr_Lerp_Val)));
+					heartFade.transform.localScale = new Vector3(Mathf.Lerp(heartFade.transform.localScale.x,2,Curr_Lerp_Val),heartFade.transform.localScale.y,heartFade.transform.localScale.z);
+					heartFade.transform.localScale = new Vector3(heartFade.transform.localScale.x,heartFade.transform.localScale.x,heartFade.transform.localScale.z);
+					heartFadeMat.SetColor("_Color", new Color(255,255,255,(1f- Curr_Lerp_Val)));
 					
-					t1.transform.localPosition = new Vector3(t1.transform.localPosition.x,Mathf.Lerp(13,22,Curr_Lerp_Val),t1.transform.localPosition.z);
-					mat1.SetColor("_Color", new Color(255,255,255,(1f-Curr_Lerp_Val)));
+					failedOne.transform.localPosition = new Vector3(failedOne.transform.localPosition.x,Mathf.Lerp(13,22,Curr_Lerp_Val),failedOne.transform.localPosition.z);
+					failedOneMat.SetColor("_Color", new Color(255,255,255,(1f-Curr_Lerp_Val)));
 					
 					if(Curr_Lerp_ISin_Val > 1.5)
 					{
@@ -1180,8 +1180,8 @@ public class InGame_Script : MonoBehaviour
 						Curr_Lerp_ISin_Val = 0;
 						moveTime = Time.time;
 					
-						(t1.GetComponent(typeof(Renderer)) as Renderer).enabled = false;
-						(t2.GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+						(failedOne.GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+						(heartFade.GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 						
 						// The shown hearts are only brought into line with the real count after
 						// the fade ends, so the number changes together with the animation.
