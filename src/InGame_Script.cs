@@ -504,59 +504,48 @@ public class InGame_Script : MonoBehaviour
 		
 		if(Ipad)
 		{
-			float y;
 			Vector3 s;
 			if(Story_Mode)
 			{
-				y = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1").transform.localPosition.y + 11;
 				s = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1").transform.localPosition;
-				s.y = y;
+				s.y += 11;
 				GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1").transform.localPosition = s;
 				
-				y = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_2").transform.localPosition.y + 11;
 				s = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_2").transform.localPosition;
-				s.y = y;
+				s.y += 11;
 				GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_2").transform.localPosition = s;
 			}
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localPosition.y + 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localPosition;
-			s.y = y;
+			s.y += 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition.y + 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition;
-			s.y = y;
+			s.y += 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition.y + 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition;
-			s.y = y;
+			s.y += 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Ach_Display_Group").transform.localPosition.y - 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Ach_Display_Group").transform.localPosition;
-			s.y = y;
+			s.y -= 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Ach_Display_Group").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition.y - 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition;
-			s.y = y;
+			s.y -= 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_otui_left").transform.localPosition.y + 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_otui_left").transform.localPosition;
-			s.y = y;
+			s.y += 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_otui_left").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Pause").transform.localPosition.y + 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Pause").transform.localPosition;
-			s.y = y;
+			s.y += 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Pause").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/DeathMenu/DM_BG_Plane_Group/DM_BG_Plane_Group").transform.localScale.y + 0.1f;
 			s = GameObject.Find("HUD_Main_Group/DeathMenu/DM_BG_Plane_Group/DM_BG_Plane_Group").transform.localScale;
-			s.y = y;
+			s.y += 0.1f;
 			GameObject.Find("HUD_Main_Group/DeathMenu/DM_BG_Plane_Group/DM_BG_Plane_Group").transform.localScale = s;			
 			
 			print("IPAD true");
@@ -571,34 +560,28 @@ public class InGame_Script : MonoBehaviour
 		}
 		if(iphone5)
 		{
-			float x;
 			Vector3 s;
 			if(Story_Mode == true)
 			{
-				x = 128 + 21;
 				s = GameObject.Find("HUD_Main_Group/HUD_Group/Mission_Bar_Group").transform.localPosition;
-				s.x = x;
+				s.x = 128 + 21;
 				GameObject.Find("HUD_Main_Group/HUD_Group/Mission_Bar_Group").transform.localPosition = s;
 			}
 			
-			x = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Orbs").transform.localPosition.x - 25;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Orbs").transform.localPosition;
-			s.x = x;
+			s.x -= 25;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Orbs").transform.localPosition = s;
 			
-			x = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition.x + 17;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition;
-			s.x = x;
+			s.x += 17;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition = s;
 			
-			x = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition.x - 17;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition;
-			s.x = x;
+			s.x -= 17;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition = s;
 			
-			x = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition.x - 40;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition;
-			s.x = x;
+			s.x -= 40;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition = s;
 			
 			print("iphone5 true");
