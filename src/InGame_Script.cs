@@ -504,59 +504,48 @@ public class InGame_Script : MonoBehaviour
 		
 		if(Ipad)
 		{
-			float y;
 			Vector3 s;
 			if(Story_Mode)
 			{
-				y = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1").transform.localPosition.y + 11;
 				s = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1").transform.localPosition;
-				s.y = y;
+				s.y += 11;
 				GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1").transform.localPosition = s;
 				
-				y = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_2").transform.localPosition.y + 11;
 				s = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_2").transform.localPosition;
-				s.y = y;
+				s.y += 11;
 				GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_2").transform.localPosition = s;
 			}
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localPosition.y + 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localPosition;
-			s.y = y;
+			s.y += 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition.y + 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition;
-			s.y = y;
+			s.y += 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition.y + 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition;
-			s.y = y;
+			s.y += 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Ach_Display_Group").transform.localPosition.y - 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Ach_Display_Group").transform.localPosition;
-			s.y = y;
+			s.y -= 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Ach_Display_Group").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition.y - 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition;
-			s.y = y;
+			s.y -= 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_otui_left").transform.localPosition.y + 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_otui_left").transform.localPosition;
-			s.y = y;
+			s.y += 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_otui_left").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Pause").transform.localPosition.y + 11;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Pause").transform.localPosition;
-			s.y = y;
+			s.y += 11;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Pause").transform.localPosition = s;
 			
-			y = GameObject.Find("HUD_Main_Group/DeathMenu/DM_BG_Plane_Group/DM_BG_Plane_Group").transform.localScale.y + 0.1f;
 			s = GameObject.Find("HUD_Main_Group/DeathMenu/DM_BG_Plane_Group/DM_BG_Plane_Group").transform.localScale;
-			s.y = y;
+			s.y += 0.1f;
 			GameObject.Find("HUD_Main_Group/DeathMenu/DM_BG_Plane_Group/DM_BG_Plane_Group").transform.localScale = s;			
 			
 			print("IPAD true");
@@ -571,34 +560,28 @@ public class InGame_Script : MonoBehaviour
 		}
 		if(iphone5)
 		{
-			float x;
 			Vector3 s;
 			if(Story_Mode == true)
 			{
-				x = 128 + 21;
 				s = GameObject.Find("HUD_Main_Group/HUD_Group/Mission_Bar_Group").transform.localPosition;
-				s.x = x;
+				s.x = 128 + 21;
 				GameObject.Find("HUD_Main_Group/HUD_Group/Mission_Bar_Group").transform.localPosition = s;
 			}
 			
-			x = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Orbs").transform.localPosition.x - 25;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Orbs").transform.localPosition;
-			s.x = x;
+			s.x -= 25;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Orbs").transform.localPosition = s;
 			
-			x = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition.x + 17;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition;
-			s.x = x;
+			s.x += 17;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition = s;
 			
-			x = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition.x - 17;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition;
-			s.x = x;
+			s.x -= 17;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition = s;
 			
-			x = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition.x - 40;
 			s = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition;
-			s.x = x;
+			s.x -= 40;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition = s;
 			
 			print("iphone5 true");
@@ -678,8 +661,8 @@ public class InGame_Script : MonoBehaviour
 		// Gives the aspect-ratio offset that the HUD is spread by, with 3:2 (1.5) as the neutral
 		// point where the offset is 0. For 16:9, w/h is about 1.778, so the offset is (1.185 - 1)
 		// * 5 ≈ 0.93. For 4:3, w/h is 1.333, so the offset is about -0.56.
-		float val = w/h;
-		float ratio = val/(1.5f);
+		float aspect = w/h;
+		float ratio = aspect/(1.5f);
 		ratio -= 1;
 		ratio *= 5;
 		
@@ -711,7 +694,7 @@ public class InGame_Script : MonoBehaviour
 		// Below 1.4 (4:3-like screens) the offset is negative, so the health bar and the two large
 		// pause buttons get narrower by the same offset. Wider screens get their stored scale
 		// back.
-		if(val < 1.4f)
+		if(aspect < 1.4f)
 		{
 			tempval = itemsPosInit[4].x + ratio*1;
 			templocal =  GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localScale;
@@ -779,7 +762,7 @@ public class InGame_Script : MonoBehaviour
 		
 		if(Story_Mode)
 		{
-			if(val < 1.3f)
+			if(aspect < 1.3f)
 			{
 				if(GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1"))
 				{
@@ -1135,10 +1118,10 @@ public class InGame_Script : MonoBehaviour
 			}
 			
 			{
-				GameObject t2 = DM_Clickables[9].Find("DM_Failed_Heart_fade").gameObject;
-				GameObject t1 = DM_Clickables[9].Find("DM_Failed_one").gameObject;
-				Material mat2 = (t2.GetComponent(typeof(Renderer)) as Renderer).material;
-				Material mat1 = (t1.GetComponent(typeof(Renderer)) as Renderer).material;
+				GameObject heartFade = DM_Clickables[9].Find("DM_Failed_Heart_fade").gameObject;
+				GameObject failedOne = DM_Clickables[9].Find("DM_Failed_one").gameObject;
+				Material heartFadeMat = (heartFade.GetComponent(typeof(Renderer)) as Renderer).material;
+				Material failedOneMat = (failedOne.GetComponent(typeof(Renderer)) as Renderer).material;
 							
 				if(HeartMinusStatus == 0)
 				{
@@ -1157,8 +1140,8 @@ public class InGame_Script : MonoBehaviour
 						Curr_Lerp_ISin_Val = 0;
 						moveTime = Time.time;
 						
-						(t1.GetComponent(typeof(Renderer)) as Renderer).enabled = true;
-						(t2.GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+						(failedOne.GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+						(heartFade.GetComponent(typeof(Renderer)) as Renderer).enabled = true;
 					}
 				}
 				else if(HeartMinusStatus == 2)
@@ -1166,12 +1149,12 @@ public class InGame_Script : MonoBehaviour
 					Curr_Lerp_ISin_Val = (Time.time - moveTime) * 1 / MenuSpeedFactor;
 					Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
 					
-					t2.transform.localScale = new Vector3(Mathf.Lerp(t2.transform.localScale.x,2,Curr_Lerp_Val),t2.transform.localScale.y,t2.transform.localScale.z);
-					t2.transform.localScale = new Vector3(t2.transform.localScale.x,t2.transform.localScale.x,t2.transform.localScale.z);
-					mat2.SetColor("_Color", new Color(255,255,255,(1f- Curr_Lerp_Val)));
+					heartFade.transform.localScale = new Vector3(Mathf.Lerp(heartFade.transform.localScale.x,2,Curr_Lerp_Val),heartFade.transform.localScale.y,heartFade.transform.localScale.z);
+					heartFade.transform.localScale = new Vector3(heartFade.transform.localScale.x,heartFade.transform.localScale.x,heartFade.transform.localScale.z);
+					heartFadeMat.SetColor("_Color", new Color(255,255,255,(1f- Curr_Lerp_Val)));
 					
-					t1.transform.localPosition = new Vector3(t1.transform.localPosition.x,Mathf.Lerp(13,22,Curr_Lerp_Val),t1.transform.localPosition.z);
-					mat1.SetColor("_Color", new Color(255,255,255,(1f-Curr_Lerp_Val)));
+					failedOne.transform.localPosition = new Vector3(failedOne.transform.localPosition.x,Mathf.Lerp(13,22,Curr_Lerp_Val),failedOne.transform.localPosition.z);
+					failedOneMat.SetColor("_Color", new Color(255,255,255,(1f-Curr_Lerp_Val)));
 					
 					if(Curr_Lerp_ISin_Val > 1.5)
 					{
@@ -1180,8 +1163,8 @@ public class InGame_Script : MonoBehaviour
 						Curr_Lerp_ISin_Val = 0;
 						moveTime = Time.time;
 					
-						(t1.GetComponent(typeof(Renderer)) as Renderer).enabled = false;
-						(t2.GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+						(failedOne.GetComponent(typeof(Renderer)) as Renderer).enabled = false;
+						(heartFade.GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 						
 						// The shown hearts are only brought into line with the real count after
 						// the fade ends, so the number changes together with the animation.
@@ -1223,8 +1206,7 @@ public class InGame_Script : MonoBehaviour
 			PauseOrDeathFlag = 1;
 			DM_T.localPosition = new Vector3(0f, DM_T.localPosition.y, DM_T.localPosition.z);
 			DM_Elements_T.localPosition = new Vector3(0f, DM_Elements_T.localPosition.y, DM_Elements_T.localPosition.z);
-			float DM_Post_Group_Up = 1000;
-			DM_Post_Group_T.localPosition = new Vector3(DM_Post_Group_T.localPosition.x, DM_Post_Group_Up, DM_Post_Group_T.localPosition.z);
+			DM_Post_Group_T.localPosition = new Vector3(DM_Post_Group_T.localPosition.x, 1000f, DM_Post_Group_T.localPosition.z);
 			
 			if(LoadedFromMenu)
 				Ach_Num = Ach_Script.ObjectivesCompletedInThisGame.Length;
@@ -1369,16 +1351,13 @@ public class InGame_Script : MonoBehaviour
 				// reward and ends the tally.
 				if(Ach_Item_done < Ach_Num - 1)
 				{
-					float temp = -100;
-					Ach_Elements_ToReward.transform.localPosition = new Vector3(Ach_Elements_ToReward.transform.localPosition.x,Ach_Elements_ToReward.transform.localPosition.y,temp);
-					float tempv = Mathf.Lerp(DM_Buttons_T[15].localPosition.y,(Tro_Item_Group_Y - 23),Time.deltaTime * speedmove / MenuSpeedFactor);
+					Ach_Elements_ToReward.transform.localPosition = new Vector3(Ach_Elements_ToReward.transform.localPosition.x,Ach_Elements_ToReward.transform.localPosition.y,-100);
 				
-					DM_Buttons_T[15].localPosition = new Vector3(DM_Buttons_T[15].localPosition.x,tempv,DM_Buttons_T[15].localPosition.z);
+					DM_Buttons_T[15].localPosition = new Vector3(DM_Buttons_T[15].localPosition.x,Mathf.Lerp(DM_Buttons_T[15].localPosition.y,(Tro_Item_Group_Y - 23),Time.deltaTime * speedmove / MenuSpeedFactor),DM_Buttons_T[15].localPosition.z);
 					if(Ach_Item_done + 3 <= Ach_Num - 1)
 					{
 						Transform Ach_elements_ToReward_next = DM_Buttons_T[15].FindChild("Ach_Item_"+(Ach_Item_done + 3));
-						float valu = Mathf.Lerp(Ach_elements_ToReward_next.transform.localPosition.x,0,Time.deltaTime * speedmove / MenuSpeedFactor);
-						Ach_elements_ToReward_next.transform.localPosition = new Vector3(valu,Ach_elements_ToReward_next.transform.localPosition.y,Ach_elements_ToReward_next.transform.localPosition.z);
+						Ach_elements_ToReward_next.transform.localPosition = new Vector3(Mathf.Lerp(Ach_elements_ToReward_next.transform.localPosition.x,0,Time.deltaTime * speedmove / MenuSpeedFactor),Ach_elements_ToReward_next.transform.localPosition.y,Ach_elements_ToReward_next.transform.localPosition.z);
 					}
 					
 					(Multiplier_Obj.GetComponent("TextMesh") as TextMesh).text = "x" + (PreviousMultiplier+1);
@@ -1471,34 +1450,34 @@ public class InGame_Script : MonoBehaviour
 			string score = ((GameObject.Find("HUD_Main_Group/DeathMenu/DM_Elements/DM_Score_Group/DM_Score_Text").GetComponent("TextMesh")) as TextMesh).text;
 			if (LoadedFromMenu==true) 
 			{
-				string[] temp=new string[3];
+				string[] postTexts=new string[3];
 				if (Ach_Script.ObjectivesCompletedInThisGame.Length >= 1)
 				{
 					if(Ach_Script.ObjectivesCompletedInThisGame.Length == 1)
 					{
-						temp[0]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";
-						temp[1]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";
-						temp[2]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";	
+						postTexts[0]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";
+						postTexts[1]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";
+						postTexts[2]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objective\nin Dream Chaser";	
 					}
 					else
 					{
-						temp[0]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";
-						temp[1]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";
-						temp[2]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";	
+						postTexts[0]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";
+						postTexts[1]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";
+						postTexts[2]="I Scored " + score + "\n and unlocked " + Ach_Script.ObjectivesCompletedInThisGame.Length + " objectives\nin Dream Chaser";	
 					}					
 				} 
 				else
 				{
 					
-					temp[0]="I Scored " + score + "\nin Dream Chaser";
-					temp[1]="Mon score sur Dream Chaser\nest de " + score + " .";
-					temp[2]="Yo Puntaje"+score+"\nen Dream Chaser";	
+					postTexts[0]="I Scored " + score + "\nin Dream Chaser";
+					postTexts[1]="Mon score sur Dream Chaser\nest de " + score + " .";
+					postTexts[2]="Yo Puntaje"+score+"\nen Dream Chaser";	
 
 					
 				}
 				// The post text is chosen by Localization.activeLanguage and must be 0, 1 or 2 to
 				// index the three-entry array.
-				textFieldString=temp[Localization.activeLanguage];	
+				textFieldString=postTexts[Localization.activeLanguage];	
 				
 				
 			}
@@ -1702,9 +1681,8 @@ public class InGame_Script : MonoBehaviour
 	public void SetupDeathMenu(int menuType)
 	{
 		int i;
-		float down = 1000;
 		Vector3 hudPos = GameObject.Find("HUD_Main_Group/HUD_Group").transform.localPosition;
-		hudPos.y = down;
+		hudPos.y = 1000;
 		GameObject.Find("HUD_Main_Group/HUD_Group").transform.localPosition = hudPos;
 		GameOver = true;
 		
@@ -1920,7 +1898,7 @@ public class InGame_Script : MonoBehaviour
 		if(HM_Flag == true || ClickingEnabled == false || CM_Flag == true)
 			return;
 
-		Vector3 vec3 = new Vector3();
+		Vector3 screenPos = new Vector3();
 		Vector2 size = new Vector2();
 		
 		Rect r = new Rect();
@@ -1950,8 +1928,8 @@ public class InGame_Script : MonoBehaviour
 					// Hit areas grow with screen height. At 640 pixels high, the resume box (2,
 					// 4.5) is 320 by about 142 pixels.
 					size = new Vector3(Screen.height/PM_BSizes[i].x,Screen.height/PM_BSizes[i].y,0);
-					vec3 = HUD_Cam.WorldToScreenPoint(PM_Clickables[i].position);
-					r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+					screenPos = HUD_Cam.WorldToScreenPoint(PM_Clickables[i].position);
+					r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 					if (r.Contains(Input.mousePosition))
 					{
@@ -1966,8 +1944,8 @@ public class InGame_Script : MonoBehaviour
 			else if(PM_Clicked_Index != -1)
 			{
 				size = new Vector3(Screen.height/PM_BSizes[PM_Clicked_Index].x,Screen.height/PM_BSizes[PM_Clicked_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(PM_Clickables[PM_Clicked_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(PM_Clickables[PM_Clicked_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 				if (r.Contains(Input.mousePosition))
 				{
@@ -1988,8 +1966,8 @@ public class InGame_Script : MonoBehaviour
 			if(PM_Clicked_Index != -1)
 			{
 				size = new Vector3(Screen.height/PM_BSizes[PM_Clicked_Index].x,Screen.height/PM_BSizes[PM_Clicked_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(PM_Clickables[PM_Clicked_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(PM_Clickables[PM_Clicked_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 				
 				// A click only happens if the finger is lifted inside the button it started on.
 				// Lifting anywhere else cancels it.
@@ -2009,7 +1987,7 @@ public class InGame_Script : MonoBehaviour
 		if(STM_Flag == true || HM_Flag == true || RM_Flag == true || SM_Flag == true || SPM_Flag == true || ClickingEnabled == false)
 			return;
 		
-		Vector3 vec3 = new Vector3();
+		Vector3 screenPos = new Vector3();
 		Vector2 size = new Vector2();
 		
 		Rect r;
@@ -2027,8 +2005,8 @@ public class InGame_Script : MonoBehaviour
 				for(i = 0; i < 13; i++)
 				{
 					size = new Vector3(Screen.height/DM_BSizes[i].x,Screen.height/DM_BSizes[i].y,0);
-					vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[i].position);
-					r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+					screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[i].position);
+					r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 					if (r.Contains(Input.mousePosition))
 					{
@@ -2043,8 +2021,8 @@ public class InGame_Script : MonoBehaviour
 			else if(DM_Clicked_Index != -1)
 			{
 				size = new Vector3(Screen.height/DM_BSizes[DM_Clicked_Index].x,Screen.height/DM_BSizes[DM_Clicked_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 				if (r.Contains(Input.mousePosition))
 				{
@@ -2062,8 +2040,8 @@ public class InGame_Script : MonoBehaviour
 			if(DM_Clicked_Index != -1)
 			{
 				size = new Vector3(Screen.height/DM_BSizes[DM_Clicked_Index].x,Screen.height/DM_BSizes[DM_Clicked_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 				
 				if (r.Contains(Input.mousePosition))
 					DM_ProcessClicks(DM_Clicked_Index);
@@ -2151,13 +2129,10 @@ public class InGame_Script : MonoBehaviour
 		}
 		else if(buttonIndex == 4)
 		{
-			float temp;
-			Vector2 v2 = new Vector2();
-			temp = 0;
 			// The share panel's title texture is shifted by half its height to show the second
 			// service's image, with 0 used for the first.
-			v2 = ((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset;
-			v2.y = temp;
+			Vector2 v2 = ((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset;
+			v2.y = 0;
 			((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset = v2;
 			DeathStatus = 5;
 			post = 0;
@@ -2165,11 +2140,8 @@ public class InGame_Script : MonoBehaviour
 		}
 		else if(buttonIndex == 5)
 		{
-			float temp;
-			Vector2 v2 = new Vector2();
-			temp = 0.5f;
-			v2 = ((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset;
-			v2.y = temp;
+			Vector2 v2 = ((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset;
+			v2.y = 0.5f;
 			((DM_Buttons_T[16].GetComponent(typeof(Renderer))) as Renderer).material.mainTextureOffset = v2;
 			DeathStatus = 5;
 			post = 1;
@@ -2240,13 +2212,13 @@ public class InGame_Script : MonoBehaviour
 	{
 		float x = 0;
 		float y = 0;
-		float value = 1;
+		float xSign = 1;
 		// Landscape-left flips the sign of the x axis, so tilting the same way moves the menu the
 		// same way in both landscape orientations.
 		if(Screen.orientation == ScreenOrientation.LandscapeLeft)
-			value = -1;
+			xSign = -1;
 		else
-			value = 1;
+			xSign = 1;
 		
 		if(Application.isEditor)
 		{
@@ -2255,7 +2227,7 @@ public class InGame_Script : MonoBehaviour
 		}
 		else
 		{
-            x = (value) * Input.acceleration.x * 5;
+            x = (xSign) * Input.acceleration.x * 5;
             y = Input.acceleration.y * 5;
         }
         
@@ -2533,7 +2505,7 @@ public class InGame_Script : MonoBehaviour
 		if(STM_Flag == true || HM_Flag == true)
 			return;
 
-		Vector3 vec3 = new Vector3();
+		Vector3 screenPos = new Vector3();
 		Vector2 size = new Vector2();
 		
 		Rect r;
@@ -2546,8 +2518,8 @@ public class InGame_Script : MonoBehaviour
 				for(i = 13; i < 15; i++)
 				{
 					size = new Vector3(Screen.height/DM_BSizes[i].x,Screen.height/DM_BSizes[i].y,0);
-					vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[i].position);
-					r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+					screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[i].position);
+					r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 					if (r.Contains(Input.mousePosition))
 					{
@@ -2561,8 +2533,8 @@ public class InGame_Script : MonoBehaviour
 			else if(DM_Clicked_Post_Index != -1)
 			{
 				size = new Vector3(Screen.height/DM_BSizes[DM_Clicked_Post_Index].x,Screen.height/DM_BSizes[DM_Clicked_Post_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Post_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Post_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 	
 				if (r.Contains(Input.mousePosition))
 				{
@@ -2580,8 +2552,8 @@ public class InGame_Script : MonoBehaviour
 			if(DM_Clicked_Post_Index != -1)
 			{
 				size = new Vector3(Screen.height/DM_BSizes[DM_Clicked_Post_Index].x,Screen.height/DM_BSizes[DM_Clicked_Post_Index].y,0);
-				vec3 = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Post_Index].position);
-				r = new Rect(vec3.x - size.x * 0.5f, vec3.y - size.y * 0.5f, size.x, size.y);
+				screenPos = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Post_Index].position);
+				r = new Rect(screenPos.x - size.x * 0.5f, screenPos.y - size.y * 0.5f, size.x, size.y);
 				
 				if (r.Contains(Input.mousePosition))
 					DM_ProcessPostClicks(DM_Clicked_Post_Index);
@@ -2645,7 +2617,7 @@ public class InGame_Script : MonoBehaviour
 	/// </summary>
 	public void HeartTimer()
 	{
-		int CurrTime = Game_Controller_Script.HeartCharge;
+		int ChargeStart = Game_Controller_Script.HeartCharge;
 		int ClockTime = Game_Controller_Script.instance.ToSeconds(DateTime.Now);
 		int ChargeTime = Game_Controller_Script.HeartsChargeTime;
 		int Hearts_Gotten = 0;
@@ -2662,12 +2634,12 @@ public class InGame_Script : MonoBehaviour
 				// from landing in the middle of a menu animation.
 				if(DeathStatus >= 4 || PauseStatus == 3)
 				{
-					if(ClockTime - CurrTime>= ChargeTime )
+					if(ClockTime - ChargeStart>= ChargeTime )
 					{
 						// Grants TimeReward hearts for each full ChargeTime period that has
-						// passed, using integer division. With CurrTime 1000, ClockTime 1250,
+						// passed, using integer division. With ChargeStart 1000, ClockTime 1250,
 						// ChargeTime 100 and TimeReward 1, the player gets 2 hearts.
-						Hearts_Gotten = Game_Controller_Script.TimeReward * ((ClockTime - CurrTime) / ChargeTime);
+						Hearts_Gotten = Game_Controller_Script.TimeReward * ((ClockTime - ChargeStart) / ChargeTime);
 						Game_Controller_Script.HeartsUpdate += Hearts_Gotten;
 						
 						// Caps the pending count at HeartsTimerStartLimit, so a long absence can
@@ -2678,7 +2650,7 @@ public class InGame_Script : MonoBehaviour
 						// Moves the charge start forward by whole periods only, so time already
 						// spent on a partial period is kept. In the same example, HeartCharge
 						// becomes 1250 - 50 = 1200, and the next heart comes 50 seconds later.
-						Game_Controller_Script.HeartCharge = ClockTime - ((ClockTime - CurrTime) % ChargeTime);
+						Game_Controller_Script.HeartCharge = ClockTime - ((ClockTime - ChargeStart) % ChargeTime);
 						
 						if(LoadedFromMenu)
 							Game_Controller_Script_H.SaveData();
@@ -2692,7 +2664,7 @@ public class InGame_Script : MonoBehaviour
 				// At or above the limit, the charge start keeps sliding forward with the clock.
 				// Time spent while full therefore never builds up into a burst of hearts once a
 				// heart is used.
-				Game_Controller_Script.HeartCharge = ClockTime - ((ClockTime - CurrTime) % ChargeTime);
+				Game_Controller_Script.HeartCharge = ClockTime - ((ClockTime - ChargeStart) % ChargeTime);
 			}
 		}
 			
