@@ -2497,7 +2497,7 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	public virtual void BoostBlast()
 	{
-		float Speed = 0.5f;
+		float startScale = 0.5f;
 		if (blast_State == 1)
 		{
 			blastTime = Time.time;
@@ -2511,7 +2511,7 @@ public class Controller_Script : MonoBehaviour
 			Lerp_ISin_Val = (Time.time - blastTime) * 4;
 			Lerp_Val = Mathf.Sin(Lerp_ISin_Val);
 			blastPlane.localPosition = Vector3.Lerp(new Vector3(1.15f, 4.15f, 0f), new Vector3(-10.5f, 8.25f, 0f), Lerp_Val);
-			blastPlane.localScale = Vector3.Lerp(new Vector3(Speed, Speed, 1f), new Vector3(3f, 3f, 1f), Lerp_Val);
+			blastPlane.localScale = Vector3.Lerp(new Vector3(startScale, startScale, 1f), new Vector3(3f, 3f, 1f), Lerp_Val);
 			if (!(Lerp_ISin_Val <= 1.54f))
 			{
 				blast_State = 3;
@@ -2522,7 +2522,7 @@ public class Controller_Script : MonoBehaviour
 			((Renderer)blastPlane.GetComponent(typeof(Renderer))).enabled = false;
 			Powerups_Main_Script_H.Activate_Destroyer(false);
 			blastPlane.localPosition = new Vector3(1.15f, 4.15f, 0f);
-			blastPlane.localScale = new Vector3(Speed, Speed, 1f);
+			blastPlane.localScale = new Vector3(startScale, startScale, 1f);
 			blast_State = 0;
 		}
 	}
