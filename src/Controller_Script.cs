@@ -740,9 +740,8 @@ public class Controller_Script : MonoBehaviour
 			TR_H.time = 0f;
 		}
 		HBRT_Rot = Mathf.Lerp(HBRT_Rot, Wanted_HBRT_Rot, Time.fixedDeltaTime * 2f);
-		float temp = HBRT_Rot;
 		Vector3 temp_Vector3 = HUD_Boost_Rotor_T.localEulerAngles;
-		temp_Vector3.z = temp;
+		temp_Vector3.z = HBRT_Rot;
 		HUD_Boost_Rotor_T.localEulerAngles = temp_Vector3;
 		// Story endings can override the speed just set.
 		SetForwardSpeed();
