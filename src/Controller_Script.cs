@@ -1646,16 +1646,16 @@ public class Controller_Script : MonoBehaviour
 			}
 			else
 			{
-				float temp = 0;
-				float temp_1 = 0;
+				float streakNow = 0;
+				float streakForLevel1 = 0;
 				if (streak_count == 0)
 				{
 					SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
 				}
 				if (streak_count < level1_streak_count)
 				{
-					temp = streak_count;
-					temp_1 = level1_streak_count;
+					streakNow = streak_count;
+					streakForLevel1 = level1_streak_count;
 					// Below level 1 the streak also grows by one every 0.33 s without orbs. With
 					// the default 14 that reaches level 1 in about 4.6 s.
 					if (!(Time.time - level1_charge <= level1_charge_limit))
@@ -1663,19 +1663,19 @@ public class Controller_Script : MonoBehaviour
 						level1_charge = Time.time;
 						streak_count++;
 					}
-					if (!(temp / temp_1 * 100 >= 10))
+					if (!(streakNow / streakForLevel1 * 100 >= 10))
 					{
 						SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
 					}
-					if (!(temp / temp_1 * 100 >= 33) && !(temp / temp_1 * 100 <= 10))
+					if (!(streakNow / streakForLevel1 * 100 >= 33) && !(streakNow / streakForLevel1 * 100 <= 10))
 					{
 						SetFrameInSpriteSheet_X(8, 8, 2, Boost_Charge_mat);
 					}
-					else if (!(temp / temp_1 * 100 >= 66) && !(temp / temp_1 * 100 <= 33))
+					else if (!(streakNow / streakForLevel1 * 100 >= 66) && !(streakNow / streakForLevel1 * 100 <= 33))
 					{
 						SetFrameInSpriteSheet_X(8, 8, 3, Boost_Charge_mat);
 					}
-					else if (!(temp / temp_1 * 100 >= 100) && !(temp / temp_1 * 100 <= 80))
+					else if (!(streakNow / streakForLevel1 * 100 >= 100) && !(streakNow / streakForLevel1 * 100 <= 80))
 					{
 						boost_frame = 4;
 					}
