@@ -1558,27 +1558,27 @@ public class Controller_Script : MonoBehaviour
 		if (Energy_Main_Script.Lives <= 0 && Flurry_once)
 		{
 			Flurry_once = false;
-			Dictionary<string,string> PUF_obj = new Dictionary<string,string>();
-			Dictionary<string,string> PUF_obj_1 = new Dictionary<string,string>();
-			Dictionary<string,string> PUF_obj_2 = new Dictionary<string,string>();
-			Dictionary<string,string> PUF_obj_3 = new Dictionary<string,string>();
-			Dictionary<string,string> PUF_obj_4 = new Dictionary<string,string>();
-			Dictionary<string,string> PUF_obj_5 = new Dictionary<string,string>();
-			PUF_obj["jumps count"] = jumps_count.ToString();
-			PUF_obj_1["boost count"] = boost_count.ToString();
+			Dictionary<string,string> jumpsParams = new Dictionary<string,string>();
+			Dictionary<string,string> boostParams = new Dictionary<string,string>();
+			Dictionary<string,string> boostLevel1Params = new Dictionary<string,string>();
+			Dictionary<string,string> boostLevel2Params = new Dictionary<string,string>();
+			Dictionary<string,string> boostLevel3Params = new Dictionary<string,string>();
+			Dictionary<string,string> collisionParams = new Dictionary<string,string>();
+			jumpsParams["jumps count"] = jumps_count.ToString();
+			boostParams["boost count"] = boost_count.ToString();
 			boostlevel1_count = boost_count - (boostlevel2_count + boostlevel3_count);
-			PUF_obj_2["boostlevel1 count"] = boostlevel1_count.ToString();
-			PUF_obj_3["boostlevel2 count"] = boostlevel2_count.ToString();
-			PUF_obj_4["boostlevel3 count"] = boostlevel3_count.ToString();
-			PUF_obj_5["obstacle collission count"] = obstacle_collission_count.ToString();
+			boostLevel1Params["boostlevel1 count"] = boostlevel1_count.ToString();
+			boostLevel2Params["boostlevel2 count"] = boostlevel2_count.ToString();
+			boostLevel3Params["boostlevel3 count"] = boostlevel3_count.ToString();
+			collisionParams["obstacle collission count"] = obstacle_collission_count.ToString();
 			if (InGame_Script.LoadedFromMenu)
 			{
-				FlurryCommon.logEventWithParameters("jumps", PUF_obj, false);
-				FlurryCommon.logEventWithParameters("boost", PUF_obj_1, false);
-				FlurryCommon.logEventWithParameters("boostlevel1", PUF_obj_2, false);
-				FlurryCommon.logEventWithParameters("boostlevel2", PUF_obj_3, false);
-				FlurryCommon.logEventWithParameters("boostlevel3", PUF_obj_4, false);
-				FlurryCommon.logEventWithParameters("obstacle collission", PUF_obj_5, false);
+				FlurryCommon.logEventWithParameters("jumps", jumpsParams, false);
+				FlurryCommon.logEventWithParameters("boost", boostParams, false);
+				FlurryCommon.logEventWithParameters("boostlevel1", boostLevel1Params, false);
+				FlurryCommon.logEventWithParameters("boostlevel2", boostLevel2Params, false);
+				FlurryCommon.logEventWithParameters("boostlevel3", boostLevel3Params, false);
+				FlurryCommon.logEventWithParameters("obstacle collission", collisionParams, false);
 				FlurryCommon.endTimedEvent("Time played");
 			}
 			jumps_count = 0;
