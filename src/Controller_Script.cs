@@ -1352,7 +1352,7 @@ public class Controller_Script : MonoBehaviour
 	{
 		bool isTrue = true;
 		Vector3 ButtonPos = new Vector3();
-		Vector2 DeltaV2 = new Vector2();
+		Vector2 hitSize = new Vector2();
 		Rect r = new Rect();
 		if (Input.GetKeyDown(KeyCode.Menu) || Input.GetKeyDown(KeyCode.Escape))
 		{
@@ -1364,16 +1364,16 @@ public class Controller_Script : MonoBehaviour
 			// move it to -200.
 			if (HUD_Group_T.localPosition.z == 0)
 			{
-				DeltaV2 = new Vector3(Screen.width / 6, Screen.width / 6, 0f);
+				hitSize = new Vector3(Screen.width / 6, Screen.width / 6, 0f);
 				ButtonPos = HUD_Cam.WorldToScreenPoint(Pause_Button_T.position);
-				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
+				r = new Rect(ButtonPos.x - hitSize.x * 0.5f, ButtonPos.y - hitSize.y * 0.5f, hitSize.x, hitSize.y);
 				if (r.Contains(Input.mousePosition))
 				{
 					InGame_Script_H.MakeGamePause();
 				}
 			}
 			ButtonPos = HUD_Cam.WorldToScreenPoint(left_Button_T.position);
-			r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
+			r = new Rect(ButtonPos.x - hitSize.x * 0.5f, ButtonPos.y - hitSize.y * 0.5f, hitSize.x, hitSize.y);
 			if (r.Contains(Input.mousePosition) && Game_Controller_Script.OTUI[3] > 0 && ((Renderer)left_Button_T.GetComponent(typeof(Renderer))).enabled)
 			{
 				// The extra-life button grants a second life and spends one OTUI[3]. It starts the
@@ -1392,16 +1392,16 @@ public class Controller_Script : MonoBehaviour
 			}
 			if (Second_Wind_Showing)
 			{
-				DeltaV2 = new Vector3(Screen.width / 4, Screen.width / 3, 0f);
+				hitSize = new Vector3(Screen.width / 4, Screen.width / 3, 0f);
 				ButtonPos = HUD_Cam.WorldToScreenPoint(SW_Activate_T.position);
-				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
+				r = new Rect(ButtonPos.x - hitSize.x * 0.5f, ButtonPos.y - hitSize.y * 0.5f, hitSize.x, hitSize.y);
 				if (r.Contains(Input.mousePosition))
 				{
 					Second_Wind_Status = 10;
 				}
-				DeltaV2 = new Vector3(Screen.width / 4, Screen.width / 7, 0f);
+				hitSize = new Vector3(Screen.width / 4, Screen.width / 7, 0f);
 				ButtonPos = HUD_Cam.WorldToScreenPoint(SW_Skip_T.position);
-				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
+				r = new Rect(ButtonPos.x - hitSize.x * 0.5f, ButtonPos.y - hitSize.y * 0.5f, hitSize.x, hitSize.y);
 				if (r.Contains(Input.mousePosition))
 				{
 					Second_Wind_Status = 100;
@@ -1411,7 +1411,7 @@ public class Controller_Script : MonoBehaviour
 			for (; j < head_start_B.Length; j++)
 			{
 				ButtonPos = HUD_Cam.WorldToScreenPoint(head_start_B[j].position);
-				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
+				r = new Rect(ButtonPos.x - hitSize.x * 0.5f, ButtonPos.y - hitSize.y * 0.5f, hitSize.x, hitSize.y);
 				if (r.Contains(Input.mousePosition))
 				{
 					if (Game_Controller_Script.OTUI[j] > 0)
