@@ -740,9 +740,8 @@ public class Controller_Script : MonoBehaviour
 			TR_H.time = 0f;
 		}
 		HBRT_Rot = Mathf.Lerp(HBRT_Rot, Wanted_HBRT_Rot, Time.fixedDeltaTime * 2f);
-		float temp = HBRT_Rot;
 		Vector3 temp_Vector3 = HUD_Boost_Rotor_T.localEulerAngles;
-		temp_Vector3.z = temp;
+		temp_Vector3.z = HBRT_Rot;
 		HUD_Boost_Rotor_T.localEulerAngles = temp_Vector3;
 		// Story endings can override the speed just set.
 		SetForwardSpeed();
@@ -1353,7 +1352,7 @@ public class Controller_Script : MonoBehaviour
 	{
 		bool isTrue = true;
 		Vector3 ButtonPos = new Vector3();
-		Vector2 DeltaV2 = new Vector2();
+		Vector2 hitSize = new Vector2();
 		Rect r = new Rect();
 		if (Input.GetKeyDown(KeyCode.Menu) || Input.GetKeyDown(KeyCode.Escape))
 		{
@@ -1365,16 +1364,16 @@ public class Controller_Script : MonoBehaviour
 			// move it to -200.
 			if (HUD_Group_T.localPosition.z == 0)
 			{
-				DeltaV2 = new Vector3(Screen.width / 6, Screen.width / 6, 0f);
+				hitSize = new Vector3(Screen.width / 6, Screen.width / 6, 0f);
 				ButtonPos = HUD_Cam.WorldToScreenPoint(Pause_Button_T.position);
-				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
+				r = new Rect(ButtonPos.x - hitSize.x * 0.5f, ButtonPos.y - hitSize.y * 0.5f, hitSize.x, hitSize.y);
 				if (r.Contains(Input.mousePosition))
 				{
 					InGame_Script_H.MakeGamePause();
 				}
 			}
 			ButtonPos = HUD_Cam.WorldToScreenPoint(left_Button_T.position);
-			r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
+			r = new Rect(ButtonPos.x - hitSize.x * 0.5f, ButtonPos.y - hitSize.y * 0.5f, hitSize.x, hitSize.y);
 			if (r.Contains(Input.mousePosition) && Game_Controller_Script.OTUI[3] > 0 && ((Renderer)left_Button_T.GetComponent(typeof(Renderer))).enabled)
 			{
 				// The extra-life button grants a second life and spends one OTUI[3]. It starts the
@@ -1393,16 +1392,16 @@ public class Controller_Script : MonoBehaviour
 			}
 			if (Second_Wind_Showing)
 			{
-				DeltaV2 = new Vector3(Screen.width / 4, Screen.width / 3, 0f);
+				hitSize = new Vector3(Screen.width / 4, Screen.width / 3, 0f);
 				ButtonPos = HUD_Cam.WorldToScreenPoint(SW_Activate_T.position);
-				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
+				r = new Rect(ButtonPos.x - hitSize.x * 0.5f, ButtonPos.y - hitSize.y * 0.5f, hitSize.x, hitSize.y);
 				if (r.Contains(Input.mousePosition))
 				{
 					Second_Wind_Status = 10;
 				}
-				DeltaV2 = new Vector3(Screen.width / 4, Screen.width / 7, 0f);
+				hitSize = new Vector3(Screen.width / 4, Screen.width / 7, 0f);
 				ButtonPos = HUD_Cam.WorldToScreenPoint(SW_Skip_T.position);
-				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
+				r = new Rect(ButtonPos.x - hitSize.x * 0.5f, ButtonPos.y - hitSize.y * 0.5f, hitSize.x, hitSize.y);
 				if (r.Contains(Input.mousePosition))
 				{
 					Second_Wind_Status = 100;
@@ -1412,7 +1411,7 @@ public class Controller_Script : MonoBehaviour
 			for (; j < head_start_B.Length; j++)
 			{
 				ButtonPos = HUD_Cam.WorldToScreenPoint(head_start_B[j].position);
-				r = new Rect(ButtonPos.x - DeltaV2.x * 0.5f, ButtonPos.y - DeltaV2.y * 0.5f, DeltaV2.x, DeltaV2.y);
+				r = new Rect(ButtonPos.x - hitSize.x * 0.5f, ButtonPos.y - hitSize.y * 0.5f, hitSize.x, hitSize.y);
 				if (r.Contains(Input.mousePosition))
 				{
 					if (Game_Controller_Script.OTUI[j] > 0)
@@ -1559,27 +1558,27 @@ public class Controller_Script : MonoBehaviour
 		if (Energy_Main_Script.Lives <= 0 && Flurry_once)
 		{
 			Flurry_once = false;
-			Dictionary<string,string> PUF_obj = new Dictionary<string,string>();
-			Dictionary<string,string> PUF_obj_1 = new Dictionary<string,string>();
-			Dictionary<string,string> PUF_obj_2 = new Dictionary<string,string>();
-			Dictionary<string,string> PUF_obj_3 = new Dictionary<string,string>();
-			Dictionary<string,string> PUF_obj_4 = new Dictionary<string,string>();
-			Dictionary<string,string> PUF_obj_5 = new Dictionary<string,string>();
-			PUF_obj["jumps count"] = jumps_count.ToString();
-			PUF_obj_1["boost count"] = boost_count.ToString();
+			Dictionary<string,string> jumpsParams = new Dictionary<string,string>();
+			Dictionary<string,string> boostParams = new Dictionary<string,string>();
+			Dictionary<string,string> boostLevel1Params = new Dictionary<string,string>();
+			Dictionary<string,string> boostLevel2Params = new Dictionary<string,string>();
+			Dictionary<string,string> boostLevel3Params = new Dictionary<string,string>();
+			Dictionary<string,string> collisionParams = new Dictionary<string,string>();
+			jumpsParams["jumps count"] = jumps_count.ToString();
+			boostParams["boost count"] = boost_count.ToString();
 			boostlevel1_count = boost_count - (boostlevel2_count + boostlevel3_count);
-			PUF_obj_2["boostlevel1 count"] = boostlevel1_count.ToString();
-			PUF_obj_3["boostlevel2 count"] = boostlevel2_count.ToString();
-			PUF_obj_4["boostlevel3 count"] = boostlevel3_count.ToString();
-			PUF_obj_5["obstacle collission count"] = obstacle_collission_count.ToString();
+			boostLevel1Params["boostlevel1 count"] = boostlevel1_count.ToString();
+			boostLevel2Params["boostlevel2 count"] = boostlevel2_count.ToString();
+			boostLevel3Params["boostlevel3 count"] = boostlevel3_count.ToString();
+			collisionParams["obstacle collission count"] = obstacle_collission_count.ToString();
 			if (InGame_Script.LoadedFromMenu)
 			{
-				FlurryCommon.logEventWithParameters("jumps", PUF_obj, false);
-				FlurryCommon.logEventWithParameters("boost", PUF_obj_1, false);
-				FlurryCommon.logEventWithParameters("boostlevel1", PUF_obj_2, false);
-				FlurryCommon.logEventWithParameters("boostlevel2", PUF_obj_3, false);
-				FlurryCommon.logEventWithParameters("boostlevel3", PUF_obj_4, false);
-				FlurryCommon.logEventWithParameters("obstacle collission", PUF_obj_5, false);
+				FlurryCommon.logEventWithParameters("jumps", jumpsParams, false);
+				FlurryCommon.logEventWithParameters("boost", boostParams, false);
+				FlurryCommon.logEventWithParameters("boostlevel1", boostLevel1Params, false);
+				FlurryCommon.logEventWithParameters("boostlevel2", boostLevel2Params, false);
+				FlurryCommon.logEventWithParameters("boostlevel3", boostLevel3Params, false);
+				FlurryCommon.logEventWithParameters("obstacle collission", collisionParams, false);
 				FlurryCommon.endTimedEvent("Time played");
 			}
 			jumps_count = 0;
@@ -1647,16 +1646,16 @@ public class Controller_Script : MonoBehaviour
 			}
 			else
 			{
-				float temp = 0;
-				float temp_1 = 0;
+				float streakNow = 0;
+				float streakForLevel1 = 0;
 				if (streak_count == 0)
 				{
 					SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
 				}
 				if (streak_count < level1_streak_count)
 				{
-					temp = streak_count;
-					temp_1 = level1_streak_count;
+					streakNow = streak_count;
+					streakForLevel1 = level1_streak_count;
 					// Below level 1 the streak also grows by one every 0.33 s without orbs. With
 					// the default 14 that reaches level 1 in about 4.6 s.
 					if (!(Time.time - level1_charge <= level1_charge_limit))
@@ -1664,19 +1663,19 @@ public class Controller_Script : MonoBehaviour
 						level1_charge = Time.time;
 						streak_count++;
 					}
-					if (!(temp / temp_1 * 100 >= 10))
+					if (!(streakNow / streakForLevel1 * 100 >= 10))
 					{
 						SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
 					}
-					if (!(temp / temp_1 * 100 >= 33) && !(temp / temp_1 * 100 <= 10))
+					if (!(streakNow / streakForLevel1 * 100 >= 33) && !(streakNow / streakForLevel1 * 100 <= 10))
 					{
 						SetFrameInSpriteSheet_X(8, 8, 2, Boost_Charge_mat);
 					}
-					else if (!(temp / temp_1 * 100 >= 66) && !(temp / temp_1 * 100 <= 33))
+					else if (!(streakNow / streakForLevel1 * 100 >= 66) && !(streakNow / streakForLevel1 * 100 <= 33))
 					{
 						SetFrameInSpriteSheet_X(8, 8, 3, Boost_Charge_mat);
 					}
-					else if (!(temp / temp_1 * 100 >= 100) && !(temp / temp_1 * 100 <= 80))
+					else if (!(streakNow / streakForLevel1 * 100 >= 100) && !(streakNow / streakForLevel1 * 100 <= 80))
 					{
 						boost_frame = 4;
 					}
@@ -2497,7 +2496,7 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	public virtual void BoostBlast()
 	{
-		float Speed = 0.5f;
+		float startScale = 0.5f;
 		if (blast_State == 1)
 		{
 			blastTime = Time.time;
@@ -2511,7 +2510,7 @@ public class Controller_Script : MonoBehaviour
 			Lerp_ISin_Val = (Time.time - blastTime) * 4;
 			Lerp_Val = Mathf.Sin(Lerp_ISin_Val);
 			blastPlane.localPosition = Vector3.Lerp(new Vector3(1.15f, 4.15f, 0f), new Vector3(-10.5f, 8.25f, 0f), Lerp_Val);
-			blastPlane.localScale = Vector3.Lerp(new Vector3(Speed, Speed, 1f), new Vector3(3f, 3f, 1f), Lerp_Val);
+			blastPlane.localScale = Vector3.Lerp(new Vector3(startScale, startScale, 1f), new Vector3(3f, 3f, 1f), Lerp_Val);
 			if (!(Lerp_ISin_Val <= 1.54f))
 			{
 				blast_State = 3;
@@ -2522,7 +2521,7 @@ public class Controller_Script : MonoBehaviour
 			((Renderer)blastPlane.GetComponent(typeof(Renderer))).enabled = false;
 			Powerups_Main_Script_H.Activate_Destroyer(false);
 			blastPlane.localPosition = new Vector3(1.15f, 4.15f, 0f);
-			blastPlane.localScale = new Vector3(Speed, Speed, 1f);
+			blastPlane.localScale = new Vector3(startScale, startScale, 1f);
 			blast_State = 0;
 		}
 	}
