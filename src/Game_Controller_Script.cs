@@ -613,10 +613,8 @@ public class Game_Controller_Script : MonoBehaviour
 				} 
 				else if(ratio > 1.51f)
 				{
-						float final_pos_x = itemsPosInit[0].x - custom_delta_x*(1.0f);
-
 						Vector3 tmp_pos = Loading_Screen_Group_T.Find("LS_Image").localPosition;
-						tmp_pos.x = final_pos_x;
+						tmp_pos.x = itemsPosInit[0].x - custom_delta_x*(1.0f);
 						Loading_Screen_Group_T.Find("LS_Image").localPosition = tmp_pos;
 				}
 		}
@@ -688,9 +686,8 @@ public class Game_Controller_Script : MonoBehaviour
 				{
 						(LS_TapToStart_Group_T.Find("LS_TapToStart_Text").GetComponent(typeof(MeshRenderer)) as MeshRenderer).enabled = false;
 						
-						float newX = 2.5f;
 						Vector3 tmp_Pos = LS_NowLoading_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = 2.5f;
 						LS_NowLoading_Group_T.localPosition = tmp_Pos;
 					
 						if(InsideMenu==true)
@@ -749,29 +746,24 @@ public class Game_Controller_Script : MonoBehaviour
 
 				if(Loading_Screen_Status == 3)
 				{
-						float newX = 2.5f;
 						Vector3 tmp_Pos = LS_NowLoading_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = 2.5f;
 						LS_NowLoading_Group_T.localPosition = tmp_Pos;
 						
-						newX = Temp_Sprite_Size;
 						tmp_Pos = LS_TapToStart_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = Temp_Sprite_Size;
 						LS_TapToStart_Group_T.localPosition = tmp_Pos;
 						
-						newX = -2 + levelLoad_ASO.progress/2*4;
 						tmp_Pos = LS_NowLoading_Glow_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = -2 + levelLoad_ASO.progress/2*4;
 						LS_NowLoading_Glow_T.localPosition = tmp_Pos;
 						
-						float localScale_X = levelLoad_ASO.progress/2*0.2f;
 						Vector3 tmp_Scale = LS_NowLoading_Glow_T.localScale;
-						tmp_Scale.x = localScale_X;
+						tmp_Scale.x = levelLoad_ASO.progress/2*0.2f;
 						LS_NowLoading_Glow_T.localScale = tmp_Scale;
 						
-						float localScale_Y = levelLoad_ASO.progress/2*0.3f;
 						tmp_Scale = LS_NowLoading_Glow_T.localScale;
-						tmp_Scale.y = localScale_Y;
+						tmp_Scale.y = levelLoad_ASO.progress/2*0.3f;
 						LS_NowLoading_Glow_T.localScale = tmp_Scale;
 						
 						if(levelLoad_ASO.progress==1)
@@ -782,29 +774,24 @@ public class Game_Controller_Script : MonoBehaviour
 				}
 				else if(Loading_Screen_Status == 4)
 				{
-						float newX = 2.5f;
 						Vector3 tmp_Pos = LS_NowLoading_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = 2.5f;
 						LS_NowLoading_Group_T.localPosition = tmp_Pos;
 						
-						newX = Temp_Sprite_Size;
 						tmp_Pos = LS_TapToStart_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = Temp_Sprite_Size;
 						LS_TapToStart_Group_T.localPosition = tmp_Pos;
 						
-						newX = 0;
 						tmp_Pos = LS_NowLoading_Glow_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = 0;
 						LS_NowLoading_Glow_T.localPosition = tmp_Pos;
 						
-						float localScale_X = 0.1f;
 						Vector3 tmp_Scale = LS_NowLoading_Glow_T.localScale;
-						tmp_Scale.x = localScale_X;
+						tmp_Scale.x = 0.1f;
 						LS_NowLoading_Glow_T.localScale = tmp_Scale;
 						
-						float localScale_Y = 0.15f;
 						tmp_Scale = LS_NowLoading_Glow_T.localScale;
-						tmp_Scale.y = localScale_Y;
+						tmp_Scale.y = 0.15f;
 						LS_NowLoading_Glow_T.localScale = tmp_Scale;
 						
 						Loading_Delay_Time += Time.deltaTime;
@@ -817,38 +804,32 @@ public class Game_Controller_Script : MonoBehaviour
 				}
 				else if(Loading_Screen_Status == 5)
 				{
-						float newX = 2.5f;
 						Vector3 tmp_Pos = LS_NowLoading_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = 2.5f;
 						LS_NowLoading_Group_T.localPosition = tmp_Pos;
 						
-						newX = Temp_Sprite_Size;
 						tmp_Pos = LS_TapToStart_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = Temp_Sprite_Size;
 						LS_TapToStart_Group_T.localPosition = tmp_Pos;
 						
-						float localScale_X = LS_NowLoading_Glow_T.localScale.x + Time.deltaTime*0.1f;
 						Vector3 tmp_Scale = LS_NowLoading_Glow_T.localScale;
-						tmp_Scale.x = localScale_X;
+						tmp_Scale.x = LS_NowLoading_Glow_T.localScale.x + Time.deltaTime*0.1f;
 						LS_NowLoading_Glow_T.localScale = tmp_Scale;
 						
-						float localScale_Y = LS_NowLoading_Glow_T.localScale.y + Time.deltaTime*0.15f;
 						tmp_Scale = LS_NowLoading_Glow_T.localScale;
-						tmp_Scale.y = localScale_Y;
+						tmp_Scale.y = LS_NowLoading_Glow_T.localScale.y + Time.deltaTime*0.15f;
 						LS_NowLoading_Glow_T.localScale = tmp_Scale;
 						
-						float tmp_Pos_X = LS_NowLoading_Glow_T.localPosition.x + Time.deltaTime*4f;
 						tmp_Pos = LS_NowLoading_Glow_T.localPosition;
-						tmp_Pos.x = tmp_Pos_X;
+						tmp_Pos.x = LS_NowLoading_Glow_T.localPosition.x + Time.deltaTime*4f;
 						LS_NowLoading_Glow_T.localPosition = tmp_Pos;
 											
 						Loading_Delay_Time += Time.deltaTime;
 						
 						if(Loading_Delay_Time>0.5f)
 						{
-								tmp_Pos_X = 2f;
 								tmp_Pos = LS_NowLoading_Glow_T.localPosition;
-								tmp_Pos.x = tmp_Pos_X;
+								tmp_Pos.x = 2f;
 								LS_NowLoading_Glow_T.localPosition = tmp_Pos;
 								
 								Loading_Delay_Time = 0;
@@ -857,29 +838,24 @@ public class Game_Controller_Script : MonoBehaviour
 				}
 				else if(Loading_Screen_Status == 6)
 				{
-						float newX = 2.5f;
 						Vector3 tmp_Pos = LS_NowLoading_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = 2.5f;
 						LS_NowLoading_Group_T.localPosition = tmp_Pos;
 						
-						newX = Temp_Sprite_Size;
 						tmp_Pos = LS_TapToStart_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = Temp_Sprite_Size;
 						LS_TapToStart_Group_T.localPosition = tmp_Pos;
 						
-						newX = 2;
 						tmp_Pos = LS_NowLoading_Glow_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = 2;
 						LS_NowLoading_Glow_T.localPosition = tmp_Pos;
 						
-						float localScale_X = 0.2f;
 						Vector3 tmp_Scale = LS_NowLoading_Glow_T.localScale;
-						tmp_Scale.x = localScale_X;
+						tmp_Scale.x = 0.2f;
 						LS_NowLoading_Glow_T.localScale = tmp_Scale;
 						
-						float localScale_Y = 0.3f;
 						tmp_Scale = LS_NowLoading_Glow_T.localScale;
-						tmp_Scale.y = localScale_Y;
+						tmp_Scale.y = 0.3f;
 						LS_NowLoading_Glow_T.localScale = tmp_Scale;
 						
 						Loading_Delay_Time += Time.deltaTime;
@@ -893,16 +869,14 @@ public class Game_Controller_Script : MonoBehaviour
 				}
 				else if(Loading_Screen_Status == 7)
 				{
-					float newX = Mathf.Lerp(LS_NowLoading_Group_T.localPosition.x, Temp_Sprite_Size, Time.deltaTime*10);
 						Vector3 tmp_Pos = LS_NowLoading_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = Mathf.Lerp(LS_NowLoading_Group_T.localPosition.x, Temp_Sprite_Size, Time.deltaTime*10);
 						LS_NowLoading_Group_T.localPosition = tmp_Pos;
 					
 						if((Mathf.Abs(LS_NowLoading_Group_T.localPosition.x-Temp_Sprite_Size))<0.05f)
 						{
-								newX = Temp_Sprite_Size;
 								tmp_Pos = LS_NowLoading_Group_T.localPosition;
-								tmp_Pos.x = newX;
+								tmp_Pos.x = Temp_Sprite_Size;
 								LS_NowLoading_Group_T.localPosition = tmp_Pos;
 									
 								Loading_Screen_Status = 8;
@@ -910,21 +884,18 @@ public class Game_Controller_Script : MonoBehaviour
 				}
 				else if(Loading_Screen_Status == 8)
 				{
-						float newX = Mathf.Lerp(LS_TapToStart_Group_T.localPosition.x, 2.5f, Time.deltaTime*10);
 						Vector3 tmp_Pos = LS_TapToStart_Group_T.localPosition;
-						tmp_Pos.x = newX;
+						tmp_Pos.x = Mathf.Lerp(LS_TapToStart_Group_T.localPosition.x, 2.5f, Time.deltaTime*10);
 						LS_TapToStart_Group_T.localPosition = tmp_Pos;
 						
 						LS_TapToStart_Text_T = LS_TapToStart_Group_T.Find("LS_TapToStart_Text");
 						
-						float localScale_X = 0.11f + 0.02f*Mathf.Abs(Mathf.Sin(Time.time*2));
 						Vector3 tmp_Scale = LS_TapToStart_Text_T.localScale;
-						tmp_Scale.x = localScale_X;
+						tmp_Scale.x = 0.11f + 0.02f*Mathf.Abs(Mathf.Sin(Time.time*2));
 						LS_TapToStart_Text_T.localScale = tmp_Scale;
 
-						float localScale_Y = LS_TapToStart_Text_T.localScale.x*1.5f;
 						tmp_Scale = LS_TapToStart_Text_T.localScale;
-						tmp_Scale.y = localScale_Y;
+						tmp_Scale.y = LS_TapToStart_Text_T.localScale.x*1.5f;
 						LS_TapToStart_Text_T.localScale = tmp_Scale;
 						
 						if((Input.GetMouseButton(0) && videoPlayer.PlayingVideo==false))
@@ -932,9 +903,8 @@ public class Game_Controller_Script : MonoBehaviour
 						
 						if((Mathf.Abs(LS_TapToStart_Group_T.localPosition.x - 2.5f))<0.05f)
 						{
-								newX = 2.5f;
 								tmp_Pos = LS_TapToStart_Group_T.localPosition;
-								tmp_Pos.x = newX;
+								tmp_Pos.x = 2.5f;
 								LS_TapToStart_Group_T.localPosition = tmp_Pos;
 									
 								Loading_Screen_Status = 9;
@@ -944,14 +914,12 @@ public class Game_Controller_Script : MonoBehaviour
 				{
 						LS_TapToStart_Text_T = LS_TapToStart_Group_T.Find("LS_TapToStart_Text");
 						
-						float localScale_X = 0.11f + 0.02f*Mathf.Abs(Mathf.Sin(Time.time*2));
 						Vector3 tmp_Scale = LS_TapToStart_Text_T.localScale;
-						tmp_Scale.x = localScale_X;
+						tmp_Scale.x = 0.11f + 0.02f*Mathf.Abs(Mathf.Sin(Time.time*2));
 						LS_TapToStart_Text_T.localScale = tmp_Scale;
 						
-						float localScale_Y = LS_TapToStart_Text_T.localScale.x*1.5f;
 						tmp_Scale = LS_TapToStart_Text_T.localScale;
-						tmp_Scale.y = localScale_Y;
+						tmp_Scale.y = LS_TapToStart_Text_T.localScale.x*1.5f;
 						LS_TapToStart_Text_T.localScale = tmp_Scale;
 						
 						if((Input.GetMouseButton(0) && videoPlayer.PlayingVideo==false)|| (Input.GetKeyDown(KeyCode.Escape) && videoPlayer.PlayingVideo==false))
@@ -977,8 +945,7 @@ public class Game_Controller_Script : MonoBehaviour
 						
 						if(Curr_Lerp_ISin_Val > 1.54f)
 						{
-								float SCR_X = 10000;
-								Loading_Screen_Group_T.localPosition = new Vector3(Loading_Screen_Group_T.localPosition.x, SCR_X, Loading_Screen_Group_T.localPosition.z);
+								Loading_Screen_Group_T.localPosition = new Vector3(Loading_Screen_Group_T.localPosition.x, 10000, Loading_Screen_Group_T.localPosition.z);
 							
 								for(i=0; i<LS_Elements_Pos.Length; i++)
 										LS_Elements_T[i].localPosition = LS_Elements_Pos[i];
@@ -990,8 +957,7 @@ public class Game_Controller_Script : MonoBehaviour
 								
 								if(GameObject.Find("HUD_Main_Group/HUD_Group"))
 								{
-										SCR_X = 0;
-										GameObject.Find("HUD_Main_Group/HUD_Group").transform.localPosition = new Vector3(GameObject.Find("HUD_Main_Group/HUD_Group").transform.localPosition.x, SCR_X, GameObject.Find("HUD_Main_Group/HUD_Group").transform.localPosition.z);
+										GameObject.Find("HUD_Main_Group/HUD_Group").transform.localPosition = new Vector3(GameObject.Find("HUD_Main_Group/HUD_Group").transform.localPosition.x, 0, GameObject.Find("HUD_Main_Group/HUD_Group").transform.localPosition.z);
 								}
 						}
 				}
