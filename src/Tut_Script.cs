@@ -1047,20 +1047,20 @@ public class Tut_Script : MonoBehaviour
     }
     
     /// <summary>
-    /// inputString indexes Localization.Tut_Text, and -1 hides the box. textPosition is the box's
+    /// textIndex indexes Localization.Tut_Text, and -1 hides the box. textPosition is the box's
     /// y. TTCEnable shows the tap prompt below the text; when it is off, the prompt is moved out
     /// of view, keeping its text for the next hint.
     /// </summary>
-    private void Tut_DisplayText(int inputString, float textPosition, bool TTCEnable)
+    private void Tut_DisplayText(int textIndex, float textPosition, bool TTCEnable)
     {
-        if (inputString == - 1)
+        if (textIndex == - 1)
         {
             Tut_Text_TM.text = string.Empty;
             Tut_Text_Group_T.localPosition = Tut_Text_Group_T.localPosition.WithY(1000);
         }
         else
         {
-            string inputText = Localization.Tut_Text[inputString];
+            string inputText = Localization.Tut_Text[textIndex];
             // The background height grows by a quarter per line break from a base of 0.7. For
             // example, 2 breaks gives 2/4 + 0.7 = 1.2.
             float lineBreaks = (GetLineBreaks(inputText)) / 4f + 0.7f;
