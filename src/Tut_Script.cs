@@ -1063,8 +1063,7 @@ public class Tut_Script : MonoBehaviour
             string inputText = Localization.Tut_Text[textIndex];
             // The background height grows by a quarter per line break from a base of 0.7. For
             // example, 2 breaks gives 2/4 + 0.7 = 1.2.
-            float lineBreaks = (GetLineBreaks(inputText)) / 4f + 0.7f;
-            Tut_Text_BG_Group_T.localScale = Tut_Text_BG_Group_T.localScale.WithY(lineBreaks);
+            Tut_Text_BG_Group_T.localScale = Tut_Text_BG_Group_T.localScale.WithY(GetLineBreaks(inputText) / 4f + 0.7f);
             Tut_Text_Group_T.localPosition = Tut_Text_Group_T.localPosition.WithY(textPosition);
             Tut_Text_TM.text = inputText;
             if (TTCEnable)
