@@ -926,7 +926,7 @@ public class Tut_Script : MonoBehaviour
             return;
         }
         // The object is set 0.3 above the hit point.
-        ObjectPos = ((Vector3) ObjectPos).WithY(hit.point.y + 0.3f);
+        ObjectPos = ObjectPos.WithY(hit.point.y + 0.3f);
         if (elementNumber == 0)
         {
             pos = object_H;
