@@ -906,7 +906,7 @@ public class Tut_Script : MonoBehaviour
     /// </summary>
     private void InstantiateByNumber(Transform object_H, int elementNumber, float DistanceOnPath, float PosRandom)
     {
-        Transform pos = null;
+        Transform objectT = null;
         Vector3 ObjectPos = CheckPoints_Main_Script_H.GetWSPointBasedOnDistance(DistanceOnPath);
         // This call fills Tut_CurrentAngle and Tut_SideDir for this distance, so it must come
         // before both are read.
@@ -929,27 +929,27 @@ public class Tut_Script : MonoBehaviour
         ObjectPos = ObjectPos.WithY(hit.point.y + 0.3f);
         if (elementNumber == 0)
         {
-            pos = object_H;
-            pos.gameObject.SetActive(true);
-            pos.up = hit.normal;
-            pos.position = ObjectPos;
+            objectT = object_H;
+            objectT.gameObject.SetActive(true);
+            objectT.up = hit.normal;
+            objectT.position = ObjectPos;
             // The rotation is cleared and then yawed by the negated path angle, so the object
             // faces along the path.
-            pos.localEulerAngles = new Vector3(0, 0, 0);
-            pos.Rotate(0, angle, 0);
-            ((Disc_Script) pos.Find("Disc_Center").GetComponent(typeof(Disc_Script))).Init();
+            objectT.localEulerAngles = new Vector3(0, 0, 0);
+            objectT.Rotate(0, angle, 0);
+            ((Disc_Script) objectT.Find("Disc_Center").GetComponent(typeof(Disc_Script))).Init();
         }
         else
         {
             if (elementNumber == 8)
             {
-                pos = object_H;
-                pos.gameObject.SetActive(true);
-                pos.up = hit.normal;
-                pos.position = ObjectPos;
-                pos.localEulerAngles = new Vector3(0, 0, 0);
-                pos.Rotate(0, angle, 0);
-                ((Powerup_Script) pos.GetComponent(typeof(Powerup_Script))).Init();
+                objectT = object_H;
+                objectT.gameObject.SetActive(true);
+                objectT.up = hit.normal;
+                objectT.position = ObjectPos;
+                objectT.localEulerAngles = new Vector3(0, 0, 0);
+                objectT.Rotate(0, angle, 0);
+                ((Powerup_Script) objectT.GetComponent(typeof(Powerup_Script))).Init();
             }
         }
     }
@@ -1096,11 +1096,11 @@ public class Tut_Script : MonoBehaviour
     /// </summary>
     private void Instantiate_Tut_NiceWork_Group_H()
     {
-        Transform pos = ((GameObject) GameObject.Instantiate(Tut_NiceWork_Group_H)).transform;
-        pos.parent = GameObject.Find("HUD_Main_Group/Tut_Group").transform;
-        pos.localPosition = new Vector3(0, 70, 10);
-        pos.localEulerAngles = new Vector3(0, 0, 0);
-        pos.localScale = new Vector3(1, 1, 1);
+        Transform popupT = ((GameObject) GameObject.Instantiate(Tut_NiceWork_Group_H)).transform;
+        popupT.parent = GameObject.Find("HUD_Main_Group/Tut_Group").transform;
+        popupT.localPosition = new Vector3(0, 70, 10);
+        popupT.localEulerAngles = new Vector3(0, 0, 0);
+        popupT.localScale = new Vector3(1, 1, 1);
     }
     
     public virtual void Main()
