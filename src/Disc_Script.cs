@@ -30,15 +30,15 @@ public class Disc_Script : MonoBehaviour
 	{
 		if(!Armed || InGame_Script.GamePaused)
 			return;
-		Vector3 b = Ball_T.position;
-		Vector3 p = transform.position;
+		Vector3 ballPos = Ball_T.position;
+		Vector3 discPos = transform.position;
 		// Crossed going forward along the path (x); a restart's jump back crosses nothing.
-		if(p.x - 2 <= b.x && p.x + 2 >= Last_Ball_X && Mathf.Abs(b.z - p.z) < Radius && b.y - p.y < Height)
+		if(discPos.x - 2 <= ballPos.x && discPos.x + 2 >= Last_Ball_X && Mathf.Abs(ballPos.z - discPos.z) < Radius && ballPos.y - discPos.y < Height)
 		{
 			Armed = false;
 			Tut_Script.CollidedWithObstacles = true;
 			Controller_Script_H.CollidedWithObstacle();
 		}
-		Last_Ball_X = b.x;
+		Last_Ball_X = ballPos.x;
 	}
 }

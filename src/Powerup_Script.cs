@@ -29,10 +29,10 @@ public class Powerup_Script : MonoBehaviour
 	{
 		if(!Armed || InGame_Script.GamePaused)
 			return;
-		Vector3 b = Ball_T.position;
+		Vector3 ballPos = Ball_T.position;
 		// A restart's jump back along the path sweeps nothing.
-		bool near = Elements_Generator_Script.SweptDistance2(transform.position, b.x > Last_Ball_Pos.x ? Last_Ball_Pos : b, b) < Powerups_Main_Script.Orb_Magnetism_Radius;
-		Last_Ball_Pos = b;
+		bool near = Elements_Generator_Script.SweptDistance2(transform.position, ballPos.x > Last_Ball_Pos.x ? Last_Ball_Pos : ballPos, ballPos) < Powerups_Main_Script.Orb_Magnetism_Radius;
+		Last_Ball_Pos = ballPos;
 		if(near)
 		{
 			Armed = false;
