@@ -159,7 +159,7 @@ public class Tut_Script : MonoBehaviour
         // Forty coins for stage 17 are created up front in the same way, and destroyed at stage
         // 21.
         Coins_Handles = new Transform[40];
-        for (i = 0; i < 40; i++)
+        for (i = 0; i < Coins_Handles.Length; i++)
         {
             Coins_Handles[i] = ((GameObject) Instantiate(Coin_PF, new Vector3(0, 0, 0), new Quaternion())).transform;
         }
@@ -741,7 +741,7 @@ public class Tut_Script : MonoBehaviour
                                                                                                     ((Tut_Skip_Button)GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").GetComponent(typeof(Tut_Skip_Button))).enabled = false;
                                                                                                     GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition = GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition.WithY(10000f);
                                                                                                     Tut_DisplayText(- 1, 0, false);
-                                                                                                    for (i = 0; i < 40; i++)
+                                                                                                    for (i = 0; i < Coins_Handles.Length; i++)
                                                                                                     {
                                                                                                         Destroy(Coins_Handles[i].gameObject);
                                                                                                     }
