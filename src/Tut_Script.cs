@@ -159,7 +159,7 @@ public class Tut_Script : MonoBehaviour
         // Forty coins for stage 17 are created up front in the same way, and destroyed at stage
         // 21.
         Coins_Handles = new Transform[40];
-        for (i = 0; i < 40; i++)
+        for (i = 0; i < Coins_Handles.Length; i++)
         {
             Coins_Handles[i] = ((GameObject) Instantiate(Coin_PF, new Vector3(0, 0, 0), new Quaternion())).transform;
         }
@@ -741,7 +741,7 @@ public class Tut_Script : MonoBehaviour
                                                                                                     ((Tut_Skip_Button)GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").GetComponent(typeof(Tut_Skip_Button))).enabled = false;
                                                                                                     GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition = GameObject.Find("HUD_Main_Group/Tut_Group/Tut_Skip_Button").transform.localPosition.WithY(10000f);
                                                                                                     Tut_DisplayText(- 1, 0, false);
-                                                                                                    for (i = 0; i < 40; i++)
+                                                                                                    for (i = 0; i < Coins_Handles.Length; i++)
                                                                                                     {
                                                                                                         Destroy(Coins_Handles[i].gameObject);
                                                                                                     }
@@ -906,7 +906,7 @@ public class Tut_Script : MonoBehaviour
     /// </summary>
     private void InstantiateByNumber(Transform object_H, int elementNumber, float DistanceOnPath, float PosRandom)
     {
-        Transform pos = null;
+        Transform objectT = null;
         Vector3 ObjectPos = CheckPoints_Main_Script_H.GetWSPointBasedOnDistance(DistanceOnPath);
         // This call fills Tut_CurrentAngle and Tut_SideDir for this distance, so it must come
         // before both are read.
@@ -926,30 +926,30 @@ public class Tut_Script : MonoBehaviour
             return;
         }
         // The object is set 0.3 above the hit point.
-        ObjectPos = ((Vector3) ObjectPos).WithY(hit.point.y + 0.3f);
+        ObjectPos = ObjectPos.WithY(hit.point.y + 0.3f);
         if (elementNumber == 0)
         {
-            pos = object_H;
-            pos.gameObject.SetActive(true);
-            pos.up = hit.normal;
-            pos.position = ObjectPos;
+            objectT = object_H;
+            objectT.gameObject.SetActive(true);
+            objectT.up = hit.normal;
+            objectT.position = ObjectPos;
             // The rotation is cleared and then yawed by the negated path angle, so the object
             // faces along the path.
-            pos.localEulerAngles = new Vector3(0, 0, 0);
-            pos.Rotate(0, angle, 0);
-            ((Disc_Script) pos.Find("Disc_Center").GetComponent(typeof(Disc_Script))).Init();
+            objectT.localEulerAngles = new Vector3(0, 0, 0);
+            objectT.Rotate(0, angle, 0);
+            ((Disc_Script) objectT.Find("Disc_Center").GetComponent(typeof(Disc_Script))).Init();
         }
         else
         {
             if (elementNumber == 8)
             {
-                pos = object_H;
-                pos.gameObject.SetActive(true);
-                pos.up = hit.normal;
-                pos.position = ObjectPos;
-                pos.localEulerAngles = new Vector3(0, 0, 0);
-                pos.Rotate(0, angle, 0);
-                ((Powerup_Script) pos.GetComponent(typeof(Powerup_Script))).Init();
+                objectT = object_H;
+                objectT.gameObject.SetActive(true);
+                objectT.up = hit.normal;
+                objectT.position = ObjectPos;
+                objectT.localEulerAngles = new Vector3(0, 0, 0);
+                objectT.Rotate(0, angle, 0);
+                ((Powerup_Script) objectT.GetComponent(typeof(Powerup_Script))).Init();
             }
         }
     }
@@ -1047,24 +1047,23 @@ public class Tut_Script : MonoBehaviour
     }
     
     /// <summary>
-    /// inputString indexes Localization.Tut_Text, and -1 hides the box. textPosition is the box's
+    /// textIndex indexes Localization.Tut_Text, and -1 hides the box. textPosition is the box's
     /// y. TTCEnable shows the tap prompt below the text; when it is off, the prompt is moved out
     /// of view, keeping its text for the next hint.
     /// </summary>
-    private void Tut_DisplayText(int inputString, float textPosition, bool TTCEnable)
+    private void Tut_DisplayText(int textIndex, float textPosition, bool TTCEnable)
     {
-        if (inputString == - 1)
+        if (textIndex == - 1)
         {
             Tut_Text_TM.text = string.Empty;
             Tut_Text_Group_T.localPosition = Tut_Text_Group_T.localPosition.WithY(1000);
         }
         else
         {
-            string inputText = Localization.Tut_Text[inputString];
+            string inputText = Localization.Tut_Text[textIndex];
             // The background height grows by a quarter per line break from a base of 0.7. For
             // example, 2 breaks gives 2/4 + 0.7 = 1.2.
-            float lineBreaks = (GetLineBreaks(inputText)) / 4f + 0.7f;
-            Tut_Text_BG_Group_T.localScale = Tut_Text_BG_Group_T.localScale.WithY(lineBreaks);
+            Tut_Text_BG_Group_T.localScale = Tut_Text_BG_Group_T.localScale.WithY(GetLineBreaks(inputText) / 4f + 0.7f);
             Tut_Text_Group_T.localPosition = Tut_Text_Group_T.localPosition.WithY(textPosition);
             Tut_Text_TM.text = inputText;
             if (TTCEnable)
@@ -1097,11 +1096,11 @@ public class Tut_Script : MonoBehaviour
     /// </summary>
     private void Instantiate_Tut_NiceWork_Group_H()
     {
-        Transform pos = ((GameObject) GameObject.Instantiate(Tut_NiceWork_Group_H)).transform;
-        pos.parent = GameObject.Find("HUD_Main_Group/Tut_Group").transform;
-        pos.localPosition = new Vector3(0, 70, 10);
-        pos.localEulerAngles = new Vector3(0, 0, 0);
-        pos.localScale = new Vector3(1, 1, 1);
+        Transform popupT = ((GameObject) GameObject.Instantiate(Tut_NiceWork_Group_H)).transform;
+        popupT.parent = GameObject.Find("HUD_Main_Group/Tut_Group").transform;
+        popupT.localPosition = new Vector3(0, 70, 10);
+        popupT.localEulerAngles = new Vector3(0, 0, 0);
+        popupT.localScale = new Vector3(1, 1, 1);
     }
     
     public virtual void Main()
