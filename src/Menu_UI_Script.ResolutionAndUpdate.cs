@@ -65,89 +65,70 @@ public partial class Menu_UI_Script : MonoBehaviour
 		MM_Buttons_S[5].x = itemsPosInit[7].x + num;
 		MM_Buttons_S[9].x = itemsPosInit[8].x + num;
 		MM_Buttons_S[10].x = itemsPosInit[9].x + num;
-		float x = itemsPosInit[10].x + num * 1f;
 		Vector3 localPosition = CS_Buttons_T[10].Find("CS_World_1/next_button_visual").localPosition;
-		float num2 = (localPosition.x = x);
-		Vector3 vector = (CS_Buttons_T[10].Find("CS_World_1/next_button_visual").localPosition = localPosition);
-		float x2 = itemsPosInit[11].x - num * 1f;
+		localPosition.x = itemsPosInit[10].x + num * 1f;
+		CS_Buttons_T[10].Find("CS_World_1/next_button_visual").localPosition = localPosition;
 		Vector3 localPosition2 = CS_Buttons_T[10].Find("CS_World_2/next_button_visual").localPosition;
-		float num3 = (localPosition2.x = x2);
-		Vector3 vector2 = (CS_Buttons_T[10].Find("CS_World_2/next_button_visual").localPosition = localPosition2);
-		float x3 = itemsPosInit[12].x + (num - num / 4f);
+		localPosition2.x = itemsPosInit[11].x - num * 1f;
+		CS_Buttons_T[10].Find("CS_World_2/next_button_visual").localPosition = localPosition2;
 		Vector3 localPosition3 = MM_Buttons_T[7].Find("MM_OM_Progress_Group").localPosition;
-		float num4 = (localPosition3.x = x3);
-		Vector3 vector3 = (MM_Buttons_T[7].Find("MM_OM_Progress_Group").localPosition = localPosition3);
-		float x4 = itemsPosInit[13].x - num * 1f;
+		localPosition3.x = itemsPosInit[12].x + (num - num / 4f);
+		MM_Buttons_T[7].Find("MM_OM_Progress_Group").localPosition = localPosition3;
 		Vector3 localPosition4 = MM_Buttons_T[7].Find("MM_OM_Back_Button").localPosition;
-		float num5 = (localPosition4.x = x4);
-		Vector3 vector4 = (MM_Buttons_T[7].Find("MM_OM_Back_Button").localPosition = localPosition4);
+		localPosition4.x = itemsPosInit[13].x - num * 1f;
+		MM_Buttons_T[7].Find("MM_OM_Back_Button").localPosition = localPosition4;
 		ZSM_Buttons_S[3].x = itemsPosInit[18].x - num * 1f;
 		// Screens with an aspect ratio below 1.43 (for example 4:3) move and scale the options
 		// texts. Wider screens put the saved scales back and leave those positions as they are.
 		if (!(floatValue / floatValue2 >= 1.43f))
 		{
-			float x5 = itemsPosInit[14].x - num / 2f;
 			Vector3 localPosition5 = MM_Buttons_T[7].Find("MM_OM_Endless_Button_Text").localPosition;
-			float num6 = (localPosition5.x = x5);
-			Vector3 vector5 = (MM_Buttons_T[7].Find("MM_OM_Endless_Button_Text").localPosition = localPosition5);
-			float x6 = itemsPosInit[15].x - num / 2f;
+			localPosition5.x = itemsPosInit[14].x - num / 2f;
+			MM_Buttons_T[7].Find("MM_OM_Endless_Button_Text").localPosition = localPosition5;
 			Vector3 localPosition6 = MM_Buttons_T[7].Find("MM_OM_Lifetime_Button_Text").localPosition;
-			float num7 = (localPosition6.x = x6);
-			Vector3 vector6 = (MM_Buttons_T[7].Find("MM_OM_Lifetime_Button_Text").localPosition = localPosition6);
-			float x7 = itemsPosInit[16].x - num / 2f;
+			localPosition6.x = itemsPosInit[15].x - num / 2f;
+			MM_Buttons_T[7].Find("MM_OM_Lifetime_Button_Text").localPosition = localPosition6;
 			Vector3 localPosition7 = MM_Buttons_T[7].Find("MM_OM_Story_Button_Text").localPosition;
-			float num8 = (localPosition7.x = x7);
-			Vector3 vector7 = (MM_Buttons_T[7].Find("MM_OM_Story_Button_Text").localPosition = localPosition7);
-			float x8 = itemsPosInit[20].x - num / 2f;
+			localPosition7.x = itemsPosInit[16].x - num / 2f;
+			MM_Buttons_T[7].Find("MM_OM_Story_Button_Text").localPosition = localPosition7;
 			Vector3 localPosition8 = MM_Buttons_T[7].Find("MM_OM_Endless_Button").localPosition;
-			float num9 = (localPosition8.x = x8);
-			Vector3 vector8 = (MM_Buttons_T[7].Find("MM_OM_Endless_Button").localPosition = localPosition8);
-			float x9 = itemsPosInit[21].x - num / 2f;
+			localPosition8.x = itemsPosInit[20].x - num / 2f;
+			MM_Buttons_T[7].Find("MM_OM_Endless_Button").localPosition = localPosition8;
 			Vector3 localPosition9 = MM_Buttons_T[7].Find("MM_OM_Lifetime_Button").localPosition;
-			float num10 = (localPosition9.x = x9);
-			Vector3 vector9 = (MM_Buttons_T[7].Find("MM_OM_Lifetime_Button").localPosition = localPosition9);
-			float x10 = itemsPosInit[22].x - num / 2f;
+			localPosition9.x = itemsPosInit[21].x - num / 2f;
+			MM_Buttons_T[7].Find("MM_OM_Lifetime_Button").localPosition = localPosition9;
 			Vector3 localPosition10 = MM_Buttons_T[7].Find("MM_OM_Story_Button").localPosition;
-			float num11 = (localPosition10.x = x10);
-			Vector3 vector10 = (MM_Buttons_T[7].Find("MM_OM_Story_Button").localPosition = localPosition10);
+			localPosition10.x = itemsPosInit[22].x - num / 2f;
+			MM_Buttons_T[7].Find("MM_OM_Story_Button").localPosition = localPosition10;
 			// The objective group gets a small offset (num / 5) but a large scale change (num / 4
 			// on both axes). The text scales change only by num / 20 across and num / 80 down.
-			float x11 = itemsPosInit[17].x + num / 5f;
 			Vector3 localPosition11 = MM_Buttons_T[7].Find("MM_OM_Obj_Group").localPosition;
-			float num12 = (localPosition11.x = x11);
-			Vector3 vector11 = (MM_Buttons_T[7].Find("MM_OM_Obj_Group").localPosition = localPosition11);
-			float x12 = itemsScaleInit[0].x + num / 20f;
+			localPosition11.x = itemsPosInit[17].x + num / 5f;
+			MM_Buttons_T[7].Find("MM_OM_Obj_Group").localPosition = localPosition11;
 			Vector3 localScale = MM_Buttons_T[7].Find("MM_OM_Endless_Button_Text").localScale;
-			float num13 = (localScale.x = x12);
-			Vector3 vector12 = (MM_Buttons_T[7].Find("MM_OM_Endless_Button_Text").localScale = localScale);
-			float y = itemsScaleInit[0].y + num / 80f;
+			localScale.x = itemsScaleInit[0].x + num / 20f;
+			MM_Buttons_T[7].Find("MM_OM_Endless_Button_Text").localScale = localScale;
 			Vector3 localScale2 = MM_Buttons_T[7].Find("MM_OM_Endless_Button_Text").localScale;
-			float num14 = (localScale2.y = y);
-			Vector3 vector13 = (MM_Buttons_T[7].Find("MM_OM_Endless_Button_Text").localScale = localScale2);
-			float x13 = itemsScaleInit[1].x + num / 20f;
+			localScale2.y = itemsScaleInit[0].y + num / 80f;
+			MM_Buttons_T[7].Find("MM_OM_Endless_Button_Text").localScale = localScale2;
 			Vector3 localScale3 = MM_Buttons_T[7].Find("MM_OM_Lifetime_Button_Text").localScale;
-			float num15 = (localScale3.x = x13);
-			Vector3 vector14 = (MM_Buttons_T[7].Find("MM_OM_Lifetime_Button_Text").localScale = localScale3);
-			float y2 = itemsScaleInit[1].y + num / 80f;
+			localScale3.x = itemsScaleInit[1].x + num / 20f;
+			MM_Buttons_T[7].Find("MM_OM_Lifetime_Button_Text").localScale = localScale3;
 			Vector3 localScale4 = MM_Buttons_T[7].Find("MM_OM_Lifetime_Button_Text").localScale;
-			float num16 = (localScale4.y = y2);
-			Vector3 vector15 = (MM_Buttons_T[7].Find("MM_OM_Lifetime_Button_Text").localScale = localScale4);
-			float x14 = itemsScaleInit[2].x + num / 20f;
+			localScale4.y = itemsScaleInit[1].y + num / 80f;
+			MM_Buttons_T[7].Find("MM_OM_Lifetime_Button_Text").localScale = localScale4;
 			Vector3 localScale5 = MM_Buttons_T[7].Find("MM_OM_Story_Button_Text").localScale;
-			float num17 = (localScale5.x = x14);
-			Vector3 vector16 = (MM_Buttons_T[7].Find("MM_OM_Story_Button_Text").localScale = localScale5);
-			float y3 = itemsScaleInit[2].y + num / 80f;
+			localScale5.x = itemsScaleInit[2].x + num / 20f;
+			MM_Buttons_T[7].Find("MM_OM_Story_Button_Text").localScale = localScale5;
 			Vector3 localScale6 = MM_Buttons_T[7].Find("MM_OM_Story_Button_Text").localScale;
-			float num18 = (localScale6.y = y3);
-			Vector3 vector17 = (MM_Buttons_T[7].Find("MM_OM_Story_Button_Text").localScale = localScale6);
-			float x15 = itemsScaleInit[3].x + num / 4f;
+			localScale6.y = itemsScaleInit[2].y + num / 80f;
+			MM_Buttons_T[7].Find("MM_OM_Story_Button_Text").localScale = localScale6;
 			Vector3 localScale7 = MM_Buttons_T[7].Find("MM_OM_Obj_Group").localScale;
-			float num19 = (localScale7.x = x15);
-			Vector3 vector18 = (MM_Buttons_T[7].Find("MM_OM_Obj_Group").localScale = localScale7);
-			float y4 = itemsScaleInit[3].y + num / 4f;
+			localScale7.x = itemsScaleInit[3].x + num / 4f;
+			MM_Buttons_T[7].Find("MM_OM_Obj_Group").localScale = localScale7;
 			Vector3 localScale8 = MM_Buttons_T[7].Find("MM_OM_Obj_Group").localScale;
-			float num20 = (localScale8.y = y4);
-			Vector3 vector19 = (MM_Buttons_T[7].Find("MM_OM_Obj_Group").localScale = localScale8);
+			localScale8.y = itemsScaleInit[3].y + num / 4f;
+			MM_Buttons_T[7].Find("MM_OM_Obj_Group").localScale = localScale8;
 		}
 		else
 		{
@@ -158,10 +139,9 @@ public partial class Menu_UI_Script : MonoBehaviour
 		}
 		// This runs after the Endless button has been moved, so the selection background lines up
 		// with where that button now sits.
-		float x16 = MM_Buttons_T[7].Find("MM_OM_Endless_Button").localPosition.x;
 		Vector3 localPosition12 = MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition;
-		float num21 = (localPosition12.x = x16);
-		Vector3 vector20 = (MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition = localPosition12);
+		localPosition12.x = MM_Buttons_T[7].Find("MM_OM_Endless_Button").localPosition.x;
+		MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition = localPosition12;
 	}
 
 	public virtual void Update()
@@ -187,15 +167,13 @@ public partial class Menu_UI_Script : MonoBehaviour
 					// so later layout passes keep them hidden.
 					if (Game_Controller_Script.HeartsUpdate > 999)
 					{
-						float y = MM_Buttons_T[10].position.y + 1000f;
 						Vector3 position = MM_Buttons_T[10].position;
-						float num = (position.y = y);
-						Vector3 vector = (MM_Buttons_T[10].position = position);
+						position.y = MM_Buttons_T[10].position.y + 1000f;
+						MM_Buttons_T[10].position = position;
 						MM_Buttons_S[10].y = MM_Buttons_S[10].y + 1000f;
-						float y2 = MM_Buttons_T[9].position.y + 1000f;
 						Vector3 position2 = MM_Buttons_T[9].position;
-						float num2 = (position2.y = y2);
-						Vector3 vector2 = (MM_Buttons_T[9].position = position2);
+						position2.y = MM_Buttons_T[9].position.y + 1000f;
+						MM_Buttons_T[9].position = position2;
 						MM_Buttons_S[9].y = MM_Buttons_S[9].y + 1000f;
 						Game_Controller_Script.HeartsLeft = Game_Controller_Script.HeartsUpdate;
 					}
@@ -277,15 +255,13 @@ public partial class Menu_UI_Script : MonoBehaviour
 				MM_OL_Flag = false;
 				// Panels are hidden by moving them to x = 10000 and shown by moving them to x = 5.
 				// They are never turned off.
-				float x = 10000f;
 				Vector3 localPosition = MM_Buttons_T[7].localPosition;
-				float num4 = (localPosition.x = x);
-				Vector3 vector3 = (MM_Buttons_T[7].localPosition = localPosition);
+				localPosition.x = 10000f;
+				MM_Buttons_T[7].localPosition = localPosition;
 				Wanted_MOOG = 0f;
-				float y3 = 0f;
 				Vector3 localPosition2 = MM_OM_OG_T.localPosition;
-				float num5 = (localPosition2.y = y3);
-				Vector3 vector4 = (MM_OM_OG_T.localPosition = localPosition2);
+				localPosition2.y = 0f;
+				MM_OM_OG_T.localPosition = localPosition2;
 				return;
 			}
 			if (MM_STM_Flag == flag)
@@ -301,10 +277,9 @@ public partial class Menu_UI_Script : MonoBehaviour
 				print("hello");
 				play_tap_sound();
 				MM_OPM_Flag = false;
-				float x2 = 10000f;
 				Vector3 localPosition3 = MM_Buttons_T[11].localPosition;
-				float num6 = (localPosition3.x = x2);
-				Vector3 vector5 = (MM_Buttons_T[11].localPosition = localPosition3);
+				localPosition3.x = 10000f;
+				MM_Buttons_T[11].localPosition = localPosition3;
 				return;
 			}
 			if (MM_Credits_Flag == flag)
@@ -316,14 +291,12 @@ public partial class Menu_UI_Script : MonoBehaviour
 				play_tap_sound();
 				MM_Credits_Flag = false;
 				MM_OPM_Flag = true;
-				float x3 = 5f;
 				Vector3 localPosition4 = MM_Buttons_T[11].localPosition;
-				float num7 = (localPosition4.x = x3);
-				Vector3 vector6 = (MM_Buttons_T[11].localPosition = localPosition4);
-				float x4 = 10000f;
+				localPosition4.x = 5f;
+				MM_Buttons_T[11].localPosition = localPosition4;
 				Vector3 localPosition5 = MM_Buttons_T[12].localPosition;
-				float num8 = (localPosition5.x = x4);
-				Vector3 vector7 = (MM_Buttons_T[12].localPosition = localPosition5);
+				localPosition5.x = 10000f;
+				MM_Buttons_T[12].localPosition = localPosition5;
 				return;
 			}
 			if (MM_Info_Flag == flag)
@@ -335,14 +308,12 @@ public partial class Menu_UI_Script : MonoBehaviour
 				play_tap_sound();
 				MM_Info_Flag = false;
 				MM_OPM_Flag = true;
-				float x5 = 5f;
 				Vector3 localPosition6 = MM_Buttons_T[11].localPosition;
-				float num9 = (localPosition6.x = x5);
-				Vector3 vector8 = (MM_Buttons_T[11].localPosition = localPosition6);
-				float x6 = 10000f;
+				localPosition6.x = 5f;
+				MM_Buttons_T[11].localPosition = localPosition6;
 				Vector3 localPosition7 = MM_Buttons_T[13].localPosition;
-				float num10 = (localPosition7.x = x6);
-				Vector3 vector9 = (MM_Buttons_T[13].localPosition = localPosition7);
+				localPosition7.x = 10000f;
+				MM_Buttons_T[13].localPosition = localPosition7;
 				return;
 			}
 			// While a help panel or the exit confirmation is open, the Menu and Escape keys are
@@ -360,10 +331,9 @@ public partial class Menu_UI_Script : MonoBehaviour
 				MM_OPM_Sound_B_T.GetComponent<Renderer>().material = MM_OPM_CB_OnOff_mat[boolToInt(Game_Controller_Script.SoundEnabled)];
 				MM_OPM_Music_B_T.GetComponent<Renderer>().material = MM_OPM_CB_OnOff_mat[boolToInt(Game_Controller_Script.MusicEnabled)];
 				MM_OPM_Tut_B_T.GetComponent<Renderer>().material = MM_OPM_CB_OnOff_mat[boolToInt(Game_Controller_Script.Tut_Mode)];
-				float x7 = 5f;
 				Vector3 localPosition8 = MM_Buttons_T[11].localPosition;
-				float num11 = (localPosition8.x = x7);
-				Vector3 vector10 = (MM_Buttons_T[11].localPosition = localPosition8);
+				localPosition8.x = 5f;
+				MM_Buttons_T[11].localPosition = localPosition8;
 			}
 			if (Input.GetKeyUp(KeyCode.Escape) && MenuStatus == 0 && (bool)exitConfirmationMenu)
 			{
@@ -400,14 +370,12 @@ public partial class Menu_UI_Script : MonoBehaviour
 			// current scale each frame, the movement eases in.
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * 2f;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-			float x = Mathf.Lerp(transform.localScale.x, 1.3f, Curr_Lerp_Val);
 			Vector3 localScale = transform.localScale;
-			float num = (localScale.x = x);
-			Vector3 vector = (transform.localScale = localScale);
-			float x2 = transform.localScale.x;
+			localScale.x = Mathf.Lerp(transform.localScale.x, 1.3f, Curr_Lerp_Val);
+			transform.localScale = localScale;
 			Vector3 localScale2 = transform.localScale;
-			float num2 = (localScale2.y = x2);
-			Vector3 vector2 = (transform.localScale = localScale2);
+			localScale2.y = transform.localScale.x;
+			transform.localScale = localScale2;
 			if (!(Curr_Lerp_ISin_Val <= 1.3))
 			{
 				HeartStatus = 2;
@@ -436,14 +404,12 @@ public partial class Menu_UI_Script : MonoBehaviour
 		{
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * 2f;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-			float x3 = Mathf.Lerp(transform.localScale.x, 1f, Curr_Lerp_Val);
 			Vector3 localScale3 = transform.localScale;
-			float num3 = (localScale3.x = x3);
-			Vector3 vector3 = (transform.localScale = localScale3);
-			float x4 = transform.localScale.x;
+			localScale3.x = Mathf.Lerp(transform.localScale.x, 1f, Curr_Lerp_Val);
+			transform.localScale = localScale3;
 			Vector3 localScale4 = transform.localScale;
-			float num4 = (localScale4.y = x4);
-			Vector3 vector4 = (transform.localScale = localScale4);
+			localScale4.y = transform.localScale.x;
+			transform.localScale = localScale4;
 			SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
 			// 1.54 is just under pi/2, so sin is close to 1 and the scale has settled near 1
 			// before the new count is saved.
