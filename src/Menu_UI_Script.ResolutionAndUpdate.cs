@@ -354,9 +354,8 @@ public partial class Menu_UI_Script : MonoBehaviour
 	/// </summary>
 	private void updateHearts()
 	{
-		int heartsLeft = Game_Controller_Script.HeartsLeft;
 		int heartsUpdate = Game_Controller_Script.HeartsUpdate;
-		Transform transform = MM_Buttons_T[9].Find("MM_Heart");
+		Transform heart = MM_Buttons_T[9].Find("MM_Heart");
 		if (HeartStatus == 0)
 		{
 			Curr_Lerp_ISin_Val = 0f;
@@ -370,12 +369,12 @@ public partial class Menu_UI_Script : MonoBehaviour
 			// current scale each frame, the movement eases in.
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * 2f;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-			Vector3 localScale = transform.localScale;
-			localScale.x = Mathf.Lerp(transform.localScale.x, 1.3f, Curr_Lerp_Val);
-			transform.localScale = localScale;
-			Vector3 localScale2 = transform.localScale;
-			localScale2.y = transform.localScale.x;
-			transform.localScale = localScale2;
+			Vector3 localScale = heart.localScale;
+			localScale.x = Mathf.Lerp(heart.localScale.x, 1.3f, Curr_Lerp_Val);
+			heart.localScale = localScale;
+			Vector3 localScale2 = heart.localScale;
+			localScale2.y = heart.localScale.x;
+			heart.localScale = localScale2;
 			if (!(Curr_Lerp_ISin_Val <= 1.3))
 			{
 				HeartStatus = 2;
@@ -404,12 +403,12 @@ public partial class Menu_UI_Script : MonoBehaviour
 		{
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * 2f;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-			Vector3 localScale3 = transform.localScale;
-			localScale3.x = Mathf.Lerp(transform.localScale.x, 1f, Curr_Lerp_Val);
-			transform.localScale = localScale3;
-			Vector3 localScale4 = transform.localScale;
-			localScale4.y = transform.localScale.x;
-			transform.localScale = localScale4;
+			Vector3 localScale3 = heart.localScale;
+			localScale3.x = Mathf.Lerp(heart.localScale.x, 1f, Curr_Lerp_Val);
+			heart.localScale = localScale3;
+			Vector3 localScale4 = heart.localScale;
+			localScale4.y = heart.localScale.x;
+			heart.localScale = localScale4;
 			SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
 			// 1.54 is just under pi/2, so sin is close to 1 and the scale has settled near 1
 			// before the new count is saved.
