@@ -47,9 +47,9 @@ public partial class Menu_UI_Script : MonoBehaviour
 	/// </summary>
 	public virtual void SetScreenResolution()
 	{
-		float floatValue = Screen.width;
-		float floatValue2 = Screen.height;
-		float num = floatValue / floatValue2 / 1.5f;
+		float screenWidth = Screen.width;
+		float screenHeight = Screen.height;
+		float num = screenWidth / screenHeight / 1.5f;
 		num -= 1f;
 		num *= 4f;
 		CS_Buttons_S[2].x = itemsPosInit[0].x + num;
@@ -80,7 +80,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 		ZSM_Buttons_S[3].x = itemsPosInit[18].x - num * 1f;
 		// Screens with an aspect ratio below 1.43 (for example 4:3) move and scale the options
 		// texts. Wider screens put the saved scales back and leave those positions as they are.
-		if (!(floatValue / floatValue2 >= 1.43f))
+		if (!(screenWidth / screenHeight >= 1.43f))
 		{
 			Vector3 localPosition5 = MM_Buttons_T[7].Find("MM_OM_Endless_Button_Text").localPosition;
 			localPosition5.x = itemsPosInit[14].x - num / 2f;
@@ -218,17 +218,17 @@ public partial class Menu_UI_Script : MonoBehaviour
 			UnityEngine.Random.seed = (int)Time.time;
 			// value * 10 % 3 gives 0, 1 or 2, which selects idle1 to idle3. For example, 0.47
 			// becomes 4.7 % 3 = 1.7, then 1, then "idle2".
-			int num3 = (int)(UnityEngine.Random.value * 10f % 3f);
+			int idleVariant = (int)(UnityEngine.Random.value * 10f % 3f);
 			if (Character_A.IsPlaying("idle"))
 			{
-				Character_A.CrossFade("idle" + (num3 + 1), 0.5f);
-				if (num3 == 0)
+				Character_A.CrossFade("idle" + (idleVariant + 1), 0.5f);
+				if (idleVariant == 0)
 				{
-					Character_A["idle" + (num3 + 1)].speed = 0.75f;
+					Character_A["idle" + (idleVariant + 1)].speed = 0.75f;
 				}
 				else
 				{
-					Character_A["idle" + (num3 + 1)].speed = 0.5f;
+					Character_A["idle" + (idleVariant + 1)].speed = 0.5f;
 				}
 				// Queued after the variant so the character goes back to the base idle loop.
 				Character_A.CrossFadeQueued("idle", 0.5f);
