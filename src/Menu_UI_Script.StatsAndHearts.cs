@@ -5,35 +5,35 @@ public partial class Menu_UI_Script : MonoBehaviour
 {
 	void UpdateAchProgressInfo()
 	{
-		bool x = true;
+		bool unlocked = true;
 		int i = 0;
-		int t = 0;
+		int unlockedCount = 0;
 		if (MM_OL_Selected == 1)
 		{
 			((TextMesh)MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Total").GetComponent(typeof(TextMesh))).text = "/ " + Ach_Script.AchUnlockArray_S.Length;
 			for (i = 0; i < Ach_Script.AchUnlockArray_S.Length; i++)
 			{
-				if (Ach_Script.AchUnlockArray_S[i] == x) { t++; }
+				if (Ach_Script.AchUnlockArray_S[i] == unlocked) { unlockedCount++; }
 			}
-			((TextMesh)MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Done").GetComponent(typeof(TextMesh))).text = "" + t;
+			((TextMesh)MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Done").GetComponent(typeof(TextMesh))).text = "" + unlockedCount;
 		}
 		else if (MM_OL_Selected == 2)
 		{
 			((TextMesh)MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Total").GetComponent(typeof(TextMesh))).text = "/ " + Ach_Script.AchUnlockArray_M.Length;
 			for (i = 0; i < Ach_Script.AchUnlockArray_M.Length; i++)
 			{
-				if (Ach_Script.AchUnlockArray_M[i] == x) { t++; }
+				if (Ach_Script.AchUnlockArray_M[i] == unlocked) { unlockedCount++; }
 			}
-			((TextMesh)MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Done").GetComponent(typeof(TextMesh))).text = "" + t;
+			((TextMesh)MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Done").GetComponent(typeof(TextMesh))).text = "" + unlockedCount;
 		}
 		else if (MM_OL_Selected == 3)
 		{
 			((TextMesh)MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Total").GetComponent(typeof(TextMesh))).text = "/ " + Ach_Script.AchUnlockArray_A.Length;
 			for (i = 0; i < Ach_Script.AchUnlockArray_A.Length; i++)
 			{
-				if (Ach_Script.AchUnlockArray_A[i] == x) { t++; }
+				if (Ach_Script.AchUnlockArray_A[i] == unlocked) { unlockedCount++; }
 			}
-			((TextMesh)MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Done").GetComponent(typeof(TextMesh))).text = "" + t;
+			((TextMesh)MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Done").GetComponent(typeof(TextMesh))).text = "" + unlockedCount;
 		}
 	}
 
