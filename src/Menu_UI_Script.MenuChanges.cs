@@ -133,9 +133,8 @@ public partial class Menu_UI_Script : MonoBehaviour {
     			
     			// Button 10 moves in depth only when its stored z is -1.
     			if (CS_Buttons_S[10].z == -1) {
-    				float temp = Mathf.Lerp(-2, -1, Curr_Lerp_Val);
     				Vector3 temp2 = CS_Buttons_T[10].localPosition;
-    				temp2.z = temp;
+    				temp2.z = Mathf.Lerp(-2, -1, Curr_Lerp_Val);
     				CS_Buttons_T[10].localPosition = temp2;
     			}
     			
@@ -175,9 +174,8 @@ public partial class Menu_UI_Script : MonoBehaviour {
     			}
     			
     			if (CS_Buttons_S[10].z == -1) {
-    				float temp = Mathf.Lerp(-1, -2, Curr_Lerp_Val);
     				Vector3 temp2 = CS_Buttons_T[10].localPosition;
-    				temp2.z = temp;
+    				temp2.z = Mathf.Lerp(-1, -2, Curr_Lerp_Val);
     				CS_Buttons_T[10].localPosition = temp2;
     			}
     			
@@ -202,9 +200,8 @@ public partial class Menu_UI_Script : MonoBehaviour {
     				
     				// The chapter group goes back to y 40, the same value CS_Init gives for the
     				// first item.
-    				float temp = 40;
     				Vector3 temp1 = CS_Chapters_Group_T.localPosition;
-    				temp1.y = temp;
+    				temp1.y = 40;
     				CS_Chapters_Group_T.localPosition = temp1;
 
     				change_status = 0;
@@ -257,9 +254,8 @@ public partial class Menu_UI_Script : MonoBehaviour {
 			// The world group x is divided by 45.14, which looks like the spacing between worlds.
 			// The title at the current index gets y 0 and earlier titles rise to 20. Mathf.Lerp
 			// clamps t, so every other title stays at 0 or 20.
-			float y = Mathf.Lerp(0,20, ((ZSM_Visual_World_Group_T.localPosition.x/45.14f) -i));
 			Vector3 temp1 = ZSM_World_Titles[i].localPosition;
-			temp1.y = y;
+			temp1.y = Mathf.Lerp(0,20, ((ZSM_Visual_World_Group_T.localPosition.x/45.14f) -i));
 			ZSM_World_Titles[i].localPosition = temp1;
 		}
 	}
