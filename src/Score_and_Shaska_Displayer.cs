@@ -386,9 +386,8 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 		
 		// The text is shifted left by a fixed 25 and moved back 5 per extra digit. For example,
 		// "500" has 3 characters, giving (3-1)*5-25 = -15.
-		float tmpOff = (( string.Empty + Mileage_Notif_Flag).Length - 1) * 5  - 25;
 		Vector3 tmpVect = HMNG_T.localPosition;
-		tmpVect.x = tmpOff;
+		tmpVect.x = (( string.Empty + Mileage_Notif_Flag).Length - 1) * 5  - 25;
 		HMNG_T.localPosition = tmpVect;
 	
 	}
@@ -523,16 +522,12 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 		// The bounce lasts 1/3 s at speed 3. Over that time y grows from 0.2 to 1.4, and z follows
 		// sin over half a cycle, 0 → 1 → 0.
 		if(Time.time - CC_StartTime < 1f / BounceSpeed) {
-			float currScale = Mathf.Lerp(0.2f, 1.4f, (Time.time - CC_StartTime) * BounceSpeed);
-
 			Vector3 cTmp = Orb_V_Group_T.localScale;
-			cTmp.y = currScale;
+			cTmp.y = Mathf.Lerp(0.2f, 1.4f, (Time.time - CC_StartTime) * BounceSpeed);
 			Orb_V_Group_T.localScale = cTmp;
 			
-			float zscale = Mathf.Sin((Time.time - CC_StartTime) * 3.1415926f * BounceSpeed);
-
 			cTmp = Orb_V_Group_T.localScale;
-			cTmp.z = zscale;
+			cTmp.z = Mathf.Sin((Time.time - CC_StartTime) * 3.1415926f * BounceSpeed);
 			Orb_V_Group_T.localScale = cTmp;
 			
 		} else {
@@ -566,9 +561,8 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 		Currenct_CC_Indicator_Rot = Mathf.Lerp(Currenct_CC_Indicator_Rot, CC_Indicator_Rot, Time.deltaTime * 5f);
 
 
-		var rtmp = -Currenct_CC_Indicator_Rot;
 		Vector3 tmp = HUD_Currency_Collection_T.localEulerAngles;
-		tmp.z = rtmp;
+		tmp.z = -Currenct_CC_Indicator_Rot;
 		HUD_Currency_Collection_T.localEulerAngles = tmp;
 		
 		// Once the dial is within 0.2 degrees of its target, the grow phase ends and shrinking
