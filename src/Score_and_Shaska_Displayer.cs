@@ -431,13 +431,13 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 		Collection_Notif_StartTime = Time.time;
 		
 
-		var CurrNumCrystal = Missions_Script.NUM_Collecables;
-		var NumCrystal = Missions_Script.Crystal_collected;
+		var crystalsNeeded = Missions_Script.NUM_Collecables;
+		var crystalsCollected = Missions_Script.Crystal_collected;
 		
 		// When collected is at or above the target, the difference is zero or less and the
 		// complete text is shown instead of a count.
-		if(CurrNumCrystal - NumCrystal > 0) {
-			HUD_Collection_Text.text = (CurrNumCrystal - NumCrystal) + "     MORE";
+		if(crystalsNeeded - crystalsCollected > 0) {
+			HUD_Collection_Text.text = (crystalsNeeded - crystalsCollected) + "     MORE";
 		} else {
 			HUD_Collection_Text.text = "C    mplete";
 		}
