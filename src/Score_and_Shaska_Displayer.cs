@@ -755,9 +755,9 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 				alpha_value = 1; alpha_angle = 0;
 			}
 			alpha_angle += Time.deltaTime*30;
-			// 0.017453292 is pi/180, so alpha is cos of the angle in degrees and reaches 0 at 90.
+			// Deg2Rad is pi/180, so alpha is cos of the angle in degrees and reaches 0 at 90.
 			// At 30 deg/s the 180-degree fade takes 6 s; the hard fade at 10 deg/s takes 18 s.
-			alpha_value = Mathf.Cos(0.017453292f*alpha_angle);
+			alpha_value = Mathf.Cos(Mathf.Deg2Rad*alpha_angle);
 			dome_E.material.SetColor("_Color",new Color(255,255,255,alpha_value));
 			if(alpha_angle >= 180) {
 				// After the fade the old dome gets its plain material back and is hidden, leaving
@@ -778,7 +778,7 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 				alpha_value = 1; alpha_angle = 0;
 			}
 			alpha_angle += Time.deltaTime*10;
-			alpha_value = Mathf.Cos(0.017453292f*alpha_angle);
+			alpha_value = Mathf.Cos(Mathf.Deg2Rad*alpha_angle);
 			dome_M.material.SetColor("_Color",new Color(255,255,255,alpha_value));
 			if(alpha_angle >= 180) {
 				dome_M.material = sky_mats[1];
