@@ -56,9 +56,8 @@ public class Stats_Menu_Script : MonoBehaviour
 		STM_SG_T = transform.Find("STM_Stats_Group");
 		// Moves the leaderboard object to y = 1000 in world space, so its GUI hit box follows
 		// wherever that puts it on screen.
-		int nd = 1000;
 		Vector3 v3 = STM_GC_T.position;
-		v3.y = nd;
+		v3.y = 1000;
 		STM_GC_T.position = v3;
 		// Labels are set before STM_Init fills in the numbers; a language other than the three
 		// listed keeps whatever text the objects already have.
@@ -133,9 +132,8 @@ public class Stats_Menu_Script : MonoBehaviour
 			// Resets the scroll target and list position so the next opening starts at the top.
 			Wanted_MOOG = 0;
 			{
-				float isTmp1 = 0;
 				Vector3 v3 = STM_SG_T.localPosition;
-				v3.y = isTmp1;
+				v3.y = 0;
 				STM_SG_T.localPosition = v3;
 			}
 		}
@@ -146,9 +144,8 @@ public class Stats_Menu_Script : MonoBehaviour
 			gameObject.SetActive(false);
 			Wanted_MOOG = 0;
 			{
-				float isTmp2 = 0;
 				Vector3 v4 = STM_SG_T.localPosition;
-				v4.y = isTmp2;
+				v4.y = 0;
 				STM_SG_T.localPosition = v4;
 			}
 		}
@@ -192,9 +189,8 @@ public class Stats_Menu_Script : MonoBehaviour
 				// A drag across the full screen height moves the list by 5 units; for example, a
 				// drag of a quarter of the screen moves it by 1.25.
 				Wanted_MOOG = Scroll_St_MOOG -((Scroll_St_MOOG_M_Pos - mouse_Axis_Y) * 5f / Screen.height);
-				float currf0 = Mathf.Lerp(STM_SG_T.localPosition.y, Wanted_MOOG, Time.deltaTime * (15f / STM_MenuSpeedFactor));
 				Vector3 v3 = STM_SG_T.localPosition;
-				v3.y = currf0;
+				v3.y = Mathf.Lerp(STM_SG_T.localPosition.y, Wanted_MOOG, Time.deltaTime * (15f / STM_MenuSpeedFactor));
 				STM_SG_T.localPosition = v3;
 				// Velocity is the change of the target since the last frame, and the next frame's
 				// target is pushed 25 times that ahead to give momentum.
@@ -208,9 +204,8 @@ public class Stats_Menu_Script : MonoBehaviour
 		{
 			// Once the button is released the list eases toward the last target more slowly, at 3
 			// per second against 15 while dragging, and the state goes back to idle.
-			float currf1 = Mathf.Lerp(STM_SG_T.localPosition.y, Wanted_MOOG, Time.deltaTime * (3f / STM_MenuSpeedFactor));
 			Vector3 v33 = STM_SG_T.localPosition;
-			v33.y = currf1;
+			v33.y = Mathf.Lerp(STM_SG_T.localPosition.y, Wanted_MOOG, Time.deltaTime * (3f / STM_MenuSpeedFactor));
 			STM_SG_T.localPosition = v33;
 			STM_Scroller_Flag = 0;
 		}
@@ -220,9 +215,8 @@ public class Stats_Menu_Script : MonoBehaviour
 		(transform.Find("STM_Stats_Group/STM_CC_DMG/D_Text").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + Game_Controller_Script.Current_Currency;
 		// Moves the currency field left by 0.21 for every digit after the first; for example, 1
 		// digit gives x = 0.2 and 4 digits give 0.2 - 0.63 = -0.43.
-		float distanceX = 0.2f + (((string.Empty + Game_Controller_Script.Current_Currency).Length) - 1) * (-0.21f);
 		Vector3 v3 = transform.Find("STM_Stats_Group/STM_CC_DMG").localPosition;
-		v3.x = distanceX;
+		v3.x = 0.2f + (((string.Empty + Game_Controller_Script.Current_Currency).Length) - 1) * (-0.21f);
 		transform.Find("STM_Stats_Group/STM_CC_DMG").localPosition = v3;
 		(transform.Find("STM_Stats_Group/STM_M_DMG/D_Text").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + (Game_Controller_Script.NumObjectiveCompleted + 1);
 		(transform.Find("STM_Stats_Group/STM_HS_DMG/D_Text").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + Game_Controller_Script.Highest_Score;
