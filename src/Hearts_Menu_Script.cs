@@ -91,9 +91,8 @@ public class Hearts_Menu_Script : MonoBehaviour
 			System.DateTime ST = ToTime(Game_Controller_Script.HeartsChargeTime);
 			System.TimeSpan DT = ST.Subtract(NT);
 
-			float X = -1.6f;
 			Vector3 P = HM_Buttons_T[1].localPosition;
-			P.x = X;
+			P.x = -1.6f;
 			HM_Buttons_T[1].localPosition = P;
 
 			if(Game_Controller_Script.TimeReward == 1)
@@ -117,9 +116,8 @@ public class Hearts_Menu_Script : MonoBehaviour
 		{
 			// With no timer to show, Info_text_3 moves further left than the -1.6 used in the
 			// countdown layout.
-			float Y = -2.3f;
 			Vector3 P2 = HM_Buttons_T[1].localPosition;
-			P2.x = Y;
+			P2.x = -2.3f;
 			HM_Buttons_T[1].localPosition = P2;
 
 			((TextMesh) HM_Buttons_T[1].GetComponent(typeof(TextMesh))).text = string.Empty;
