@@ -248,20 +248,20 @@ public class Hearts_Menu_Script : MonoBehaviour
 	{
 		// The result is only used in a difference with HeartCharge, so both must be counted from
 		// the same base: the days of the whole years since 2013, leap days included.
-		int YD = (int)(new System.DateTime(DT.Year, 1, 1) - new System.DateTime(2013, 1, 1)).TotalDays;
+		int yearDays = (int)(new System.DateTime(DT.Year, 1, 1) - new System.DateTime(2013, 1, 1)).TotalDays;
 		
-		return (YD * 86400) + (DT.DayOfYear * 86400) + (DT.Hour * 3600) + (DT.Minute * 60) + (DT.Second);
+		return (yearDays * 86400) + (DT.DayOfYear * 86400) + (DT.Hour * 3600) + (DT.Minute * 60) + (DT.Second);
 	}
 
 	public virtual System.DateTime ToTime(int sec)
 	{
 		// This splits seconds into h:m:s. For example, 3725 gives 1:2:5. A day or more, or a
 		// negative time, runs on into the next or the previous day.
-		int X1 = sec / 3600;
-		int X2 = (sec - (X1 * 3600)) / 60;
-		int X3 = sec - ((X1 * 3600) + (X2 * 60));
+		int hours = sec / 3600;
+		int minutes = (sec - (hours * 3600)) / 60;
+		int seconds = sec - ((hours * 3600) + (minutes * 60));
 		
-		return new System.DateTime(2012,1,1).AddHours(X1).AddMinutes(X2).AddSeconds(X3);
+		return new System.DateTime(2012,1,1).AddHours(hours).AddMinutes(minutes).AddSeconds(seconds);
 	}
 
 	public virtual void play_tap_sound()
