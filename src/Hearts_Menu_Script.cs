@@ -84,12 +84,12 @@ public class Hearts_Menu_Script : MonoBehaviour
 		// message takes its place.
 		if(Game_Controller_Script.HeartsLeft < Game_Controller_Script.HeartsTimerStartLimit)
 		{
-			// NT is the time since HeartCharge, built as a time of day. DT is the time left. For
+			// elapsed is the time since HeartCharge, built as a time of day. timeLeft is the time left. For
 			// example, a charge time of 600 s with 150 s elapsed gives 0:7:30. Fields are not
 			// zero-padded.
-			System.DateTime NT = ToTime(ToSeconds(System.DateTime.Now) - Game_Controller_Script.HeartCharge);
-			System.DateTime ST = ToTime(Game_Controller_Script.HeartsChargeTime);
-			System.TimeSpan DT = ST.Subtract(NT);
+			System.DateTime elapsed = ToTime(ToSeconds(System.DateTime.Now) - Game_Controller_Script.HeartCharge);
+			System.DateTime chargeTime = ToTime(Game_Controller_Script.HeartsChargeTime);
+			System.TimeSpan timeLeft = chargeTime.Subtract(elapsed);
 
 			Vector3 P = HM_Buttons_T[1].localPosition;
 			P.x = -1.6f;
@@ -101,7 +101,7 @@ public class Hearts_Menu_Script : MonoBehaviour
 				((TextMesh) transform.Find("Info_text_2").GetComponent(typeof(TextMesh))).text = "Claim " + Game_Controller_Script.TimeReward + " Hearts after";
 
 			((TextMesh) HM_Buttons_T[1].GetComponent(typeof(TextMesh))).text = string.Empty;
-			((TextMesh) HM_Buttons_T[2].GetComponent(typeof(TextMesh))).text = DT.Hours + ":" + DT.Minutes + ":" + DT.Seconds;
+			((TextMesh) HM_Buttons_T[2].GetComponent(typeof(TextMesh))).text = timeLeft.Hours + ":" + timeLeft.Minutes + ":" + timeLeft.Seconds;
 
 			// This runs after the text set above, so the localized line is what appears on screen.
 			if (Localization.activeLanguage == 0) {
