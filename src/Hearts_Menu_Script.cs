@@ -239,9 +239,9 @@ public class Hearts_Menu_Script : MonoBehaviour
 	{
 		// Pixel size grows with screen height and shrinks with field of view and distance from the
 		// camera. 600 is an empirical tuning factor.
-		float OkeiScale = (Screen.height / Cam_cam.fieldOfView) / (Cam_cam.transform.position - target.position).magnitude * 600f;
+		float scale = (Screen.height / Cam_cam.fieldOfView) / (Cam_cam.transform.position - target.position).magnitude * 600f;
 		
-		return new Vector2() {y = target.lossyScale.y * OkeiScale, x = target.lossyScale.x * OkeiScale};
+		return new Vector2() {y = target.lossyScale.y * scale, x = target.lossyScale.x * scale};
 	}
 
 	public virtual int ToSeconds(System.DateTime DT)
