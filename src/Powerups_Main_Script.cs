@@ -112,8 +112,8 @@ public class Powerups_Main_Script : MonoBehaviour {
     }
 
     public void PowerUp_Visual() {
-        float max = 0f;
-        float min = 0.6f;
+        float lowScale = 0f;
+        float highScale = 0.6f;
         if (PowerUp_Visual_State == 1) { // starting state
             moveTime = Time.time;
             Lerp_ISin_Val = 0;
@@ -124,8 +124,8 @@ public class Powerups_Main_Script : MonoBehaviour {
         else if (PowerUp_Visual_State == 2) { // first pulse
             Lerp_ISin_Val = (Time.time - moveTime) * 6;
             Lerp_Val = Mathf.Sin(Lerp_ISin_Val);
-            Glow1.localScale = Vector3.Lerp(new Vector3(10.0f, 10.0f, 0.0f), new Vector3(max, max, 1.0f), Lerp_Val);
-            Glow2.localScale = Vector3.Lerp(new Vector3(10.0f, 10.0f, 0.0f), new Vector3(max, max, 1.0f), Lerp_Val);
+            Glow1.localScale = Vector3.Lerp(new Vector3(10.0f, 10.0f, 0.0f), new Vector3(lowScale, lowScale, 1.0f), Lerp_Val);
+            Glow2.localScale = Vector3.Lerp(new Vector3(10.0f, 10.0f, 0.0f), new Vector3(lowScale, lowScale, 1.0f), Lerp_Val);
             // 1.54 is just under pi/2, where the sine peaks at 1, so the first pulse ends at full
             // growth after about a quarter second at six radians a second.
             if (Lerp_ISin_Val > 1.54f) {
@@ -136,8 +136,8 @@ public class Powerups_Main_Script : MonoBehaviour {
             // Advances 0.5 per second, so each glow takes two seconds per cycle; Glow2 is offset
             // by half a cycle so the two alternate.
             val += Time.deltaTime * 0.5f;
-            Glow1.localScale = Vector3.Lerp(new Vector3(max, max, 0.0f), new Vector3(min, min, 1.0f), Mathf.Repeat(val, 1.0f));
-            Glow2.localScale = Vector3.Lerp(new Vector3(max, max, 0.0f), new Vector3(min, min, 1.0f), Mathf.Repeat(val + 0.5f, 1.0f));
+            Glow1.localScale = Vector3.Lerp(new Vector3(lowScale, lowScale, 0.0f), new Vector3(highScale, highScale, 1.0f), Mathf.Repeat(val, 1.0f));
+            Glow2.localScale = Vector3.Lerp(new Vector3(lowScale, lowScale, 0.0f), new Vector3(highScale, highScale, 1.0f), Mathf.Repeat(val + 0.5f, 1.0f));
         }
         else if (PowerUp_Visual_State == 4) { // disable
             (Glow1.GetComponent("Renderer") as Renderer).enabled = false;
