@@ -41,7 +41,7 @@ public class Powerups_Main_Script : MonoBehaviour {
 
     Transform Glow1;
     Transform Glow2;
-    float val;
+    float glowPhase;
     int PowerUp_Visual_State;
     float Lerp_ISin_Val;
     float Lerp_Val;
@@ -135,9 +135,9 @@ public class Powerups_Main_Script : MonoBehaviour {
         else if (PowerUp_Visual_State == 3) { // activated state
             // Advances 0.5 per second, so each glow takes two seconds per cycle; Glow2 is offset
             // by half a cycle so the two alternate.
-            val += Time.deltaTime * 0.5f;
-            Glow1.localScale = Vector3.Lerp(new Vector3(lowScale, lowScale, 0.0f), new Vector3(highScale, highScale, 1.0f), Mathf.Repeat(val, 1.0f));
-            Glow2.localScale = Vector3.Lerp(new Vector3(lowScale, lowScale, 0.0f), new Vector3(highScale, highScale, 1.0f), Mathf.Repeat(val + 0.5f, 1.0f));
+            glowPhase += Time.deltaTime * 0.5f;
+            Glow1.localScale = Vector3.Lerp(new Vector3(lowScale, lowScale, 0.0f), new Vector3(highScale, highScale, 1.0f), Mathf.Repeat(glowPhase, 1.0f));
+            Glow2.localScale = Vector3.Lerp(new Vector3(lowScale, lowScale, 0.0f), new Vector3(highScale, highScale, 1.0f), Mathf.Repeat(glowPhase + 0.5f, 1.0f));
         }
         else if (PowerUp_Visual_State == 4) { // disable
             (Glow1.GetComponent("Renderer") as Renderer).enabled = false;
