@@ -311,8 +311,7 @@ public class Powerups_Main_Script : MonoBehaviour {
         // The absolute sine repeats every pi/10 seconds, roughly 0.31 seconds, running from 0 to
         // 1.
         float alpha = Mathf.Abs(Mathf.Sin(Time.time * 10.0f));
-        var c = Color.Lerp(Ball_Glow_Colors[0], Ball_Glow_Colors[index + 1], alpha);
-        Ball_Flare.color = c;
+        Ball_Flare.color = Color.Lerp(Ball_Glow_Colors[0], Ball_Glow_Colors[index + 1], alpha);
         Vector3 hudPos = Destroyer_T.parent.localPosition;
         // The whole HUD group is moved off screen while alpha is 0.4 or less, which makes the
         // icons flash.
