@@ -372,13 +372,13 @@ public class ShopPromo_Script : MonoBehaviour
     /// Grows the array by one for each item added; order of addition is kept, which the second draw
     /// in GetRandomNumber relies on.
     /// </summary>
-    private void AddToNumbersToDisplay(int index)
+    private void AddToNumbersToDisplay(int itemNumber)
     {
         int i = 0;
         if (NumbersToDisplay.Length == 0)
         {
             NumbersToDisplay = new int[1];
-            NumbersToDisplay[0] = index;
+            NumbersToDisplay[0] = itemNumber;
         }
         else
         {
@@ -388,7 +388,7 @@ public class ShopPromo_Script : MonoBehaviour
             NumbersToDisplay = new int[previous.Length + 1];
             for (i = 0; i < previous.Length; i++)
                 NumbersToDisplay[i] = previous[i];
-            NumbersToDisplay[NumbersToDisplay.Length - 1] = index;
+            NumbersToDisplay[NumbersToDisplay.Length - 1] = itemNumber;
         }
     }
 
