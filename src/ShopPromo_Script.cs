@@ -203,7 +203,7 @@ public class ShopPromo_Script : MonoBehaviour
         // NumbersToDisplay is found when the countdown goes negative.
         randomValue = UnityEngine.Random.Range(0, categoryCounts[categoryIndex]);
         MonoBehaviour.print("tempRandom : " + randomValue);
-        int finalNumber = 1;
+        int displayIndex = 1;
         for (i = 0; i < NumbersToDisplay.Length; i++)
         {
             number = NumbersToDisplay[i];
@@ -219,19 +219,19 @@ public class ShopPromo_Script : MonoBehaviour
                 randomValue--;
             if (randomValue < 0)
             {
-                finalNumber = i;
+                displayIndex = i;
                 break;
             }
         }
 
-        MonoBehaviour.print("FinalNumber : " + finalNumber);
+        MonoBehaviour.print("FinalNumber : " + displayIndex);
         // Safety net when no position was found: falls back to any listed item.
-        if (finalNumber >= NumbersToDisplay.Length)
-            finalNumber = UnityEngine.Random.Range(0, NumbersToDisplay.Length);
-        MonoBehaviour.print("FinalNumber : " + finalNumber);
+        if (displayIndex >= NumbersToDisplay.Length)
+            displayIndex = UnityEngine.Random.Range(0, NumbersToDisplay.Length);
+        MonoBehaviour.print("FinalNumber : " + displayIndex);
         int itemIndex = 0;
         for (i = 0; i < ItemsNumbers.Length; i++)
-            if (NumbersToDisplay[finalNumber] == ItemsNumbers[i])
+            if (NumbersToDisplay[displayIndex] == ItemsNumbers[i])
             {
                 itemIndex = i;
                 break;
