@@ -84,16 +84,15 @@ public class Hearts_Menu_Script : MonoBehaviour
 		// message takes its place.
 		if(Game_Controller_Script.HeartsLeft < Game_Controller_Script.HeartsTimerStartLimit)
 		{
-			// NT is the time since HeartCharge, built as a time of day. DT is the time left. For
+			// elapsed is the time since HeartCharge, built as a time of day. timeLeft is the time left. For
 			// example, a charge time of 600 s with 150 s elapsed gives 0:7:30. Fields are not
 			// zero-padded.
-			System.DateTime NT = ToTime(ToSeconds(System.DateTime.Now) - Game_Controller_Script.HeartCharge);
-			System.DateTime ST = ToTime(Game_Controller_Script.HeartsChargeTime);
-			System.TimeSpan DT = ST.Subtract(NT);
+			System.DateTime elapsed = ToTime(ToSeconds(System.DateTime.Now) - Game_Controller_Script.HeartCharge);
+			System.DateTime chargeTime = ToTime(Game_Controller_Script.HeartsChargeTime);
+			System.TimeSpan timeLeft = chargeTime.Subtract(elapsed);
 
-			float X = -1.6f;
 			Vector3 P = HM_Buttons_T[1].localPosition;
-			P.x = X;
+			P.x = -1.6f;
 			HM_Buttons_T[1].localPosition = P;
 
 			if(Game_Controller_Script.TimeReward == 1)
@@ -102,7 +101,7 @@ public class Hearts_Menu_Script : MonoBehaviour
 				((TextMesh) transform.Find("Info_text_2").GetComponent(typeof(TextMesh))).text = "Claim " + Game_Controller_Script.TimeReward + " Hearts after";
 
 			((TextMesh) HM_Buttons_T[1].GetComponent(typeof(TextMesh))).text = string.Empty;
-			((TextMesh) HM_Buttons_T[2].GetComponent(typeof(TextMesh))).text = DT.Hours + ":" + DT.Minutes + ":" + DT.Seconds;
+			((TextMesh) HM_Buttons_T[2].GetComponent(typeof(TextMesh))).text = timeLeft.Hours + ":" + timeLeft.Minutes + ":" + timeLeft.Seconds;
 
 			// This runs after the text set above, so the localized line is what appears on screen.
 			if (Localization.activeLanguage == 0) {
@@ -117,9 +116,8 @@ public class Hearts_Menu_Script : MonoBehaviour
 		{
 			// With no timer to show, Info_text_3 moves further left than the -1.6 used in the
 			// countdown layout.
-			float Y = -2.3f;
 			Vector3 P2 = HM_Buttons_T[1].localPosition;
-			P2.x = Y;
+			P2.x = -2.3f;
 			HM_Buttons_T[1].localPosition = P2;
 
 			((TextMesh) HM_Buttons_T[1].GetComponent(typeof(TextMesh))).text = string.Empty;
@@ -241,29 +239,29 @@ public class Hearts_Menu_Script : MonoBehaviour
 	{
 		// Pixel size grows with screen height and shrinks with field of view and distance from the
 		// camera. 600 is an empirical tuning factor.
-		float OkeiScale = (Screen.height / Cam_cam.fieldOfView) / (Cam_cam.transform.position - target.position).magnitude * 600f;
+		float scale = (Screen.height / Cam_cam.fieldOfView) / (Cam_cam.transform.position - target.position).magnitude * 600f;
 		
-		return new Vector2() {y = target.lossyScale.y * OkeiScale, x = target.lossyScale.x * OkeiScale};
+		return new Vector2() {y = target.lossyScale.y * scale, x = target.lossyScale.x * scale};
 	}
 
 	public virtual int ToSeconds(System.DateTime DT)
 	{
 		// The result is only used in a difference with HeartCharge, so both must be counted from
 		// the same base: the days of the whole years since 2013, leap days included.
-		int YD = (int)(new System.DateTime(DT.Year, 1, 1) - new System.DateTime(2013, 1, 1)).TotalDays;
+		int yearDays = (int)(new System.DateTime(DT.Year, 1, 1) - new System.DateTime(2013, 1, 1)).TotalDays;
 		
-		return (YD * 86400) + (DT.DayOfYear * 86400) + (DT.Hour * 3600) + (DT.Minute * 60) + (DT.Second);
+		return (yearDays * 86400) + (DT.DayOfYear * 86400) + (DT.Hour * 3600) + (DT.Minute * 60) + (DT.Second);
 	}
 
 	public virtual System.DateTime ToTime(int sec)
 	{
 		// This splits seconds into h:m:s. For example, 3725 gives 1:2:5. A day or more, or a
 		// negative time, runs on into the next or the previous day.
-		int X1 = sec / 3600;
-		int X2 = (sec - (X1 * 3600)) / 60;
-		int X3 = sec - ((X1 * 3600) + (X2 * 60));
+		int hours = sec / 3600;
+		int minutes = (sec - (hours * 3600)) / 60;
+		int seconds = sec - ((hours * 3600) + (minutes * 60));
 		
-		return new System.DateTime(2012,1,1).AddHours(X1).AddMinutes(X2).AddSeconds(X3);
+		return new System.DateTime(2012,1,1).AddHours(hours).AddMinutes(minutes).AddSeconds(seconds);
 	}
 
 	public virtual void play_tap_sound()

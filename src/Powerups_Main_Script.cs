@@ -41,7 +41,7 @@ public class Powerups_Main_Script : MonoBehaviour {
 
     Transform Glow1;
     Transform Glow2;
-    float val;
+    float glowPhase;
     int PowerUp_Visual_State;
     float Lerp_ISin_Val;
     float Lerp_Val;
@@ -112,8 +112,8 @@ public class Powerups_Main_Script : MonoBehaviour {
     }
 
     public void PowerUp_Visual() {
-        float max = 0f;
-        float min = 0.6f;
+        float lowScale = 0f;
+        float highScale = 0.6f;
         if (PowerUp_Visual_State == 1) { // starting state
             moveTime = Time.time;
             Lerp_ISin_Val = 0;
@@ -124,8 +124,8 @@ public class Powerups_Main_Script : MonoBehaviour {
         else if (PowerUp_Visual_State == 2) { // first pulse
             Lerp_ISin_Val = (Time.time - moveTime) * 6;
             Lerp_Val = Mathf.Sin(Lerp_ISin_Val);
-            Glow1.localScale = Vector3.Lerp(new Vector3(10.0f, 10.0f, 0.0f), new Vector3(max, max, 1.0f), Lerp_Val);
-            Glow2.localScale = Vector3.Lerp(new Vector3(10.0f, 10.0f, 0.0f), new Vector3(max, max, 1.0f), Lerp_Val);
+            Glow1.localScale = Vector3.Lerp(new Vector3(10.0f, 10.0f, 0.0f), new Vector3(lowScale, lowScale, 1.0f), Lerp_Val);
+            Glow2.localScale = Vector3.Lerp(new Vector3(10.0f, 10.0f, 0.0f), new Vector3(lowScale, lowScale, 1.0f), Lerp_Val);
             // 1.54 is just under pi/2, where the sine peaks at 1, so the first pulse ends at full
             // growth after about a quarter second at six radians a second.
             if (Lerp_ISin_Val > 1.54f) {
@@ -135,9 +135,9 @@ public class Powerups_Main_Script : MonoBehaviour {
         else if (PowerUp_Visual_State == 3) { // activated state
             // Advances 0.5 per second, so each glow takes two seconds per cycle; Glow2 is offset
             // by half a cycle so the two alternate.
-            val += Time.deltaTime * 0.5f;
-            Glow1.localScale = Vector3.Lerp(new Vector3(max, max, 0.0f), new Vector3(min, min, 1.0f), Mathf.Repeat(val, 1.0f));
-            Glow2.localScale = Vector3.Lerp(new Vector3(max, max, 0.0f), new Vector3(min, min, 1.0f), Mathf.Repeat(val + 0.5f, 1.0f));
+            glowPhase += Time.deltaTime * 0.5f;
+            Glow1.localScale = Vector3.Lerp(new Vector3(lowScale, lowScale, 0.0f), new Vector3(highScale, highScale, 1.0f), Mathf.Repeat(glowPhase, 1.0f));
+            Glow2.localScale = Vector3.Lerp(new Vector3(lowScale, lowScale, 0.0f), new Vector3(highScale, highScale, 1.0f), Mathf.Repeat(glowPhase + 0.5f, 1.0f));
         }
         else if (PowerUp_Visual_State == 4) { // disable
             (Glow1.GetComponent("Renderer") as Renderer).enabled = false;
@@ -311,8 +311,7 @@ public class Powerups_Main_Script : MonoBehaviour {
         // The absolute sine repeats every pi/10 seconds, roughly 0.31 seconds, running from 0 to
         // 1.
         float alpha = Mathf.Abs(Mathf.Sin(Time.time * 10.0f));
-        var c = Color.Lerp(Ball_Glow_Colors[0], Ball_Glow_Colors[index + 1], alpha);
-        Ball_Flare.color = c;
+        Ball_Flare.color = Color.Lerp(Ball_Glow_Colors[0], Ball_Glow_Colors[index + 1], alpha);
         Vector3 hudPos = Destroyer_T.parent.localPosition;
         // The whole HUD group is moved off screen while alpha is 0.4 or less, which makes the
         // icons flash.

@@ -386,9 +386,8 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 		
 		// The text is shifted left by a fixed 25 and moved back 5 per extra digit. For example,
 		// "500" has 3 characters, giving (3-1)*5-25 = -15.
-		float tmpOff = (( string.Empty + Mileage_Notif_Flag).Length - 1) * 5  - 25;
 		Vector3 tmpVect = HMNG_T.localPosition;
-		tmpVect.x = tmpOff;
+		tmpVect.x = (( string.Empty + Mileage_Notif_Flag).Length - 1) * 5  - 25;
 		HMNG_T.localPosition = tmpVect;
 	
 	}
@@ -432,13 +431,13 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 		Collection_Notif_StartTime = Time.time;
 		
 
-		var CurrNumCrystal = Missions_Script.NUM_Collecables;
-		var NumCrystal = Missions_Script.Crystal_collected;
+		var crystalsNeeded = Missions_Script.NUM_Collecables;
+		var crystalsCollected = Missions_Script.Crystal_collected;
 		
 		// When collected is at or above the target, the difference is zero or less and the
 		// complete text is shown instead of a count.
-		if(CurrNumCrystal - NumCrystal > 0) {
-			HUD_Collection_Text.text = (CurrNumCrystal - NumCrystal) + "     MORE";
+		if(crystalsNeeded - crystalsCollected > 0) {
+			HUD_Collection_Text.text = (crystalsNeeded - crystalsCollected) + "     MORE";
 		} else {
 			HUD_Collection_Text.text = "C    mplete";
 		}
@@ -523,16 +522,12 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 		// The bounce lasts 1/3 s at speed 3. Over that time y grows from 0.2 to 1.4, and z follows
 		// sin over half a cycle, 0 → 1 → 0.
 		if(Time.time - CC_StartTime < 1f / BounceSpeed) {
-			float currScale = Mathf.Lerp(0.2f, 1.4f, (Time.time - CC_StartTime) * BounceSpeed);
-
 			Vector3 cTmp = Orb_V_Group_T.localScale;
-			cTmp.y = currScale;
+			cTmp.y = Mathf.Lerp(0.2f, 1.4f, (Time.time - CC_StartTime) * BounceSpeed);
 			Orb_V_Group_T.localScale = cTmp;
 			
-			float zscale = Mathf.Sin((Time.time - CC_StartTime) * 3.1415926f * BounceSpeed);
-
 			cTmp = Orb_V_Group_T.localScale;
-			cTmp.z = zscale;
+			cTmp.z = Mathf.Sin((Time.time - CC_StartTime) * 3.1415926f * BounceSpeed);
 			Orb_V_Group_T.localScale = cTmp;
 			
 		} else {
@@ -566,9 +561,8 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 		Currenct_CC_Indicator_Rot = Mathf.Lerp(Currenct_CC_Indicator_Rot, CC_Indicator_Rot, Time.deltaTime * 5f);
 
 
-		var rtmp = -Currenct_CC_Indicator_Rot;
 		Vector3 tmp = HUD_Currency_Collection_T.localEulerAngles;
-		tmp.z = rtmp;
+		tmp.z = -Currenct_CC_Indicator_Rot;
 		HUD_Currency_Collection_T.localEulerAngles = tmp;
 		
 		// Once the dial is within 0.2 degrees of its target, the grow phase ends and shrinking
@@ -761,9 +755,9 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 				alpha_value = 1; alpha_angle = 0;
 			}
 			alpha_angle += Time.deltaTime*30;
-			// 0.017453292 is pi/180, so alpha is cos of the angle in degrees and reaches 0 at 90.
+			// Deg2Rad is pi/180, so alpha is cos of the angle in degrees and reaches 0 at 90.
 			// At 30 deg/s the 180-degree fade takes 6 s; the hard fade at 10 deg/s takes 18 s.
-			alpha_value = Mathf.Cos(0.017453292f*alpha_angle);
+			alpha_value = Mathf.Cos(Mathf.Deg2Rad*alpha_angle);
 			dome_E.material.SetColor("_Color",new Color(255,255,255,alpha_value));
 			if(alpha_angle >= 180) {
 				// After the fade the old dome gets its plain material back and is hidden, leaving
@@ -784,7 +778,7 @@ public class Score_and_Shaska_Displayer : MonoBehaviour
 				alpha_value = 1; alpha_angle = 0;
 			}
 			alpha_angle += Time.deltaTime*10;
-			alpha_value = Mathf.Cos(0.017453292f*alpha_angle);
+			alpha_value = Mathf.Cos(Mathf.Deg2Rad*alpha_angle);
 			dome_M.material.SetColor("_Color",new Color(255,255,255,alpha_value));
 			if(alpha_angle >= 180) {
 				dome_M.material = sky_mats[1];
