@@ -40,10 +40,9 @@ public class Current_Hearts_Script : MonoBehaviour
 		{
 			ChangeIt = false;
 			DestroyIt = false;
-			float num = 1000f;
 			// Moved off screen since Destroy takes effect only at the end of the frame.
 			Vector3 localPosition = this.transform.localPosition;
-			localPosition.y = num;
+			localPosition.y = 1000f;
 			this.transform.localPosition = localPosition;
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
@@ -60,19 +59,17 @@ public class Current_Hearts_Script : MonoBehaviour
 	private void SetFrameInSpriteSheet(int numberOfFramesX, int numberOfFramesY, 
 		int FrameNumber, Material Input_Mat)
 	{
-		float num = 1f / numberOfFramesX;
-		float num2 = 1f / numberOfFramesY;
-		float num3 = (FrameNumber - 1) % numberOfFramesX * num;
-		float x = Mathf.Floor((FrameNumber - 1) / numberOfFramesX) * num2 + num2;
-		Input_Mat.mainTextureScale = new Vector2(num, num2);
-		float x2 = num3;
+		float frameWidth = 1f / numberOfFramesX;
+		float frameHeight = 1f / numberOfFramesY;
+		float offsetX = (FrameNumber - 1) % numberOfFramesX * frameWidth;
+		float offsetY = Mathf.Floor((FrameNumber - 1) / numberOfFramesX) * frameHeight + frameHeight;
+		Input_Mat.mainTextureScale = new Vector2(frameWidth, frameHeight);
 		Vector2 mainTextureOffset = Input_Mat.mainTextureOffset;
-		mainTextureOffset.x = x2;
+		mainTextureOffset.x = offsetX;
 		Input_Mat.mainTextureOffset = mainTextureOffset;
-		float y = 1f - x;
-		Vector2 vector = Input_Mat.mainTextureOffset;
-		vector.y = y;
-		Input_Mat.mainTextureOffset = vector;
+		mainTextureOffset = Input_Mat.mainTextureOffset;
+		mainTextureOffset.y = 1f - offsetY;
+		Input_Mat.mainTextureOffset = mainTextureOffset;
 	}
 	
 	private void updateHearts()
