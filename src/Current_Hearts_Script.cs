@@ -74,9 +74,8 @@ public class Current_Hearts_Script : MonoBehaviour
 	
 	private void updateHearts()
 	{
-		int num = Game_Controller_Script.HeartsLeft;
 		int heartsUpdate = Game_Controller_Script.HeartsUpdate;
-		Transform transform = this.transform.Find("Current_Hearts_Icon");
+		Transform icon = this.transform.Find("Current_Hearts_Icon");
 		// State machine driven by Update while ChangeIt is set: 0 starts the timer, 1 grows the
 		// icon, 2 plays the fill, 3 shrinks it, 4 waits, -1 does nothing.
 		if (HeartStatus == 0)
@@ -93,14 +92,12 @@ public class Current_Hearts_Script : MonoBehaviour
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
 			// Lerps from the current scale, so each frame eases toward 1.3 rather than running a
 			// fixed curve.
-			float num2 = Mathf.Lerp(transform.localScale.x, 1.3f, Curr_Lerp_Val);
-			Vector3 localScale = transform.localScale;
-			localScale.x = num2;
-			transform.localScale = localScale;
-			float x = transform.localScale.x;
-			Vector3 localScale2 = transform.localScale;
-			localScale2.y = x;
-			transform.localScale = localScale2;
+			Vector3 localScale = icon.localScale;
+			localScale.x = Mathf.Lerp(icon.localScale.x, 1.3f, Curr_Lerp_Val);
+			icon.localScale = localScale;
+			Vector3 localScale2 = icon.localScale;
+			localScale2.y = icon.localScale.x;
+			icon.localScale = localScale2;
 			if (Curr_Lerp_ISin_Val > 1.3f)
 			{
 				HeartStatus = 2;
@@ -129,19 +126,17 @@ public class Current_Hearts_Script : MonoBehaviour
 		{
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * 2f;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-			float num5 = Mathf.Lerp(transform.localScale.x, 1f, Curr_Lerp_Val);
-			Vector3 localScale3 = transform.localScale;
-			localScale3.x = num5;
-			transform.localScale = localScale3;
-			float x2 = transform.localScale.x;
-			Vector3 localScale4 = transform.localScale;
-			localScale4.y = x2;
-			transform.localScale = localScale4;
+			Vector3 localScale3 = icon.localScale;
+			localScale3.x = Mathf.Lerp(icon.localScale.x, 1f, Curr_Lerp_Val);
+			icon.localScale = localScale3;
+			Vector3 localScale4 = icon.localScale;
+			localScale4.y = icon.localScale.x;
+			icon.localScale = localScale4;
 			SetFrameInSpriteSheet(8, 8, 64, Heart_Charge_mat);
 			// 1.54 is just under pi/2, where the sine reaches 1 and the lerp lands on the target.
 			if (Curr_Lerp_ISin_Val > 1.54f)
 			{
-				transform.localScale = new Vector3(1f, 1f, 1f);
+				icon.localScale = new Vector3(1f, 1f, 1f);
 				HeartStatus = 4;
 				Curr_Lerp_ISin_Val = 0f;
 				moveTime = Time.time;
