@@ -18,9 +18,8 @@ public class Current_Hearts_Script : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		var shaderMeshObject = 
-			(Renderer)transform.Find("Current_Hearts_Icon").GetComponent(typeof(Renderer));
-		Heart_Charge_mat = shaderMeshObject.material;
+		Heart_Charge_mat = 
+			((Renderer)transform.Find("Current_Hearts_Icon").GetComponent(typeof(Renderer))).material;
 		Current_Hearts_Text = 
 			(TextMesh)transform.Find("Current_Hearts").GetComponent(typeof(TextMesh));
 		Current_Hearts_Text.text = string.Empty + 
