@@ -112,7 +112,6 @@ public class ConfirmationMenu_Script : MonoBehaviour
 	/// </summary>
 	public virtual void CM_GUI()
 	{
-		bool x = true;
 		UnityEngine.Vector3 pos = default(UnityEngine.Vector3);
 		UnityEngine.Vector2 Sizes = default(UnityEngine.Vector2);
 		// The No hit area is drawn 1.5 times the projected size, while Yes uses 1.0, so No is the
@@ -148,7 +147,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
 			// the dialog.
 			if(Exit_Type == 1)
 			{
-				if(InGame_Script.LoadedFromMenu == x)
+				if(InGame_Script.LoadedFromMenu)
 				{
 					FlurryCommon.logEvent("Retry clicked", false);
 					// When loaded from the menu, the controller is told which level to load, one
@@ -164,7 +163,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
 			{
 				if(Exit_Type == 2)
 				{
-					if(InGame_Script.LoadedFromMenu == x)
+					if(InGame_Script.LoadedFromMenu)
 					{
 						Game_Controller_Script.LoadGameMenu = 1;
 					}
