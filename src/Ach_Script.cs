@@ -376,7 +376,7 @@ public class Ach_Script : MonoBehaviour
 
 	private int Lang()
 	{
-		if(Localization.activeLanguage >= 0 && Localization.activeLanguage <= 2)
+		if(Localization.activeLanguage >= Language.ENGLISH && Localization.activeLanguage <= Language.SPANISH)
 			return Localization.activeLanguage;
 		return 0;
 	}

@@ -60,7 +60,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
 		RM_Buttons_T[1] = transform.Find("SM_Message_Yes_Button");
 		// Languages 0, 1 and 2 get English, French and Spanish labels; any other value keeps the
 		// texts already on the prefab.
-		if(Localization.activeLanguage == 0)
+		if(Localization.activeLanguage == Language.ENGLISH)
 		{
 			((RM_Buttons_T[0].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!n";
 			((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "o";
@@ -73,7 +73,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
 		}
 		else
 		{
-			if(Localization.activeLanguage == 1)
+			if(Localization.activeLanguage == Language.FRENCH)
 			{
 				((RM_Buttons_T[0].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!n";
 				((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "on";
@@ -86,7 +86,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
 			}
 			else
 			{
-				if(Localization.activeLanguage == 2)
+				if(Localization.activeLanguage == Language.SPANISH)
 				{
 					((RM_Buttons_T[0].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!n";
 					((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "o";

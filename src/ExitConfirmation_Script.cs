@@ -54,7 +54,7 @@ public class ExitConfirmation_Script : MonoBehaviour
 		RM_Buttons_T[0] = transform.Find("SM_Message_No_Button");
 		RM_Buttons_T[1] = transform.Find("SM_Message_Yes_Button");
 		// English uses the prefab texts unchanged, so only French and Spanish overwrite them.
-		if(Localization.activeLanguage == 0)
+		if(Localization.activeLanguage == Language.ENGLISH)
 		{
 			return;
 		}
@@ -62,7 +62,7 @@ public class ExitConfirmation_Script : MonoBehaviour
 		UnityEngine.Vector3 pos = default(UnityEngine.Vector3);
 		float pos_z = default(float);
 		UnityEngine.Vector3 pos2 = default(UnityEngine.Vector3);
-		if(Localization.activeLanguage == 1)
+		if(Localization.activeLanguage == Language.FRENCH)
 		{
 			(RM_Buttons_T[0].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh).text = "!n";
 			((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "on";
@@ -79,7 +79,7 @@ public class ExitConfirmation_Script : MonoBehaviour
 		}
 		else
 		{
-			if(Localization.activeLanguage == 2)
+			if(Localization.activeLanguage == Language.SPANISH)
 			{
 				((RM_Buttons_T[0].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!n";
 				((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "o";
