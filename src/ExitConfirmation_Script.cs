@@ -58,9 +58,7 @@ public class ExitConfirmation_Script : MonoBehaviour
 		{
 			return;
 		}
-		float pos_y = default(float);
 		UnityEngine.Vector3 pos = default(UnityEngine.Vector3);
-		float pos_z = default(float);
 		UnityEngine.Vector3 pos2 = default(UnityEngine.Vector3);
 		if(Localization.activeLanguage == Language.FRENCH)
 		{
@@ -68,9 +66,8 @@ public class ExitConfirmation_Script : MonoBehaviour
 			((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "on";
 			((RM_Buttons_T[0].Find("SM_Story_Text_3").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!";
 			// The longer French "non" needs the closing "!" moved to local x 4.5.
-			pos_y = 4.5f;
 			pos = (RM_Buttons_T[0].Find("SM_Story_Text_3").transform.localPosition);
-			pos.x = pos_y;
+			pos.x = 4.5f;
 			RM_Buttons_T[0].Find("SM_Story_Text_3").transform.localPosition = pos;
 			(RM_Buttons_T[1].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh).text = "!o";
 			((RM_Buttons_T[1].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "ui";
@@ -88,9 +85,8 @@ public class ExitConfirmation_Script : MonoBehaviour
 				((RM_Buttons_T[1].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "i";
 				((RM_Buttons_T[1].Find("SM_Story_Text_3").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!";
 				// Spanish "si" is short, so the closing "!" on Yes is moved in to local x 2.31.
-				pos_z = 2.31f;
 				pos2 = (RM_Buttons_T[1].Find("SM_Story_Text_3").transform.localPosition);
-				pos2.x = pos_z;
+				pos2.x = 2.31f;
 				RM_Buttons_T[1].Find("SM_Story_Text_3").transform.localPosition = pos2;
 				((transform.Find("SM_Message_line_01").GetComponent(typeof(TextMesh)) as TextMesh)).text = "Seguro Que Quieres Dejar El Juego?";
 			}
