@@ -42,10 +42,10 @@ public class MusicManager_Script:MonoBehaviour
 		
 		// Only the first track starts audible at 0.4; every other track begins silent so a later
 		// crossfade can raise it from zero.
-		BG_Musics[0].volume = 0.4f ;
+		BG_Musics[mainmenu].volume = 0.4f ;
 		
 		if (Game_Controller_Script.MusicEnabled) {
-			BG_Musics[0].Play();
+			BG_Musics[mainmenu].Play();
 		}
 		Game_Controller_Script_H = GameObject.Find("Controller").GetComponent(typeof(Game_Controller_Script)) as Game_Controller_Script;
 	}
@@ -63,7 +63,7 @@ public class MusicManager_Script:MonoBehaviour
 	
 	
 	public virtual void  OnLevelWasLoaded (){
-		BG_Musics[1].Stop();
+		BG_Musics[start].Stop();
 		
 	}
 	
@@ -81,11 +81,11 @@ public class MusicManager_Script:MonoBehaviour
 				MusicEnableOnce = false;
 			}
 			
-			if (BG_Musics[0].isPlaying && Game_Controller_Script.MusicEnabled == false) {
-				BG_Musics[0].Stop();
+			if (BG_Musics[mainmenu].isPlaying && Game_Controller_Script.MusicEnabled == false) {
+				BG_Musics[mainmenu].Stop();
 			}
-			if (BG_Musics[0].isPlaying == false && Game_Controller_Script.MusicEnabled) {
-				BG_Musics[0].Play();
+			if (BG_Musics[mainmenu].isPlaying == false && Game_Controller_Script.MusicEnabled) {
+				BG_Musics[mainmenu].Play();
 			}
 			//music
 			if (Game_Controller_Script.GamePaused == true || Game_Controller_Script.InsideMenu || Game_Controller_Script.GameOver == true) {
