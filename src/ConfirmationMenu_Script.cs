@@ -60,7 +60,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
 		RM_Buttons_T[1] = transform.Find("SM_Message_Yes_Button");
 		// Languages 0, 1 and 2 get English, French and Spanish labels; any other value keeps the
 		// texts already on the prefab.
-		if(Localization.activeLanguage == 0)
+		if(Localization.activeLanguage == Language.ENGLISH)
 		{
 			((RM_Buttons_T[0].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!n";
 			((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "o";
@@ -73,7 +73,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
 		}
 		else
 		{
-			if(Localization.activeLanguage == 1)
+			if(Localization.activeLanguage == Language.FRENCH)
 			{
 				((RM_Buttons_T[0].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!n";
 				((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "on";
@@ -86,7 +86,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
 			}
 			else
 			{
-				if(Localization.activeLanguage == 2)
+				if(Localization.activeLanguage == Language.SPANISH)
 				{
 					((RM_Buttons_T[0].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!n";
 					((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "o";
@@ -112,7 +112,6 @@ public class ConfirmationMenu_Script : MonoBehaviour
 	/// </summary>
 	public virtual void CM_GUI()
 	{
-		bool x = true;
 		UnityEngine.Vector3 pos = default(UnityEngine.Vector3);
 		UnityEngine.Vector2 Sizes = default(UnityEngine.Vector2);
 		// The No hit area is drawn 1.5 times the projected size, while Yes uses 1.0, so No is the
@@ -148,7 +147,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
 			// the dialog.
 			if(Exit_Type == 1)
 			{
-				if(InGame_Script.LoadedFromMenu == x)
+				if(InGame_Script.LoadedFromMenu)
 				{
 					FlurryCommon.logEvent("Retry clicked", false);
 					// When loaded from the menu, the controller is told which level to load, one
@@ -164,7 +163,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
 			{
 				if(Exit_Type == 2)
 				{
-					if(InGame_Script.LoadedFromMenu == x)
+					if(InGame_Script.LoadedFromMenu)
 					{
 						Game_Controller_Script.LoadGameMenu = 1;
 					}

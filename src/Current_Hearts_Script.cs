@@ -18,9 +18,8 @@ public class Current_Hearts_Script : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		var shaderMeshObject = 
-			(Renderer)transform.Find("Current_Hearts_Icon").GetComponent(typeof(Renderer));
-		Heart_Charge_mat = shaderMeshObject.material;
+		Heart_Charge_mat = 
+			((Renderer)transform.Find("Current_Hearts_Icon").GetComponent(typeof(Renderer))).material;
 		Current_Hearts_Text = 
 			(TextMesh)transform.Find("Current_Hearts").GetComponent(typeof(TextMesh));
 		Current_Hearts_Text.text = string.Empty + 
@@ -40,10 +39,9 @@ public class Current_Hearts_Script : MonoBehaviour
 		{
 			ChangeIt = false;
 			DestroyIt = false;
-			float num = 1000f;
 			// Moved off screen since Destroy takes effect only at the end of the frame.
 			Vector3 localPosition = this.transform.localPosition;
-			localPosition.y = num;
+			localPosition.y = 1000f;
 			this.transform.localPosition = localPosition;
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
@@ -60,26 +58,23 @@ public class Current_Hearts_Script : MonoBehaviour
 	private void SetFrameInSpriteSheet(int numberOfFramesX, int numberOfFramesY, 
 		int FrameNumber, Material Input_Mat)
 	{
-		float num = 1f / numberOfFramesX;
-		float num2 = 1f / numberOfFramesY;
-		float num3 = (FrameNumber - 1) % numberOfFramesX * num;
-		float x = Mathf.Floor((FrameNumber - 1) / numberOfFramesX) * num2 + num2;
-		Input_Mat.mainTextureScale = new Vector2(num, num2);
-		float x2 = num3;
+		float frameWidth = 1f / numberOfFramesX;
+		float frameHeight = 1f / numberOfFramesY;
+		float offsetX = (FrameNumber - 1) % numberOfFramesX * frameWidth;
+		float offsetY = Mathf.Floor((FrameNumber - 1) / numberOfFramesX) * frameHeight + frameHeight;
+		Input_Mat.mainTextureScale = new Vector2(frameWidth, frameHeight);
 		Vector2 mainTextureOffset = Input_Mat.mainTextureOffset;
-		mainTextureOffset.x = x2;
+		mainTextureOffset.x = offsetX;
 		Input_Mat.mainTextureOffset = mainTextureOffset;
-		float y = 1f - x;
-		Vector2 vector = Input_Mat.mainTextureOffset;
-		vector.y = y;
-		Input_Mat.mainTextureOffset = vector;
+		mainTextureOffset = Input_Mat.mainTextureOffset;
+		mainTextureOffset.y = 1f - offsetY;
+		Input_Mat.mainTextureOffset = mainTextureOffset;
 	}
 	
 	private void updateHearts()
 	{
-		int num = Game_Controller_Script.HeartsLeft;
 		int heartsUpdate = Game_Controller_Script.HeartsUpdate;
-		Transform transform = this.transform.Find("Current_Hearts_Icon");
+		Transform icon = this.transform.Find("Current_Hearts_Icon");
 		// State machine driven by Update while ChangeIt is set: 0 starts the timer, 1 grows the
 		// icon, 2 plays the fill, 3 shrinks it, 4 waits, -1 does nothing.
 		if (HeartStatus == 0)
@@ -96,14 +91,12 @@ public class Current_Hearts_Script : MonoBehaviour
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
 			// Lerps from the current scale, so each frame eases toward 1.3 rather than running a
 			// fixed curve.
-			float num2 = Mathf.Lerp(transform.localScale.x, 1.3f, Curr_Lerp_Val);
-			Vector3 localScale = transform.localScale;
-			localScale.x = num2;
-			transform.localScale = localScale;
-			float x = transform.localScale.x;
-			Vector3 localScale2 = transform.localScale;
-			localScale2.y = x;
-			transform.localScale = localScale2;
+			Vector3 localScale = icon.localScale;
+			localScale.x = Mathf.Lerp(icon.localScale.x, 1.3f, Curr_Lerp_Val);
+			icon.localScale = localScale;
+			Vector3 localScale2 = icon.localScale;
+			localScale2.y = icon.localScale.x;
+			icon.localScale = localScale2;
 			if (Curr_Lerp_ISin_Val > 1.3f)
 			{
 				HeartStatus = 2;
@@ -132,19 +125,17 @@ public class Current_Hearts_Script : MonoBehaviour
 		{
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * 2f;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-			float num5 = Mathf.Lerp(transform.localScale.x, 1f, Curr_Lerp_Val);
-			Vector3 localScale3 = transform.localScale;
-			localScale3.x = num5;
-			transform.localScale = localScale3;
-			float x2 = transform.localScale.x;
-			Vector3 localScale4 = transform.localScale;
-			localScale4.y = x2;
-			transform.localScale = localScale4;
+			Vector3 localScale3 = icon.localScale;
+			localScale3.x = Mathf.Lerp(icon.localScale.x, 1f, Curr_Lerp_Val);
+			icon.localScale = localScale3;
+			Vector3 localScale4 = icon.localScale;
+			localScale4.y = icon.localScale.x;
+			icon.localScale = localScale4;
 			SetFrameInSpriteSheet(8, 8, 64, Heart_Charge_mat);
 			// 1.54 is just under pi/2, where the sine reaches 1 and the lerp lands on the target.
 			if (Curr_Lerp_ISin_Val > 1.54f)
 			{
-				transform.localScale = new Vector3(1f, 1f, 1f);
+				icon.localScale = new Vector3(1f, 1f, 1f);
 				HeartStatus = 4;
 				Curr_Lerp_ISin_Val = 0f;
 				moveTime = Time.time;

@@ -54,23 +54,20 @@ public class ExitConfirmation_Script : MonoBehaviour
 		RM_Buttons_T[0] = transform.Find("SM_Message_No_Button");
 		RM_Buttons_T[1] = transform.Find("SM_Message_Yes_Button");
 		// English uses the prefab texts unchanged, so only French and Spanish overwrite them.
-		if(Localization.activeLanguage == 0)
+		if(Localization.activeLanguage == Language.ENGLISH)
 		{
 			return;
 		}
-		float pos_y = default(float);
 		UnityEngine.Vector3 pos = default(UnityEngine.Vector3);
-		float pos_z = default(float);
 		UnityEngine.Vector3 pos2 = default(UnityEngine.Vector3);
-		if(Localization.activeLanguage == 1)
+		if(Localization.activeLanguage == Language.FRENCH)
 		{
 			(RM_Buttons_T[0].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh).text = "!n";
 			((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "on";
 			((RM_Buttons_T[0].Find("SM_Story_Text_3").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!";
 			// The longer French "non" needs the closing "!" moved to local x 4.5.
-			pos_y = 4.5f;
 			pos = (RM_Buttons_T[0].Find("SM_Story_Text_3").transform.localPosition);
-			pos.x = pos_y;
+			pos.x = 4.5f;
 			RM_Buttons_T[0].Find("SM_Story_Text_3").transform.localPosition = pos;
 			(RM_Buttons_T[1].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh).text = "!o";
 			((RM_Buttons_T[1].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "ui";
@@ -79,7 +76,7 @@ public class ExitConfirmation_Script : MonoBehaviour
 		}
 		else
 		{
-			if(Localization.activeLanguage == 2)
+			if(Localization.activeLanguage == Language.SPANISH)
 			{
 				((RM_Buttons_T[0].Find("SM_Story_Text_1").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!n";
 				((RM_Buttons_T[0].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "o";
@@ -88,9 +85,8 @@ public class ExitConfirmation_Script : MonoBehaviour
 				((RM_Buttons_T[1].Find("SM_Story_Text_2").GetComponent(typeof(TextMesh)) as TextMesh)).text = "i";
 				((RM_Buttons_T[1].Find("SM_Story_Text_3").GetComponent(typeof(TextMesh)) as TextMesh)).text = "!";
 				// Spanish "si" is short, so the closing "!" on Yes is moved in to local x 2.31.
-				pos_z = 2.31f;
 				pos2 = (RM_Buttons_T[1].Find("SM_Story_Text_3").transform.localPosition);
-				pos2.x = pos_z;
+				pos2.x = 2.31f;
 				RM_Buttons_T[1].Find("SM_Story_Text_3").transform.localPosition = pos2;
 				((transform.Find("SM_Message_line_01").GetComponent(typeof(TextMesh)) as TextMesh)).text = "Seguro Que Quieres Dejar El Juego?";
 			}
