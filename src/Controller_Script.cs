@@ -205,7 +205,6 @@ public class Controller_Script : MonoBehaviour
 	float blastTime;
 	public virtual void Start()
 	{
-		bool isTrue = true;
 		InAir = false;
 		ControlsDisabled = false;
 		BoostNotUsed = true;
@@ -270,7 +269,7 @@ public class Controller_Script : MonoBehaviour
 			head_start_B[i] = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Head_Start_Group/HUD_head_start_0" + (i + 1)).transform;
 		}
 		// Buttons are hidden by moving them far off screen, not by disabling them.
-		if (InGame_Script.Story_Mode == isTrue || InGame_Script.Tut_Mode == isTrue)
+		if (InGame_Script.Story_Mode || InGame_Script.Tut_Mode)
 		{
 			i = 0;
 			for (; i < head_start_B.Length; i++)
@@ -305,7 +304,7 @@ public class Controller_Script : MonoBehaviour
 		HUD_Group_T = GameObject.Find("HUD_Main_Group/HUD_Group").transform;
 		HUD_HealthBar = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform;
 		Character_A_wings.Play("idle");
-		if (BoostUnavailable == isTrue)
+		if (BoostUnavailable)
 		{
 			Vector3 temp_Vector3_1 = HUD_Boost_T.localPosition;
 			temp_Vector3_1.y = 10000f;
@@ -354,7 +353,7 @@ public class Controller_Script : MonoBehaviour
 		Story_Healthbars = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_story_middlegroup").transform;
 		// Story mode destroys the checkpoint gate object. play_CP_anim is only called outside
 		// story mode.
-		if (InGame_Script.Story_Mode == isTrue)
+		if (InGame_Script.Story_Mode)
 		{
 			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/EndlessLifebar_bg").GetComponent(typeof(Renderer))).enabled = false;
 			((Renderer)GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_middlegroup/healthbar_middle").GetComponent(typeof(Renderer))).enabled = false;
@@ -398,9 +397,8 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		Collection_Update();
-		if (InGame_Script.GamePaused == isTrue)
+		if (InGame_Script.GamePaused)
 		{
 			return;
 		}
@@ -429,12 +427,12 @@ public class Controller_Script : MonoBehaviour
 			}
 		}
 		Get_Clicks();
-		if (InGame_Script.Tut_Mode == isTrue && Tut_Script.Tut_Stage == 15)
+		if (InGame_Script.Tut_Mode && Tut_Script.Tut_Stage == 15)
 		{
 			Tut_Script.BoostOn = DashFlag;
 		}
 		// While controls are disabled, all input flags are cleared. A head start keeps its dash.
-		if (ControlsDisabled == isTrue)
+		if (ControlsDisabled)
 		{
 			JumpFlag = false;
 			if (!activate_head_start)
@@ -457,7 +455,7 @@ public class Controller_Script : MonoBehaviour
 						// A dash starts only on a fresh press. A press held from before boost was
 						// ready cannot start it until released, but after the first dash holding
 						// keeps it going.
-						if (MouseReleased == isTrue)
+						if (MouseReleased)
 						{
 							FirstTimeDash = false;
 							DashFlag = true;
@@ -470,7 +468,7 @@ public class Controller_Script : MonoBehaviour
 						{
 							DashFlag = false;
 						}
-						if (FirstTimeLevel1Boost == isTrue)
+						if (FirstTimeLevel1Boost)
 						{
 							FirstTimeLevel1Boost = false;
 							if (InGame_Script.LoadedFromMenu)
@@ -493,7 +491,7 @@ public class Controller_Script : MonoBehaviour
 						jumps_count++;
 						SM_Script_H.PlaySound(Sounds_List.Jump);
 						JumpFlag = true;
-						if (InGame_Script.Tut_Mode == isTrue && Tut_Script.Tut_Stage == 9)
+						if (InGame_Script.Tut_Mode && Tut_Script.Tut_Stage == 9)
 						{
 							Tut_Script.JumpDone = true;
 						}
@@ -538,7 +536,7 @@ public class Controller_Script : MonoBehaviour
 							{
 								if (boost && !BoostUnavailable)
 								{
-									if (MouseReleased == isTrue)
+									if (MouseReleased)
 									{
 										FirstTimeDash = false;
 										DashFlag = true;
@@ -547,7 +545,7 @@ public class Controller_Script : MonoBehaviour
 									{
 										DashFlag = true;
 									}
-									if (FirstTimeLevel1Boost == isTrue)
+									if (FirstTimeLevel1Boost)
 									{
 										FirstTimeLevel1Boost = false;
 										if (InGame_Script.LoadedFromMenu)
@@ -565,7 +563,7 @@ public class Controller_Script : MonoBehaviour
 								jumps_count++;
 								SM_Script_H.PlaySound(Sounds_List.Jump);
 								JumpFlag = true;
-								if (InGame_Script.Tut_Mode == isTrue && Tut_Script.Tut_Stage == 9)
+								if (InGame_Script.Tut_Mode && Tut_Script.Tut_Stage == 9)
 								{
 									Tut_Script.JumpDone = true;
 								}
@@ -588,7 +586,7 @@ public class Controller_Script : MonoBehaviour
 							{
 								if (boost && !BoostUnavailable)
 								{
-									if (MouseReleased == isTrue)
+									if (MouseReleased)
 									{
 										FirstTimeDash = false;
 										DashFlag = true;
@@ -597,7 +595,7 @@ public class Controller_Script : MonoBehaviour
 									{
 										DashFlag = true;
 									}
-									if (FirstTimeLevel1Boost == isTrue)
+									if (FirstTimeLevel1Boost)
 									{
 										FirstTimeLevel1Boost = false;
 										if (InGame_Script.LoadedFromMenu)
@@ -607,14 +605,14 @@ public class Controller_Script : MonoBehaviour
 									}
 								}
 							}
-							if (!(Input.GetTouch(0).position.x <= Screen.width / 2f) && !InJump && MouseJumpReleased == isTrue || !(Input.GetTouch(1).position.x <= Screen.width / 2f) && !InJump)
+							if (!(Input.GetTouch(0).position.x <= Screen.width / 2f) && !InJump && MouseJumpReleased || !(Input.GetTouch(1).position.x <= Screen.width / 2f) && !InJump)
 							{
 								if (!Tut_Script.TutMouseDown)
 								{
 									jumps_count++;
 									SM_Script_H.PlaySound(Sounds_List.Jump);
 									JumpFlag = true;
-									if (InGame_Script.Tut_Mode == isTrue && Tut_Script.Tut_Stage == 9)
+									if (InGame_Script.Tut_Mode && Tut_Script.Tut_Stage == 9)
 									{
 										Tut_Script.JumpDone = true;
 									}
@@ -625,7 +623,7 @@ public class Controller_Script : MonoBehaviour
 					}
 					else
 					{
-						if (!(Input.mousePosition.x <= Screen.width / 2f) && MouseReleased == isTrue)
+						if (!(Input.mousePosition.x <= Screen.width / 2f) && MouseReleased)
 						{
 							if (Wings_Enabled)
 							{
@@ -664,8 +662,7 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	public virtual void FixedUpdate()
 	{
-		bool isTrue = true;
-		if (InGame_Script.GamePaused == isTrue)
+		if (InGame_Script.GamePaused)
 		{
 			return;
 		}
@@ -772,7 +769,7 @@ public class Controller_Script : MonoBehaviour
 		}
 		SetTransform();
 		SetShadow();
-		if (ControlsDisabled == isTrue)
+		if (ControlsDisabled)
 		{
 			return;
 		}
@@ -827,7 +824,7 @@ public class Controller_Script : MonoBehaviour
 					Character_A_wings.Play("folding");
 					Character_A_wings.PlayQueued("idle");
 				}
-				if (JumpAnimationFirstTime && InJump == isTrue)
+				if (JumpAnimationFirstTime && InJump)
 				{
 					Character_A.Rewind("jump");
 					JumpAnimationFirstTime = false;
@@ -839,7 +836,7 @@ public class Controller_Script : MonoBehaviour
 					Playing_Jump_Smash = false;
 				}
 			}
-			if (AboutToCollide == isTrue)
+			if (AboutToCollide)
 			{
 				if (!Character_A.IsPlaying("jump_smash_prep") && !Playing_Jump_Smash && !Character_A.IsPlaying("jump_smash_st") && !Character_A.IsPlaying("jump"))
 				{
@@ -861,7 +858,7 @@ public class Controller_Script : MonoBehaviour
 		// AboutToCollide is read once and cleared every step, so a setter must raise it again each
 		// step it should hold.
 		AboutToCollide = false;
-		if (JumpFlag == isTrue)
+		if (JumpFlag)
 		{
 			Character_A["jump"].speed = 1.2f;
 			JumpFlag = false;
@@ -911,7 +908,6 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	public virtual void SetTransform()
 	{
-		bool isTrue = true;
 		float Wanted_LR_Movement = GetLeftRight_Input();
 		CurrentDistanceOnPath = CheckPoints_Main_Script_H.SetNextMidPointandRotation(CurrentDistanceOnPath, CurrentForwardSpeed);
 		CurrentDistance = CurrentDistanceOnPath + PatchesRandomizer.PreviousTotalDistance;
@@ -931,7 +927,7 @@ public class Controller_Script : MonoBehaviour
 		if (hit && !InGame_Script.PitFallingStart)
 		{
 			ContactPointY = hitInfo.point.y;
-			if (InGame_Script.GodMode == isTrue)
+			if (InGame_Script.GodMode)
 			{
 				if (hitInfo.collider.name == "PitCovers")
 				{
@@ -955,7 +951,7 @@ public class Controller_Script : MonoBehaviour
 					// A walk-off with no jump becomes a pit fall only if a second probe 5 units
 					// along z also misses. The probe is shifted the way the player is steering.
 					// This probe overwrites hitInfo.
-					if (ReConfirmPitFalling(Desired_Horinzontal_Pos, Wanted_LR_Movement) == isTrue)
+					if (ReConfirmPitFalling(Desired_Horinzontal_Pos, Wanted_LR_Movement))
 					{
 						if (!InGame_Script.PitFallingStart)
 						{
@@ -1216,8 +1212,7 @@ public class Controller_Script : MonoBehaviour
 	}
 	float GetAccel()
 	{
-		bool isTrue = true;
-		return GlideFlag == isTrue ? 1f : 300f;
+		return GlideFlag ? 1f : 300f;
 	}
 	/// <summary>
 	/// Returns about -1..1 from the mouse in the editor, and tilt × 2.5 on device. It returns 0
@@ -1246,8 +1241,7 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	void SetForwardSpeed()
 	{
-		bool isTrue = true;
-		if (InGame_Script.PitFallingStart == isTrue)
+		if (InGame_Script.PitFallingStart)
 		{
 			if (!(this.transform.position.x <= Death_Pit_Pos_X))
 			{
@@ -1262,7 +1256,7 @@ public class Controller_Script : MonoBehaviour
 		}
 		else
 		{
-			if (ControlsDisabled == isTrue)
+			if (ControlsDisabled)
 			{
 				// Forward_Accel keeps its last value of 1 or 2 here. If no normal step has run
 				// yet, its initial 200 makes the factor exceed 1 and stop the ball at once.
@@ -1278,9 +1272,9 @@ public class Controller_Script : MonoBehaviour
 				{
 					Forward_Accel = 2f;
 				}
-				if (DashFlag == isTrue)
+				if (DashFlag)
 				{
-					if (InJump == isTrue)
+					if (InJump)
 					{
 						// A dash in the air moves at jump speed, scaled by the tier's
 						// boost_jump_speed (2, 3 or 4) for a faster catch-up.
@@ -1291,11 +1285,11 @@ public class Controller_Script : MonoBehaviour
 						CurrentForwardSpeed = Mathf.Lerp(CurrentForwardSpeed, (Current_Dash_Speed + boost_increment) * Time.fixedDeltaTime * GodFactor, Time.fixedDeltaTime * Forward_Accel * 2f);
 					}
 				}
-				else if (GlideFlag == isTrue)
+				else if (GlideFlag)
 				{
 					CurrentForwardSpeed = Mathf.Lerp(CurrentForwardSpeed, Current_Walk_Speed * Time.fixedDeltaTime * GlideForwardFactor * GodFactor, Time.fixedDeltaTime * Forward_Accel);
 				}
-				else if (InJump == isTrue)
+				else if (InJump)
 				{
 					CurrentForwardSpeed = Mathf.Lerp(CurrentForwardSpeed, Current_Walk_Speed * Time.fixedDeltaTime * JumpForwardFactor * GodFactor, Time.fixedDeltaTime * Forward_Accel);
 				}
@@ -1312,7 +1306,6 @@ public class Controller_Script : MonoBehaviour
 	}
 	Vector3 Calculate_Horizontal_Pos(float LR_M)
 	{
-		bool isTrue = true;
 		Vector2 Dir_Horizontal;
 		Dir_Horizontal = RotateY0Vector2(new Vector2(CurrentDirection.x, CurrentDirection.z), 90f);
 		Dir_Horizontal.Normalize();
@@ -1325,7 +1318,7 @@ public class Controller_Script : MonoBehaviour
 			Hor_Distance = Mathf.Clamp(Hor_Distance, -19f, 19f);
 		}
 		Vector2 Horizontal_Point = CheckPoints_Main_Script_H.Current_MidPoint + Dir_Horizontal * Hor_Distance;
-		if (InGame_Script.Tut_Mode == isTrue && Tut_Script.Tut_Stage == 3)
+		if (InGame_Script.Tut_Mode && Tut_Script.Tut_Stage == 3)
 		{
 			if (!(Hor_Distance <= 0))
 			{
@@ -1350,7 +1343,6 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	void Get_Clicks()
 	{
-		bool isTrue = true;
 		Vector3 ButtonPos = new Vector3();
 		Vector2 hitSize = new Vector2();
 		Rect r = new Rect();
@@ -1358,7 +1350,7 @@ public class Controller_Script : MonoBehaviour
 		{
 			InGame_Script_H.MakeGamePause();
 		}
-		if (Input.GetMouseButton(0) && MouseReleased == isTrue)
+		if (Input.GetMouseButton(0) && MouseReleased)
 		{
 			// The pause box is checked only while the HUD sits at z = 0. Death and pit sequences
 			// move it to -200.
@@ -2046,7 +2038,6 @@ public class Controller_Script : MonoBehaviour
 	/// </summary>
 	void second_life_shashka()
 	{
-		bool isTrue = true;
 		float Speed = 2;
 		// State 1 plays the armor "fall" clip backwards and advances once it is back near its
 		// start.
@@ -2196,7 +2187,7 @@ public class Controller_Script : MonoBehaviour
 		}
 		else if (SecondLife_Status == 7)
 		{
-			if (InGame_Script.GodMode == isTrue && Groundhit)
+			if (InGame_Script.GodMode && Groundhit)
 			{
 				Speed = 1;
 				Curr_Lerp_ISin_Val = (Time.time - moveTime) * Speed;

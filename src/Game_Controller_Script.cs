@@ -395,7 +395,6 @@ public class Game_Controller_Script : MonoBehaviour
 
 		public void postSocial()
 		{
-				bool cl=true;
 				string mesType = null;
 				string mes = null;
 				for(int i=0;i<Post_Msg.Count;i++)
@@ -426,7 +425,7 @@ public class Game_Controller_Script : MonoBehaviour
 						if(mesType == "f")
 						{
 								Debug.Log("Facebook try No.= "+post_try_fb);
-								if(SocialPluginsCommon.instance.IsFacebookLoggedIn()==cl && SocialPluginsCommon.instance.FacebookSessionOpened())
+								if(SocialPluginsCommon.instance.IsFacebookLoggedIn() && SocialPluginsCommon.instance.FacebookSessionOpened())
 								{
 										Debug.Log("Facebook try "+post_try_fb+" passed");
 										SocialPluginsCommon.instance.PostOnFacebook(mes);

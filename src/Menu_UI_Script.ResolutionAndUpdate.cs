@@ -146,7 +146,6 @@ public partial class Menu_UI_Script : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Only the menu states 0 and 10 run the menu. During the other states StartTime is kept at
 		// the current time, so transition timing starts when loading ends.
 		if (Game_Controller_Script.Loading_Screen_Status != 0 && Game_Controller_Script.Loading_Screen_Status != 10)
@@ -245,7 +244,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 			// Escape closes the open panels from the top down. Each panel that is open returns
 			// early, so one key press closes only the top panel. Credits and Info go back to the
 			// options panel instead of closing everything.
-			if (MM_OL_Flag == flag)
+			if (MM_OL_Flag)
 			{
 				if (!Input.GetKeyUp(KeyCode.Escape))
 				{
@@ -264,11 +263,11 @@ public partial class Menu_UI_Script : MonoBehaviour
 				MM_OM_OG_T.localPosition = localPosition2;
 				return;
 			}
-			if (MM_STM_Flag == flag)
+			if (MM_STM_Flag)
 			{
 				return;
 			}
-			if (MM_OPM_Flag == flag)
+			if (MM_OPM_Flag)
 			{
 				if (!Input.GetKeyUp(KeyCode.Escape))
 				{
@@ -282,7 +281,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 				MM_Buttons_T[11].localPosition = localPosition3;
 				return;
 			}
-			if (MM_Credits_Flag == flag)
+			if (MM_Credits_Flag)
 			{
 				if (!Input.GetKeyUp(KeyCode.Escape))
 				{
@@ -299,7 +298,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 				MM_Buttons_T[12].localPosition = localPosition5;
 				return;
 			}
-			if (MM_Info_Flag == flag)
+			if (MM_Info_Flag)
 			{
 				if (!Input.GetKeyUp(KeyCode.Escape))
 				{
@@ -318,7 +317,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 			}
 			// While a help panel or the exit confirmation is open, the Menu and Escape keys are
 			// ignored, so a second confirmation cannot be created.
-			if (MM_HM_Flag == flag || MM_CM_Flag)
+			if (MM_HM_Flag || MM_CM_Flag)
 			{
 				return;
 			}

@@ -312,7 +312,6 @@ public partial class Menu_UI_Script : MonoBehaviour
 	//Start: Update()
 	private void MainMenu_Update()
 	{
-		bool cw=true;
 		
 		if(Input.GetMouseButton(0)){
 			if(MM_OM_Scroller_Flag == 1){
@@ -320,7 +319,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 				Scroll_St_MOOG_M_Pos = Input.mousePosition.y;
 				// Credits and options scroll from separate groups, so the drag starts from the
 				// position of whichever one is shown.
-				if(MM_Credits_Flag==cw) Scroll_St_MOOG = MM_CR_Text_G_T.localPosition.y;
+				if(MM_Credits_Flag) Scroll_St_MOOG = MM_CR_Text_G_T.localPosition.y;
 				else Scroll_St_MOOG = MM_OM_OG_T.localPosition.y;
 				Scroll_Prev_MOOG = Scroll_St_MOOG;
 				
@@ -344,7 +343,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 				
 				// The upper limits differ per page: 21.5 for credits, then 24, 17.5 and 8.75 for
 				// options lists 1 to 3. Any other selection is left unclamped.
-				if(MM_Credits_Flag==cw) Wanted_MOOG = Mathf.Clamp(Wanted_MOOG, 0, 21.5f); 
+				if(MM_Credits_Flag) Wanted_MOOG = Mathf.Clamp(Wanted_MOOG, 0, 21.5f); 
 				
 				else if(MM_OL_Selected==1) Wanted_MOOG = Mathf.Clamp(Wanted_MOOG, 0, 24.0f);
 				else if(MM_OL_Selected==2) Wanted_MOOG = Mathf.Clamp(Wanted_MOOG, 0, 17.5f);
@@ -356,7 +355,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 				MM_OM_OG_T.localPosition = new Vector3(MM_OM_OG_T.localPosition.x, Mathf.Lerp(MM_OM_OG_T.localPosition.y, Wanted_MOOG, Time.deltaTime*3), MM_OM_OG_T.localPosition.z);
 				MM_OM_Scroller_Flag = 0;
 				
-				if(MM_Credits_Flag==cw){
+				if(MM_Credits_Flag){
 					// While credits are shown and the screen is not held, the target creeps up 0.5
 					// units per second, so the credits roll on their own until they stop at 21.5.
 					Wanted_MOOG = Wanted_MOOG + 0.5f*Time.deltaTime;
@@ -369,7 +368,6 @@ public partial class Menu_UI_Script : MonoBehaviour
 	//-----ZoneSelect Screen Functions:
 	private void ZoneSelect_Update()
 	{
-		bool cw=true;
 		
 		int i=0;
 		
@@ -393,7 +391,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 		// Clicking comes back only once the world group is within 2 units of its target, and only
 		// when the scrolling-once flag is set.
 		if(Mathf.Abs(ZSM_Visual_World_Group_T.localPosition.x - ZSM_WorldSelectFloatVal) < 2){
-			if(ZSM_World_Screen_Scrolling_Once == cw){
+			if(ZSM_World_Screen_Scrolling_Once){
 				ClickingEnabled = true;
 			}
 		}
@@ -437,7 +435,6 @@ public partial class Menu_UI_Script : MonoBehaviour
 	
 	private void ChaptersSelect_Update()
 	{
-		bool cw=true;
 		int i;
 		Vector3 CurrentMouseVecPos = new Vector3();
 		Vector3 CurrentMouseVecPos1 = new Vector3();
@@ -454,7 +451,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 		if(Input.GetMouseButton(0)){
 			// The press that opened this screen is ignored until it is released, so it cannot
 			// select a chapter.
-			if(LS_JustStarted == cw) return;
+			if(LS_JustStarted) return;
 			if(LS_FirstTimeMouseDown == false){
 				LS_StartAngle = 0;
 				CurrentMouseVecPos = Input.mousePosition;
@@ -484,15 +481,15 @@ public partial class Menu_UI_Script : MonoBehaviour
 		}
 		else
 		{
-			if(LS_JustStarted == cw) {
+			if(LS_JustStarted) {
 				LS_JustStarted = false;
 				return;
 			}
-			if(LS_Dragged == cw){ //IF THE PERSON WAS DRAGGING, SO NO PRESS SHD BE CONSIDERED
+			if(LS_Dragged){ //IF THE PERSON WAS DRAGGING, SO NO PRESS SHD BE CONSIDERED
 				
 				
 			}
-			else if(LS_FirstTimeMouseDown == cw)
+			else if(LS_FirstTimeMouseDown)
 			{
 				
 				hit = new RaycastHit();
@@ -507,7 +504,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 					// The chapter is matched by exact float equality with the hit collider's world
 					// y.
 					if(CS_Chapters_T[i].position.y == CurrentMouseVecPos1.y) {
-						if(list_set == cw && list_reset == cw){
+						if(list_set && list_reset){
 							CS_privious_Selected = CS_Selected;
 							CS_Selected = i;
 							// The last chapter has no next item, so move_to keeps its old value
