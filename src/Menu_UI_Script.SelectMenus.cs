@@ -453,7 +453,7 @@ public partial class Menu_UI_Script : MonoBehaviour
 			// select a chapter.
 			if(LS_JustStarted) return;
 			if(LS_FirstTimeMouseDown == false){
-				LS_StartAngle = 0;
+				LS_StartY = 0;
 				CurrentMouseVecPos = Input.mousePosition;
 				LS_StartMousePosition = CurrentMouseVecPos;
 				LS_StartMousePosition.z = 0;
@@ -469,10 +469,10 @@ public partial class Menu_UI_Script : MonoBehaviour
 				if(Mathf.Abs(LS_StartMousePosition.y - CurrentMouseVecPos1.y) > 16) //changing 'Selected chapter' (factor for stopping the udrag)
 				{
 					LS_Dragged = true ; //yes a drag occured
-					WantedRotationAngle = LS_StartAngle - (LS_StartMousePosition.y - CurrentMouseVecPos1.y)*0.02f;
+					WantedListY = LS_StartY - (LS_StartMousePosition.y - CurrentMouseVecPos1.y)*0.02f;
 					
 					//SOS: Maximums:
-					WantedRotationAngle = Mathf.Clamp(WantedRotationAngle, Upper_storebonds-1, Lower_storebonds + 3f);
+					WantedListY = Mathf.Clamp(WantedListY, Upper_storebonds-1, Lower_storebonds + 3f);
 				}
 			}
 			// Presses in the left sixteenth or bottom eighth of the screen never count as a first

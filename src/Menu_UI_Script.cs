@@ -161,9 +161,9 @@ public partial class Menu_UI_Script : MonoBehaviour
 	private int CS_move_bg;
 	private bool LS_FirstTimeMouseDown;
 	private Vector3 LS_StartMousePosition;
-	private float LS_StartAngle;
+	private float LS_StartY;
 	private bool LS_Dragged;
-	private float WantedRotationAngle;
+	private float WantedListY;
 	private bool LS_JustStarted;
 	
 	private float Upper_storebonds=5;
