@@ -671,24 +671,20 @@ public class InGame_Script : MonoBehaviour
 		// Items move by ratio times 30 from the positions stored in setInitialButtonPos. On 16:9
 		// this is about 28 units, with orbs moving left and currency moving right. Starting from
 		// the stored positions, rather than the current ones, keeps repeated calls from adding up.
-		float tempval = itemsPosInit[0].x - ratio*30;
 		Vector3 templocal = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Orbs").transform.localPosition;
-		templocal.x = tempval;
+		templocal.x = itemsPosInit[0].x - ratio*30;
 		GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Orbs").transform.localPosition = templocal;
 		
-		tempval = itemsPosInit[1].x + ratio*30;
 		templocal = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition;
-		templocal.x = tempval;
+		templocal.x = itemsPosInit[1].x + ratio*30;
 		GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Currency_Group").transform.localPosition = templocal;
 		
-		tempval = itemsPosInit[2].x - ratio*30;
 		templocal =  GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition;
-		templocal.x = tempval;
+		templocal.x = itemsPosInit[2].x - ratio*30;
 		GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Score_Group").transform.localPosition = templocal;
 		
-		tempval = itemsPosInit[3].x - ratio*30;
 		templocal =  GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition;
-		templocal.x = tempval;
+		templocal.x = itemsPosInit[3].x - ratio*30;
 		GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Boost").transform.localPosition = templocal;
 		
 		// Below 1.4 (4:3-like screens) the offset is negative, so the health bar and the two large
@@ -696,66 +692,54 @@ public class InGame_Script : MonoBehaviour
 		// back.
 		if(aspect < 1.4f)
 		{
-			tempval = itemsPosInit[4].x + ratio*1;
 			templocal =  GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localScale;
-			templocal.x = tempval;
+			templocal.x = itemsPosInit[4].x + ratio*1;
 			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localScale = templocal;
 			
-			tempval = itemsScaleInit[0].x + ratio*1;
 			templocal =  PM_Buttons_T[4].localScale;
-			templocal.x = tempval;
+			templocal.x = itemsScaleInit[0].x + ratio*1;
 			PM_Buttons_T[4].localScale = templocal;
 			
-			tempval = itemsScaleInit[1].x + ratio*1;
 			templocal =  PM_Buttons_T[5].localScale;
-			templocal.x = tempval;
+			templocal.x = itemsScaleInit[1].x + ratio*1;
 			PM_Buttons_T[5].localScale = templocal;
 			
-			tempval = itemsScaleInit[0].y + ratio/3;
 			templocal =  PM_Buttons_T[4].localScale;
-			templocal.y = tempval;
+			templocal.y = itemsScaleInit[0].y + ratio/3;
 			PM_Buttons_T[4].localScale = templocal;
 			
-			tempval = itemsScaleInit[1].y + ratio/3;
 			templocal =  PM_Buttons_T[5].localScale;
-			templocal.y = tempval;
+			templocal.y = itemsScaleInit[1].y + ratio/3;
 			PM_Buttons_T[5].localScale = templocal;
 		}
 		else
 		{
-			tempval = itemsPosInit[4].x;
 			templocal =  GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localScale;
-			templocal.x = tempval;
+			templocal.x = itemsPosInit[4].x;
 			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localScale = templocal;
 			
-			tempval = itemsScaleInit[0].x;
 			templocal =  PM_Buttons_T[4].localScale;
-			templocal.x = tempval;
+			templocal.x = itemsScaleInit[0].x;
 			PM_Buttons_T[4].localScale = templocal;
 			
-			tempval = itemsScaleInit[1].x;
 			templocal =  PM_Buttons_T[5].localScale;
-			templocal.x = tempval;
+			templocal.x = itemsScaleInit[1].x;
 			PM_Buttons_T[5].localScale = templocal;
 			
-			tempval = itemsScaleInit[0].y;
 			templocal =  PM_Buttons_T[4].localScale;
-			templocal.y = tempval;
+			templocal.y = itemsScaleInit[0].y;
 			PM_Buttons_T[4].localScale = templocal;
 			
-			tempval = itemsScaleInit[1].y;
 			templocal =  PM_Buttons_T[5].localScale;
-			templocal.y = tempval;
+			templocal.y = itemsScaleInit[1].y;
 			PM_Buttons_T[5].localScale = templocal;
 			
-			tempval = itemsScaleInit[2].x;
 			templocal =  PM_Buttons_T[9].localScale;
-			templocal.x = tempval;
+			templocal.x = itemsScaleInit[2].x;
 			PM_Buttons_T[9].localScale = templocal;
 			
-			tempval = itemsScaleInit[3].x;
 			templocal =  PM_Buttons_T[10].localScale;
-			templocal.x = tempval;
+			templocal.x = itemsScaleInit[3].x;
 			PM_Buttons_T[10].localScale = templocal;
 			
 		}
@@ -766,28 +750,24 @@ public class InGame_Script : MonoBehaviour
 			{
 				if(GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1"))
 				{
-					tempval = itemsPosInit[5].x + ratio*1;
 					templocal =  GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1").transform.localScale;
-					templocal.x = tempval;
+					templocal.x = itemsPosInit[5].x + ratio*1;
 					GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1").transform.localScale = templocal;
 				}
 				else if(GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_2"))
 				{
-					tempval = itemsPosInit[6].x + ratio*1;
 					templocal =  GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_2").transform.localScale;
-					templocal.x = tempval;
+					templocal.x = itemsPosInit[6].x + ratio*1;
 					GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_2").transform.localScale = templocal;
 				}
 			}
 			
-			tempval = itemsPosInit[7].x + ratio*30;
 			templocal =  GameObject.Find("HUD_Main_Group/HUD_Group/Mission_Bar_Group").transform.localPosition;
-			templocal.x = tempval;
+			templocal.x = itemsPosInit[7].x + ratio*30;
 			GameObject.Find("HUD_Main_Group/HUD_Group/Mission_Bar_Group").transform.localPosition = templocal;
 			
-			tempval = itemsPosInit[8].x - ratio*30;
 			templocal =  GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Crystal").transform.localPosition;
-			templocal.x = tempval;
+			templocal.x = itemsPosInit[8].x - ratio*30;
 			GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Crystal").transform.localPosition = templocal;
 		}
 		

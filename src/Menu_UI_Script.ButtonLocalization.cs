@@ -37,9 +37,8 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			((TextMesh) EndlessScreenButton.Find("MM_Endless_Text_4").GetComponent(typeof(TextMesh))).text = "select";
 			// Only x is replaced. y and z keep whatever the scene or an earlier call left, so
 			// switching languages back and forth is repeatable.
-			float _endlessX = 4.55f;
 			Vector3 _endlessVec = EndlessScreenButton.Find("MM_Endless_Text_3").transform.localPosition;
-			_endlessVec.x = _endlessX;
+			_endlessVec.x = 4.55f;
 			EndlessScreenButton.Find("MM_Endless_Text_3").transform.localPosition = _endlessVec;
 			
 			((TextMesh) PlayScreenButton.Find("MM_Play_Text_1").GetComponent(typeof(TextMesh))).text = "!;p";
@@ -50,13 +49,11 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			((TextMesh) ShopScreenButton.Find("MM_Shop_Text_2").GetComponent(typeof(TextMesh))).text = "hop\n{_}";
 			// The two shop caption parts are placed as a pair. Text_1 starts at -2.21 and Text_2
 			// at 0.18, so the second part begins 2.39 units to the right of the first.
-			float _xpos3 = -2.21f;
 			Vector3 _vec = ShopScreenButton.Find("MM_Shop_Text_1").transform.localPosition;
-			_vec.x = _xpos3;
+			_vec.x = -2.21f;
 			ShopScreenButton.Find("MM_Shop_Text_1").transform.localPosition = _vec;
-			float _xpos4 = 0.18f;
 			Vector3 _vec4 = ShopScreenButton.Find("MM_Shop_Text_2").transform.localPosition;
-			_vec4.x = _xpos4;
+			_vec4.x = 0.18f;
 			ShopScreenButton.Find("MM_Shop_Text_2").transform.localPosition = _vec4;
 			
 			((TextMesh) StoryScreenButton.Find("MM_Story_Text_1").GetComponent(typeof(TextMesh))).text = "=S      \"";
@@ -68,9 +65,8 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			
 			// Every branch resets x to 0 here, so this line undoes any offset left from elsewhere
 			// rather than adapting to the language.
-			float _xpos8 = 0;
 			Vector3 _vec8 = StoryScreenButton.Find("MM_Story_Text_4").transform.localPosition;
-			_vec8.x = _xpos8;
+			_vec8.x = 0;
 			StoryScreenButton.Find("MM_Story_Text_4").transform.localPosition = _vec8;
 
 			((TextMesh) ObjectivesButton.Find("MM_Objectives_Text_1").GetComponent(typeof(TextMesh))).text = "!=T";
@@ -78,9 +74,8 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			
 			// The icon sits after the caption, so its x follows the caption length: 3.58 here,
 			// 5.24 for the longer French word and 3.54 in Spanish.
-			float _xpos9 = 3.58f;
 			Vector3 _vec9 = ObjectivesButton.Find("MM_Objectives_Icon").transform.localPosition;
-			_vec9.x = _xpos9;
+			_vec9.x = 3.58f;
 			ObjectivesButton.Find("MM_Objectives_Icon").transform.localPosition = _vec9;
 			
 			//Credits Screen
@@ -110,22 +105,18 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			
 			// The terms and privacy caption parts are moved in pairs. Text_1 holds the leading
 			// piece and Text_2 the rest, and both must change together to stay aligned.
-			float _xpos10 = -4.2f;
 			Vector3 _vec10 = infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_1").transform.localPosition;
-			_vec10.x = _xpos10;
+			_vec10.x = -4.2f;
 			infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_1").transform.localPosition = _vec10;
-			float _xpos11 = 0.7f;
 			Vector3 _vec11 = infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_2").transform.localPosition;
-			_vec11.x = _xpos11;
+			_vec11.x = 0.7f;
 			infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_2").transform.localPosition = _vec11;
 	
-			float _xpos12 = -3.9f;
 			Vector3 _vec12 = infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_1").transform.localPosition;
-			_vec12.x = _xpos12;
+			_vec12.x = -3.9f;
 			infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_1").transform.localPosition = _vec12;
-			float _xpos13 = 0.6f;
 			Vector3 _vec13 = infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_2").transform.localPosition;
-			_vec13.x = _xpos13;
+			_vec13.x = 0.6f;
 			infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_2").transform.localPosition = _vec13;
 
 			((TextMesh) objectivesScreen.Find("MM_OM_Back_Button/MM_OM_Back_Button_Text").GetComponent(typeof(TextMesh))).text = ">back";
@@ -165,21 +156,17 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			// The four title pieces are laid out left to right at -2, -0.73, 0.84 and 1.96.
 			// Reordering them or changing one string needs the following x values shifted to
 			// match.
-			float _xpos14 = -2f;
 			Vector3 _vec14 = chapterScreen.Find("CS_Title/CS_Title_Text_1").transform.localPosition;
-			_vec14.x = _xpos14;
+			_vec14.x = -2f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_1").transform.localPosition = _vec14;
-			float _xpos15 = -0.73f;
 			Vector3 _vec15 = chapterScreen.Find("CS_Title/CS_Title_Text_2").transform.localPosition;
-			_vec15.x = _xpos15;
+			_vec15.x = -0.73f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_2").transform.localPosition = _vec15;
-			float _xpos16 = 0.84f;
 			Vector3 _vec16 = chapterScreen.Find("CS_Title/CS_Title_Text_3").transform.localPosition;
-			_vec16.x = _xpos16;
+			_vec16.x = 0.84f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_3").transform.localPosition = _vec16;
-			float _xpos17 = 1.96f;
 			Vector3 _vec17 = chapterScreen.Find("CS_Title/CS_Title_Text_4").transform.localPosition;
-			_vec17.x = _xpos17;
+			_vec17.x = 1.96f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_4").transform.localPosition = _vec17;
             
             ((TextMesh) chapterScreen.Find("CS_Worlds/CS_World_1/CS_World_Text/CS_World_1a_Text").GetComponent(typeof(TextMesh))).text = "T";
@@ -223,9 +210,8 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			((TextMesh) EndlessScreenButton.Find("MM_Endless_Text_3").GetComponent(typeof(TextMesh))).text = "!";
 			((TextMesh) EndlessScreenButton.Find("MM_Endless_Text_4").GetComponent(typeof(TextMesh))).text = "mode";
 			// French needs a wider gap than English (5 against 4.55), and Spanish uses 4.
-			float _endlessX = 5f;
 			Vector3 _endlessVec = EndlessScreenButton.Find("MM_Endless_Text_3").transform.localPosition;
-			_endlessVec.x = _endlessX;
+			_endlessVec.x = 5f;
 			EndlessScreenButton.Find("MM_Endless_Text_3").transform.localPosition = _endlessVec;
 			
 			((TextMesh) PlayScreenButton.Find("MM_Play_Text_1").GetComponent(typeof(TextMesh))).text = "!;p";
@@ -236,13 +222,11 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			((TextMesh) ShopScreenButton.Find("MM_Shop_Text_2").GetComponent(typeof(TextMesh))).text = "agasin\n{___}";
 			// The French shop caption is longer, so both parts move left: -5.03 and -2.68, against
 			// -2.21 and 0.18 in English. The gap between them stays close, at 2.35.
-			float _xpos3 = -5.03f;
 			Vector3 _vec = ShopScreenButton.Find("MM_Shop_Text_1").transform.localPosition;
-			_vec.x = _xpos3;
+			_vec.x = -5.03f;
 			ShopScreenButton.Find("MM_Shop_Text_1").transform.localPosition = _vec;
-			float _xpos4 = -2.68f;
 			Vector3 _vec4 = ShopScreenButton.Find("MM_Shop_Text_2").transform.localPosition;
-			_vec4.x = _xpos4;
+			_vec4.x = -2.68f;
 			ShopScreenButton.Find("MM_Shop_Text_2").transform.localPosition = _vec4;
 			
 			((TextMesh) StoryScreenButton.Find("MM_Story_Text_1").GetComponent(typeof(TextMesh))).text = "=H         \"";
@@ -253,18 +237,16 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			((TextMesh) GameObject.Find("MM_Heart_Group/MM_Heart_GetMore/DM_GetMore_text2").GetComponent(typeof(TextMesh))).text = "";
 			
 			// Same reset to 0 as in the other branches.
-			float _xpos8 = 0;
 			Vector3 _vec8 = StoryScreenButton.Find("MM_Story_Text_4").transform.localPosition;
-			_vec8.x = _xpos8;
+			_vec8.x = 0;
 			StoryScreenButton.Find("MM_Story_Text_4").transform.localPosition = _vec8;
 
 			((TextMesh) ObjectivesButton.Find("MM_Objectives_Text_1").GetComponent(typeof(TextMesh))).text = "!=T";
 			((TextMesh) ObjectivesButton.Find("MM_Objectives_Text_2").GetComponent(typeof(TextMesh))).text = "ROPHEES\n{___}";
 			
 			// The icon moves right to 5.24 to clear the longer French caption.
-			float _xpos9 = 5.24f;
 			Vector3 _vec9 = ObjectivesButton.Find("MM_Objectives_Icon").transform.localPosition;
-			_vec9.x = _xpos9;
+			_vec9.x = 5.24f;
 			ObjectivesButton.Find("MM_Objectives_Icon").transform.localPosition = _vec9;
 			
 			//Credits Screen
@@ -295,24 +277,20 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			
 			// Only Text_1 moves for terms in French (-4.58). Text_2 keeps the same 0.7 used in
 			// English.
-			float _xpos10 = -4.58f;
 			Vector3 _vec10 = infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_1").transform.localPosition;
-			_vec10.x = _xpos10;
+			_vec10.x = -4.58f;
 			infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_1").transform.localPosition = _vec10;
-			float _xpos11 = 0.7f;
 			Vector3 _vec11 = infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_2").transform.localPosition;
-			_vec11.x = _xpos11;
+			_vec11.x = 0.7f;
 			infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_2").transform.localPosition = _vec11;
 	
 			// The French privacy caption's first part sits at -2.11, much further right than
 			// English, because its remaining text is shorter.
-			float _xpos12 = -2.11f;
 			Vector3 _vec12 = infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_1").transform.localPosition;
-			_vec12.x = _xpos12;
+			_vec12.x = -2.11f;
 			infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_1").transform.localPosition = _vec12;
-			float _xpos13 = 0.6f;
 			Vector3 _vec13 = infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_2").transform.localPosition;
-			_vec13.x = _xpos13;
+			_vec13.x = 0.6f;
 			infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_2").transform.localPosition = _vec13;
 
 			((TextMesh) objectivesScreen.Find("MM_OM_Back_Button/MM_OM_Back_Button_Text").GetComponent(typeof(TextMesh))).text = ">retour";
@@ -352,21 +330,17 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			// French fills the title with only the first two pieces, and pieces 3 and 4 are set to
 			// empty strings above. Their positions are still written so a later switch to another
 			// language starts from known values.
-			float _xpos14 = -0.9f;
 			Vector3 _vec14 = chapterScreen.Find("CS_Title/CS_Title_Text_1").transform.localPosition;
-			_vec14.x = _xpos14;
+			_vec14.x = -0.9f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_1").transform.localPosition = _vec14;
-			float _xpos15 = 0.62f;
 			Vector3 _vec15 = chapterScreen.Find("CS_Title/CS_Title_Text_2").transform.localPosition;
-			_vec15.x = _xpos15;
+			_vec15.x = 0.62f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_2").transform.localPosition = _vec15;
-			float _xpos16 = 0.84f;
 			Vector3 _vec16 = chapterScreen.Find("CS_Title/CS_Title_Text_3").transform.localPosition;
-			_vec16.x = _xpos16;
+			_vec16.x = 0.84f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_3").transform.localPosition = _vec16;
-			float _xpos17 = 1.96f;
 			Vector3 _vec17 = chapterScreen.Find("CS_Title/CS_Title_Text_4").transform.localPosition;
-			_vec17.x = _xpos17;
+			_vec17.x = 1.96f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_4").transform.localPosition = _vec17;
             
             ((TextMesh) chapterScreen.Find("CS_Worlds/CS_World_1/CS_World_Text/CS_World_1a_Text").GetComponent(typeof(TextMesh))).text = "C";
@@ -407,9 +381,8 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			((TextMesh) EndlessScreenButton.Find("MM_Endless_Text_3").GetComponent(typeof(TextMesh))).text = "!";
 			((TextMesh) EndlessScreenButton.Find("MM_Endless_Text_4").GetComponent(typeof(TextMesh))).text = "modo";
 			// The Spanish Endless text uses x 4, the smallest of the three languages.
-			float _endlessX = 4f;
 			Vector3 _endlessVec = EndlessScreenButton.Find("MM_Endless_Text_3").transform.localPosition;
-			_endlessVec.x = _endlessX;
+			_endlessVec.x = 4f;
 			EndlessScreenButton.Find("MM_Endless_Text_3").transform.localPosition = _endlessVec;
 			
 			((TextMesh) PlayScreenButton.Find("MM_Play_Text_1").GetComponent(typeof(TextMesh))).text = "!;p";
@@ -419,13 +392,11 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			((TextMesh) ShopScreenButton.Find("MM_Shop_Text_1").GetComponent(typeof(TextMesh))).text = "!;t";
 			((TextMesh) ShopScreenButton.Find("MM_Shop_Text_2").GetComponent(typeof(TextMesh))).text = "ienda\n{__}";
 			// Spanish shop offsets lie between English and French: -4.14 and -1.76, a gap of 2.38.
-			float _xpos3 = -4.14f;
 			Vector3 _vec = ShopScreenButton.Find("MM_Shop_Text_1").transform.localPosition;
-			_vec.x = _xpos3;
+			_vec.x = -4.14f;
 			ShopScreenButton.Find("MM_Shop_Text_1").transform.localPosition = _vec;
-			float _xpos4 = -1.76f;
 			Vector3 _vec4 = ShopScreenButton.Find("MM_Shop_Text_2").transform.localPosition;
-			_vec4.x = _xpos4;
+			_vec4.x = -1.76f;
 			ShopScreenButton.Find("MM_Shop_Text_2").transform.localPosition = _vec4;
 			
 			((TextMesh) StoryScreenButton.Find("MM_Story_Text_1").GetComponent(typeof(TextMesh))).text = "=H         \"";
@@ -436,18 +407,16 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			((TextMesh) GameObject.Find("MM_Heart_Group/MM_Heart_GetMore/DM_GetMore_text2").GetComponent(typeof(TextMesh))).text = "mas";
 			
 			// Same reset to 0 as in the other branches.
-			float _xpos8 = 0;
 			Vector3 _vec8 = StoryScreenButton.Find("MM_Story_Text_4").transform.localPosition;
-			_vec8.x = _xpos8;
+			_vec8.x = 0;
 			StoryScreenButton.Find("MM_Story_Text_4").transform.localPosition = _vec8;
 
 			((TextMesh) ObjectivesButton.Find("MM_Objectives_Text_1").GetComponent(typeof(TextMesh))).text = "!=T";
 			((TextMesh) ObjectivesButton.Find("MM_Objectives_Text_2").GetComponent(typeof(TextMesh))).text = "ROFEO\n{___}";
 			
 			// The Spanish icon offset, 3.54, is close to English despite the different caption.
-			float _xpos9 = 3.54f;
 			Vector3 _vec9 = ObjectivesButton.Find("MM_Objectives_Icon").transform.localPosition;
-			_vec9.x = _xpos9;
+			_vec9.x = 3.54f;
 			ObjectivesButton.Find("MM_Objectives_Icon").transform.localPosition = _vec9;
 			
 			//Credits Screen
@@ -477,24 +446,20 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			
 			// Spanish moves both parts of the terms caption, with Text_2 at 1.52 against 0.7 in
 			// the other languages.
-			float _xpos10 = -4.66f;
 			Vector3 _vec10 = infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_1").transform.localPosition;
-			_vec10.x = _xpos10;
+			_vec10.x = -4.66f;
 			infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_1").transform.localPosition = _vec10;
-			float _xpos11 = 1.52f;
 			Vector3 _vec11 = infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_2").transform.localPosition;
-			_vec11.x = _xpos11;
+			_vec11.x = 1.52f;
 			infoScreen.Find("MM_IN_TOS_Button/MM_IN_TOS_Button_Text_2").transform.localPosition = _vec11;
 	
 			// Privacy Text_1 shares x -4.66 with terms Text_1 in Spanish, so the two buttons'
 			// leading pieces line up.
-			float _xpos12 = -4.66f;
 			Vector3 _vec12 = infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_1").transform.localPosition;
-			_vec12.x = _xpos12;
+			_vec12.x = -4.66f;
 			infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_1").transform.localPosition = _vec12;
-			float _xpos13 = 1.57f;
 			Vector3 _vec13 = infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_2").transform.localPosition;
-			_vec13.x = _xpos13;
+			_vec13.x = 1.57f;
 			infoScreen.Find("MM_IN_Privacy_Button/MM_IN_Privacy_Button_Text_2").transform.localPosition = _vec13;
 
 			((TextMesh) objectivesScreen.Find("MM_OM_Back_Button/MM_OM_Back_Button_Text").GetComponent(typeof(TextMesh))).text = ">atras";
@@ -533,21 +498,17 @@ public partial class Menu_UI_Script:MonoBehaviour{
 			
 			// Spanish uses all four title pieces again, with piece 4 pushed to 2.39 for its longer
 			// text.
-			float _xpos14 = -2f;
 			Vector3 _vec14 = chapterScreen.Find("CS_Title/CS_Title_Text_1").transform.localPosition;
-			_vec14.x = _xpos14;
+			_vec14.x = -2f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_1").transform.localPosition = _vec14;
-			float _xpos15 = -0.84f;
 			Vector3 _vec15 = chapterScreen.Find("CS_Title/CS_Title_Text_2").transform.localPosition;
-			_vec15.x = _xpos15;
+			_vec15.x = -0.84f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_2").transform.localPosition = _vec15;
-			float _xpos16 = 0.35f;
 			Vector3 _vec16 = chapterScreen.Find("CS_Title/CS_Title_Text_3").transform.localPosition;
-			_vec16.x = _xpos16;
+			_vec16.x = 0.35f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_3").transform.localPosition = _vec16;
-			float _xpos17 = 2.39f;
 			Vector3 _vec17 = chapterScreen.Find("CS_Title/CS_Title_Text_4").transform.localPosition;
-			_vec17.x = _xpos17;
+			_vec17.x = 2.39f;
 			chapterScreen.Find("CS_Title/CS_Title_Text_4").transform.localPosition = _vec17;
             
             ((TextMesh) chapterScreen.Find("CS_Worlds/CS_World_1/CS_World_Text/CS_World_1a_Text").GetComponent(typeof(TextMesh))).text = "P";

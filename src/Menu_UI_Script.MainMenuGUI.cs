@@ -10,9 +10,6 @@ public partial class Menu_UI_Script : MonoBehaviour
     /// </summary>
     public virtual void MainMenu_GUI()
     {
-        float _t;
-        float _tt;
-        float _sm;
         Vector3 _BP;
         Vector2 _BP_D;
         Vector3 _pos;
@@ -35,31 +32,26 @@ public partial class Menu_UI_Script : MonoBehaviour
                 MM_OL_Selected = 1;
                 UpdateAchProgressInfo();
                 Wanted_MOOG = 0;
-                _t = 0;
                 // Only one objective group sits at y=0 and the other two are parked at y=10000,
                 // out of view, so exactly one list shows per tab. The three tabs differ only in
                 // which group stays at 0.
                 _pos = MM_OM_OG_T.localPosition;
-                _pos.y = _t;
+                _pos.y = 0;
                 MM_OM_OG_T.localPosition = _pos;
-                _t = 0;
                 _pos = MM_OM_Obj_S_Group_T.localPosition;
-                _pos.y = _t;
+                _pos.y = 0;
                 MM_OM_Obj_S_Group_T.localPosition = _pos;
-                _tt = 10000;
                 _pos = MM_OM_Obj_A_Group_T.localPosition;
-                _pos.y = _tt;
+                _pos.y = 10000;
                 MM_OM_Obj_A_Group_T.localPosition = _pos;
-                _tt = 10000;
                 _pos = MM_OM_Obj_M_Group_T.localPosition;
-                _pos.y = _tt;
+                _pos.y = 10000;
                 MM_OM_Obj_M_Group_T.localPosition = _pos;
                 // The highlight is moved under the tapped tab, then pushed to z=-2.5 so it draws
                 // in front of the tab rather than being hidden in the same plane.
                 MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition = MM_OM_Endless_B_T.localPosition;
-                _t = -2.5f;
                 _pos = MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition;
-                _pos.z = _t;
+                _pos.z = -2.5f;
                 MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition = _pos;
 
                 // The chosen tab is saved so it survives a restart. The third tab below does not
@@ -76,26 +68,21 @@ public partial class Menu_UI_Script : MonoBehaviour
                 MM_OL_Selected = 2;
                 UpdateAchProgressInfo();
                 Wanted_MOOG = 0;
-                _t = 0;
                 _pos = MM_OM_OG_T.localPosition;
-                _pos.y = _t;
+                _pos.y = 0;
                 MM_OM_OG_T.localPosition = _pos;
-                _tt =  10000;
                 _pos = MM_OM_Obj_S_Group_T.localPosition;
-                _pos.y = _tt;
+                _pos.y =  10000;
                 MM_OM_Obj_S_Group_T.localPosition = _pos;
-                _tt = 10000;
                 _pos = MM_OM_Obj_A_Group_T.localPosition;
-                _pos.y = _tt;
+                _pos.y = 10000;
                 MM_OM_Obj_A_Group_T.localPosition = _pos;
-                _t = 0;
                 _pos = MM_OM_Obj_M_Group_T.localPosition;
-                _pos.y = _t;
+                _pos.y = 0;
                 MM_OM_Obj_M_Group_T.localPosition = _pos;
                 MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition = MM_OM_Story_B_T.localPosition;
-                _t = -2.5f;
                 _pos = MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition;
-                _pos.z = _t;
+                _pos.z = -2.5f;
                 MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition = _pos;
 
                 Game_Controller_Script_H.SaveData();
@@ -110,26 +97,21 @@ public partial class Menu_UI_Script : MonoBehaviour
                 MM_OL_Selected = 3;
                 UpdateAchProgressInfo();
                 Wanted_MOOG = 0;
-                _t = 0;
                 _pos = MM_OM_OG_T.localPosition;
-                _pos.y = _t;
+                _pos.y = 0;
                 MM_OM_OG_T.localPosition = _pos;
-                _tt =  10000;
                 _pos = MM_OM_Obj_S_Group_T.localPosition;
-                _pos.y = _tt;
+                _pos.y =  10000;
                 MM_OM_Obj_S_Group_T.localPosition = _pos;
-                _t = 0;
                 _pos = MM_OM_Obj_A_Group_T.localPosition;
-                _pos.y = _t;
+                _pos.y = 0;
                 MM_OM_Obj_A_Group_T.localPosition = _pos;
-                _tt =  10000;
                 _pos = MM_OM_Obj_M_Group_T.localPosition;
-                _pos.y = _tt;
+                _pos.y =  10000;
                 MM_OM_Obj_M_Group_T.localPosition = _pos;
                 MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition = MM_OM_Lifetime_B_T.localPosition;
-                _t = -2.5f;
                 _pos = MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition;
-                _pos.z = _t;
+                _pos.z = -2.5f;
                 MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition = _pos;
             }
 
@@ -168,14 +150,12 @@ public partial class Menu_UI_Script : MonoBehaviour
                 // disabling it. Wanted_MOOG and the group offset are reset so the list opens at
                 // its top next time.
                 MM_OL_Flag = false;
-                _t =  10000;
                 _pos = MM_Buttons_T[7].localPosition;
-                _pos.x = _t;
+                _pos.x =  10000;
                 MM_Buttons_T[7].localPosition = _pos; 
                 Wanted_MOOG = 0;
-                _t = 0;
                 _pos = MM_OM_OG_T.localPosition;
-                _pos.y = _t;
+                _pos.y = 0;
                 MM_OM_OG_T.localPosition = _pos;
             }
             _BP_D = WhatSize(MM_OM_Scroller_T);
@@ -264,19 +244,16 @@ public partial class Menu_UI_Script : MonoBehaviour
                 // at 5.
                 MM_Credits_Flag = true;
                 MM_OPM_Flag = false;
-                _t = 0;
                 // The credits text is reset to y=0 so it always starts scrolling from the top.
                 _pos = MM_CR_Text_G_T.localPosition;
-                _pos.y = _t;
+                _pos.y = 0;
                 MM_CR_Text_G_T.localPosition = _pos;
                 Wanted_MOOG = 0;
-                _tt =  10000;
                 _pos = MM_Buttons_T[11].localPosition;
-                _pos.x = _tt;
+                _pos.x =  10000;
                 MM_Buttons_T[11].localPosition = _pos;
-                _tt = 5;
                 _pos = MM_Buttons_T[12].localPosition;
-                _pos.x = _tt;
+                _pos.x = 5;
                 MM_Buttons_T[12].localPosition = _pos; 
             }
             _BP_D = WhatSize(MM_OPM_Info_B_T);
@@ -287,13 +264,11 @@ public partial class Menu_UI_Script : MonoBehaviour
                 play_tap_sound();
                 MM_Info_Flag = true;
                 MM_OPM_Flag = false;
-                _tt =  10000;
                 _pos = MM_Buttons_T[11].localPosition;
-                _pos.x = _tt;
+                _pos.x =  10000;
                 MM_Buttons_T[11].localPosition = _pos; 
-                _tt = 5;
                 _pos = MM_Buttons_T[13].localPosition;
-                _pos.x = _tt;
+                _pos.x = 5;
                 MM_Buttons_T[13].localPosition = _pos;
             }
             _BP_D = WhatSize(MM_OPM_Back_B_T);
@@ -304,9 +279,8 @@ public partial class Menu_UI_Script : MonoBehaviour
                 play_tap_sound();
 
                 MM_OPM_Flag = false;
-                _t =  10000;
                 _pos = MM_Buttons_T[11].localPosition;
-                _pos.x = _t;
+                _pos.x =  10000;
                 MM_Buttons_T[11].localPosition = _pos; 
             }
         }
@@ -321,13 +295,11 @@ public partial class Menu_UI_Script : MonoBehaviour
 
                 MM_Credits_Flag = false;
                 MM_OPM_Flag = true;
-                _tt =  5;
                 _pos = MM_Buttons_T[11].localPosition;
-                _pos.x = _tt;
+                _pos.x =  5;
                 MM_Buttons_T[11].localPosition = _pos;
-                _tt =  10000;
                 _pos = MM_Buttons_T[12].localPosition;
-                _pos.x = _tt;
+                _pos.x =  10000;
                 MM_Buttons_T[12].localPosition = _pos;
             }
             _BP_D = WhatSize(MM_CR_Scroller_T);
@@ -376,13 +348,11 @@ public partial class Menu_UI_Script : MonoBehaviour
 
                 MM_Info_Flag = false;
                 MM_OPM_Flag = true;
-                _tt =  5;
                 _pos = MM_Buttons_T[11].localPosition;
-                _pos.x = _tt;
+                _pos.x =  5;
                 MM_Buttons_T[11].localPosition = _pos;
-                _tt =  10000;
                 _pos = MM_Buttons_T[13].localPosition;
-                _pos.x = _tt;
+                _pos.x =  10000;
                 MM_Buttons_T[13].localPosition = _pos;
             }
         }
@@ -422,9 +392,8 @@ public partial class Menu_UI_Script : MonoBehaviour
                 (GameObject.Find("Air_Particles").GetComponent("ParticleEmitter") as ParticleEmitter).maxEmission = 0;
                 // The world strip is placed at the stored selection offset and its title text is
                 // cleared before endless mode starts.
-                _sm = ZSM_WorldSelectFloatVal;
                 _pos = ZSM_Visual_World_Group_T.localPosition;
-                _pos.x = _sm;
+                _pos.x = ZSM_WorldSelectFloatVal;
                 ZSM_Visual_World_Group_T.localPosition = _pos;
                 ZSM_Text_TM.text = "";
                 play_tap_sound();
@@ -498,9 +467,8 @@ public partial class Menu_UI_Script : MonoBehaviour
                 
                 ((MM_OPM_Tut_B_T.GetComponent("Renderer") as Renderer)).material = MM_OPM_CB_OnOff_mat[boolToInt(Game_Controller_Script.Tut_Mode)];
 
-                _tt =  5;
                 _pos = MM_Buttons_T[11].localPosition;
-                _pos.x = _tt;
+                _pos.x =  5;
                 MM_Buttons_T[11].localPosition = _pos; 
             }
             _BP_D = WhatSize(MM_Buttons_T[5]);

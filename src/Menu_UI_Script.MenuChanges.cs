@@ -34,26 +34,23 @@ public partial class Menu_UI_Script : MonoBehaviour {
     				tmp.y = y;
     				CS_Buttons_T[7].localPosition = tmp;
     				
-    				float v = 0;
     				// The first chapter of the world sits at y 0, and each one after it is placed
     				// CS_item_gap lower than the previous, so the list must be filled in index
     				// order.
     				Vector3 temp1 = CS_Chapters_T[SC_List_start].localPosition;
-    				temp1.y = v;
+    				temp1.y = 0;
     				CS_Chapters_T[SC_List_start].localPosition = temp1;
     				
     				for(i = SC_List_start + 1; i < SC_List_end; i++){
-    					float y1 = CS_Chapters_T[i-1].localPosition.y - CS_item_gap;
     					Vector3 temp = CS_Chapters_T[i].localPosition;
-    					temp.y = y1;
+    					temp.y = CS_Chapters_T[i-1].localPosition.y - CS_item_gap;
     					CS_Chapters_T[i].localPosition = temp;
     				}
     				
     				// Chapters of the other world are moved out of view.
     				for(i = SC_List_end; i < CS_NumChapters; i++){
-    					int y2 = 1000;
     					Vector3 temp = CS_Chapters_T[i].localPosition;
-    					temp.y = y2;
+    					temp.y = 1000;
     					CS_Chapters_T[i].localPosition = temp;
     				}
     				
@@ -85,22 +82,19 @@ public partial class Menu_UI_Script : MonoBehaviour {
     				tmp.y = y;
     				CS_Buttons_T[7].localPosition = tmp;
 
-    				float v = 0;
     				Vector3 temp1 = CS_Chapters_T[SC_List_start].localPosition;
-    				temp1.y = v;
+    				temp1.y = 0;
     				CS_Chapters_T[SC_List_start].localPosition = temp1;
     				
     				for(i = SC_List_start + 1; i < SC_List_end; i++){
-    					float y1 = CS_Chapters_T[i-1].localPosition.y - CS_item_gap;
     					Vector3 temp = CS_Chapters_T[i].localPosition;
-    					temp.y = y1;           
+    					temp.y = CS_Chapters_T[i-1].localPosition.y - CS_item_gap;
     					CS_Chapters_T[i].localPosition = temp;
     				}
     				
     				for(i = 0; i < SC_List_start; i++){
-    					int y2 = 1000;
     					Vector3 temp = CS_Chapters_T[i].localPosition;
-    					temp.y = y2;           
+    					temp.y = 1000;
     					CS_Chapters_T[i].localPosition = temp;
     				}
 
@@ -297,9 +291,8 @@ public partial class Menu_UI_Script : MonoBehaviour {
 		Curr_Item_Sel_float = 1;
 		
 		// With Curr_Item_Sel_float at 1 this gives y 40; each further item would add 12.
-		float y = 40 + (Curr_Item_Sel_float-1)* 12;
 		Vector3 temp1 = CS_Chapters_Group_T.localPosition;
-		temp1.y = y;
+		temp1.y = 40 + (Curr_Item_Sel_float-1)* 12;
 		CS_Chapters_Group_T.localPosition = temp1;
 		
 		Wanted_CISF = Curr_Item_Sel_float;
@@ -499,45 +492,38 @@ public partial class Menu_UI_Script : MonoBehaviour {
 
   private void DisplayObjectivesListMenu () {
     MM_OL_Flag = true;
-		float x;
-		x = 5f;
 		Vector3 temp1 = MM_Buttons_T[7].localPosition;
-		temp1.x = x;
+		temp1.x = 5f;
 		MM_Buttons_T[7].localPosition = temp1;
 		
 		MM_OL_Selected = 1;
 		UpdateAchProgressInfo ();
 		
-		float q_old_0 = 0;
 		Vector3 temp1_old_0 = MM_OM_Obj_S_Group_T.localPosition;
-		temp1_old_0.y = q_old_0;
+		temp1_old_0.y = 0;
 		MM_OM_Obj_S_Group_T.localPosition = temp1_old_0;
 		
 		// The other two objective groups are moved out of view with y 10000, which leaves only the
 		// S group visible.
-		float q_old_1 = 10000;
 		Vector3 temp1_old_1 = MM_OM_Obj_A_Group_T.localPosition;
-		temp1_old_1.y = q_old_1;
+		temp1_old_1.y = 10000;
 		MM_OM_Obj_A_Group_T.localPosition = temp1_old_1;
 
-		float q_old_2 = 10000;
 		Vector3 temp1_old_2 = MM_OM_Obj_M_Group_T.localPosition;
-		temp1_old_2.y = q_old_2;
+		temp1_old_2.y = 10000;
 		MM_OM_Obj_M_Group_T.localPosition = temp1_old_2;
 		
 		Wanted_MOOG = 0;
 		
-		float q_old_3 = 0;
 		Vector3 temp1_old_3 = MM_OM_OG_T.localPosition;
-		temp1_old_3.y = q_old_3;
+		temp1_old_3.y = 0;
 		MM_OM_OG_T.localPosition = temp1_old_3;
 
 		MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition = MM_OM_Endless_B_T.localPosition;
 
     // The highlight is placed at the endless button, then pushed in front of it with z -2.5.
-    float Temp = -2.5f;
     Vector3 temp1_old_4 = MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition;
-    temp1_old_4.z = Temp;
+    temp1_old_4.z = -2.5f;
 		MM_Buttons_T[7].Find("MM_OM_Selected_Button_BG").localPosition = temp1_old_4;
 		
     Ach_Script_H.MM_OM_Init ();

@@ -80,9 +80,8 @@ public partial class Menu_UI_Script : MonoBehaviour
         MM_OM_Obj_M_Group_T = MM_OM_OG_T.Find("MM_OM_Obj_M_Group");
         // The objectives panel starts parked far off to the right, at x = 10000, until it is
         // opened.
-        var _vect2 = (float)(10000);
         var _vect3 = MM_Buttons_T[7].localPosition;
-        _vect3.x = _vect2;
+        _vect3.x = 10000;
         MM_Buttons_T[7].localPosition = _vect3;
         MM_HeartsLeft_TM = (MM_Buttons_T[10].GetComponent(typeof(TextMesh)) as TextMesh);
         MM_OPM_Sound_B_T = MM_Buttons_T[11].Find("MM_OPM_Sound_Group/MM_OPM_Sound_CB");
@@ -125,9 +124,8 @@ public partial class Menu_UI_Script : MonoBehaviour
         if (IAP_Script.setAndroidType == androidBuildType.Amazon)
         {
             print("Go ");
-            var _vect4 = 1000;
             var _vect5 = SM_Buttons_T[9].position;
-            _vect5.y = _vect4;
+            _vect5.y = 1000;
             SM_Buttons_T[9].position = _vect5;
             SM_Buttons_S[9].y = 1000;
         }
@@ -160,9 +158,8 @@ public partial class Menu_UI_Script : MonoBehaviour
         //CS
         Menus_Group_T[4] = GameObject.Find("ChapterSelectMenu").transform;
         // The chapter menu's local y is reset to 0 before its button positions are captured.
-        var _vect6 = (float)(0);
         var _vect7 = Menus_Group_T[4].localPosition;
-        _vect7.y = _vect6;
+        _vect7.y = 0;
         Menus_Group_T[4].localPosition = _vect7;
 
         Menu_Buttons_Num[4] = 13;
@@ -188,9 +185,8 @@ public partial class Menu_UI_Script : MonoBehaviour
 
         // The chapter selection highlight starts out of view, at y = 1000. Its S entry was
         // captured above, before this move.
-        var _vect8 = 1000;
         var _vect9 = CS_Buttons_T[7].localPosition;
-        _vect9.y = _vect8;
+        _vect9.y = 1000;
         CS_Buttons_T[7].localPosition = _vect9;
 
         CS_Group_Center = Menus_Group_T[4].Find("CS_GroupCenter").localPosition;
@@ -214,9 +210,8 @@ public partial class Menu_UI_Script : MonoBehaviour
             instantiatedItem.localScale = Chapters_templet.localScale;
             instantiatedItem.localRotation = Chapters_templet.localRotation;
             instantiatedItem.localPosition = Chapters_templet.localPosition;
-            var _vect10 = (float)(initialYPosition);
             var _vect11 = instantiatedItem.localPosition;
-            _vect11.y = _vect10;
+            _vect11.y = initialYPosition;
             instantiatedItem.localPosition = _vect11;
 
 
@@ -281,27 +276,23 @@ public partial class Menu_UI_Script : MonoBehaviour
         // their stored positions.
         if (Game_Controller_Script.Ipad)
         {
-            var _vect12 = MM_OPM_Back_B_T.localPosition.x + 0.5f;
             var _vect13 = MM_OPM_Back_B_T.localPosition;
-            _vect13.x = _vect12;
+            _vect13.x = MM_OPM_Back_B_T.localPosition.x + 0.5f;
             MM_OPM_Back_B_T.localPosition = _vect13;
             CS_Buttons_S[1].y = 4.55f;
             CS_Buttons_S[8].y = -0.5f;
             CS_Buttons_S[10].z = -1;
-            var _vect14 = (float)(0.17f);
             var _vect15 = Menus_Group_T[2].Find("SM_Back_bg").localScale;
-            _vect15.y = _vect14;
+            _vect15.y = 0.17f;
             Menus_Group_T[2].Find("SM_Back_bg").localScale = _vect15;
             SM_Buttons_S[0].y = -0.5f;
             MM_Buttons_S[6].y = 6.5f;
-            var _vect16 = (float)(6.5f);
             var _vect17 = MM_Buttons_T[6].localPosition;
-            _vect17.y = _vect16;
+            _vect17.y = 6.5f;
             MM_Buttons_T[6].localPosition = _vect17;
 
-            var _vect18 = (float)(2.8f);
             var _vect19 = MM_Buttons_T[7].Find("MM_OM_Progress_Group").localPosition;
-            _vect19.x = _vect18;
+            _vect19.x = 2.8f;
             MM_Buttons_T[7].Find("MM_OM_Progress_Group").localPosition = _vect19;
 
         }
@@ -320,18 +311,15 @@ public partial class Menu_UI_Script : MonoBehaviour
             MM_Buttons_S[9].x = MM_Buttons_S[9].x + 1;
             MM_Buttons_S[10].x = MM_Buttons_S[10].x + 1;
 
-            var _vect20 = (float)(4.2f);
             var _vect21 = CS_Buttons_T[10].Find("CS_World_1/next_button_visual").localPosition;
-            _vect21.x = _vect20;
+            _vect21.x = 4.2f;
             CS_Buttons_T[10].Find("CS_World_1/next_button_visual").localPosition = _vect21;
-            var _vect22 = (float)(-4.2f);
             var _vect23 = CS_Buttons_T[10].Find("CS_World_2/next_button_visual").localPosition;
-            _vect23.x = _vect22;
+            _vect23.x = -4.2f;
             CS_Buttons_T[10].Find("CS_World_2/next_button_visual").localPosition = _vect23;
 
-            var _vect24 = (float)(3.6f);
             var _vect25 = MM_Buttons_T[7].Find("MM_OM_Progress_Group").localPosition;
-            _vect25.x = _vect24;
+            _vect25.x = 3.6f;
             MM_Buttons_T[7].Find("MM_OM_Progress_Group").localPosition = _vect25;
         }
 
@@ -376,15 +364,13 @@ public partial class Menu_UI_Script : MonoBehaviour
         else
         {
 
-            var _vect26 = MM_Buttons_T[10].position.y + 1000;
             var _vect27 = MM_Buttons_T[10].position;
-            _vect27.y = _vect26;
+            _vect27.y = MM_Buttons_T[10].position.y + 1000;
             MM_Buttons_T[10].position = _vect27;
             MM_Buttons_S[10].y = MM_Buttons_S[10].y + 1000;
 
-            var _vect28 = MM_Buttons_T[9].position.y + 1000;
             var _vect29 = MM_Buttons_T[9].position;
-            _vect29.y = _vect28;
+            _vect29.y = MM_Buttons_T[9].position.y + 1000;
             MM_Buttons_T[9].position = _vect29;
             MM_Buttons_S[9].y = MM_Buttons_S[9].y + 1000;
         }
