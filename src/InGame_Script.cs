@@ -208,7 +208,7 @@ public class InGame_Script : MonoBehaviour
 		Controller_Script.Current_Mileage = 0;
 		
 		// The Controller object only exists when the level is entered from the menu. Without it,
-		// the scene runs on its own with the fixed defaults set at 287.
+		// the scene runs on its own with the fixed defaults set in the else branch below.
 		if(GameObject.Find("Controller"))
 			LoadedFromMenu = true;
 		
@@ -863,7 +863,7 @@ public class InGame_Script : MonoBehaviour
 		{
 			PM_Elements_T.localPosition = new Vector3(10000f, PM_Elements_T.localPosition.y, PM_Elements_T.localPosition.z);
 			// The game stays slowed during the closing animation. Full speed (InGameTimeScale)
-			// comes back only once the background has grown out, at 893.
+			// comes back only once the background has grown out, in PauseStatus 5.
 			Time.timeScale = MenuSpeedFactor;
 			PauseStatus = 5;
 		}
@@ -976,7 +976,7 @@ public class InGame_Script : MonoBehaviour
 			for(i = 0; i < DM_Num_Buttons; i++)
 			{
 				// In story mode, while lives remain, slots 8 and 9 (rays and success title) are
-				// left where they are, because the block at 901 animates them separately.
+				// left where they are, because the story block above (FTB_Status 2) animates them separately.
 				if(Story_Mode == true && Energy_Main_Script.Lives > 0)
 				{
 					switch(i)
@@ -1248,7 +1248,7 @@ public class InGame_Script : MonoBehaviour
 				}
 				
 				Ach_Item_temp_clone.name = "Ach_Item_"+i;
-				// Rows are 23 units apart. The group scrolls by the same 23 per paid row, at 1312.
+				// Rows are 23 units apart. The group scrolls by the same 23 per paid row, in TrophyStatus 4.
 				yLoc += 23;
 			}
 			
@@ -1387,7 +1387,7 @@ public class InGame_Script : MonoBehaviour
 			else if((Ach_Elements_ToReward.transform.localPosition.x > 230) || Ach_Num == 1)
 			{
 				// Records the group's y just before a row finishes sliding out, so that the scroll
-				// at 1312 is measured from a fixed base and not from its moving position.
+				// in TrophyStatus 4 is measured from a fixed base and not from its moving position.
 				Tro_Item_Group_Y = DM_Buttons_T[15].localPosition.y;
 			}
 		}
@@ -1853,8 +1853,8 @@ public class InGame_Script : MonoBehaviour
 			DM_Buttons_S[14] = DM_Buttons_S[14] + Vector3.up * 10000;
 			
 			// With no objectives completed there is nothing to tally. The screen goes straight on
-			// to its final layout, using the same y values that the end of the tally would set at
-			// 1355.
+			// to its final layout, using the same y values that each paid row of the tally sets in
+			// TrophyStatus 4.
 			if(LoadedFromMenu && Ach_Script.ObjectivesCompletedInThisGame.Length == 0)
 			{
 				print ("trophy skip");
@@ -2296,8 +2296,8 @@ public class InGame_Script : MonoBehaviour
 			{
 				switch(i)
 				{
-					// Slots 8 and 9 are left out of the fly-in for the same reason. The final snap
-					// at 2224 still places them.
+					// Slots 8 and 9 are left out of the fly-in for the same reason. The final snap,
+					// once the lerp ends, still places them.
 					case 8:break;
 					case 9:break;
 					default:DM_Buttons_T[i].localPosition = Vector3.Lerp(GetOutPos(DM_Buttons_S[i],DM_Group_Center), DM_Buttons_S[i] ,Curr_Lerp_Val);break;
