@@ -32,8 +32,8 @@ public partial class Menu_UI_Script : MonoBehaviour
         //SGM
         Menus_Group_T[0] = GameObject.Find("StartGameMenu").transform;
         Menu_Buttons_Num[0] = 1;
-        SGM_Buttons_T = new Transform[1];
-        SGM_Buttons_S = new Vector3[1];
+        SGM_Buttons_T = new Transform[Menu_Buttons_Num[0]];
+        SGM_Buttons_S = new Vector3[Menu_Buttons_Num[0]];
         SGM_Buttons_T[0] = Menus_Group_T[0].Find("SGM_Loading");
         // Each *_Buttons_S array holds the resting local position of its button. The device tweaks
         // below edit these entries, so they must be captured first.
@@ -133,8 +133,8 @@ public partial class Menu_UI_Script : MonoBehaviour
         //ZSM
         Menus_Group_T[3] = GameObject.Find("ZoneSelectMenu").transform;
         Menu_Buttons_Num[3] = 6;
-        ZSM_Buttons_T = new Transform[6];
-        ZSM_Buttons_S = new Vector3[6];
+        ZSM_Buttons_T = new Transform[Menu_Buttons_Num[3]];
+        ZSM_Buttons_S = new Vector3[Menu_Buttons_Num[3]];
         ZSM_Buttons_T[0] = Menus_Group_T[3].Find("ZSM_Left_Button");
         ZSM_Buttons_T[1] = Menus_Group_T[3].Find("ZSM_Right_Button");
         ZSM_Buttons_T[2] = Menus_Group_T[3].Find("ZSM_SelectLevel_Button");
